@@ -1,0 +1,6 @@
+public class MapModel 
+{
+    public int idmap;
+    public bool isResource;
+    public string path;
+}

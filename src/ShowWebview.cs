@@ -1,0 +1,15 @@
+using UnityEngine;
+
+/// <summary>
+/// Show currently does nothing.
+/// </summary>
+public class ShowWebview : MonoBehaviour
+{
+    public ShowWebview()
+    {
+    }
+
+    public void Show()
+    {
+    }
+}
