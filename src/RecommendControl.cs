@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Advertisements;
-using SampleProj.Services.Analytics;
 using com.miralio.sdkminigame;
 /// <summary>
 /// Reward popup for the current top tab (energy, gold or crystal). It offers a rewarded video and

@@ -1,6 +1,5 @@
 using UnityEngine;
 using ALLATRO.Sdk.Services.Ads;
-using ALLATRO.Analytics;
 
 public class ShowCanvas : MonoBehaviour
 {

@@ -1,0 +1,4 @@
+public enum LEVEL_TYPE
+{
+	LEVEL1 = 1
+}

@@ -1,0 +1,4 @@
+public enum SubBossType
+{
+	SubBoss1
+}

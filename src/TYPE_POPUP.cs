@@ -1,0 +1,4 @@
+public enum TYPE_POPUP
+{
+	RATE_US
+}

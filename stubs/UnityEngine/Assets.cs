@@ -1,0 +1,58 @@
+// Stand-in for the Unity engine: assets. Sprites, textures, clips and materials are blank
+// placeholders (art is not rebuilt); a TextAsset holds the text of a file; ScriptableObject is a
+// plain object.
+using System.Text;
+
+namespace UnityEngine
+{
+    public class Texture : Object
+    {
+        public virtual int width { get; set; } = 1;
+        public virtual int height { get; set; } = 1;
+    }
+
+    public class Texture2D : Texture
+    {
+        public Texture2D() { }
+        public Texture2D(int width, int height) { this.width = width; this.height = height; }
+        public Texture2D(int width, int height, TextureFormat format, bool mipmap) : this(width, height) { }
+        public bool LoadImage(byte[] data) { return data != null && data.Length > 0; }
+        public byte[] EncodeToPNG() { return new byte[] { 0x89, 0x50, 0x4E, 0x47 }; }
+        public void ReadPixels(Rect source, int x, int y) { }
+        public void Apply() { }
+    }
+
+    public enum TextureFormat { RGB24 = 3, RGBA32 = 4 }
+
+    public class Sprite : Object
+    {
+        public Texture2D texture { get; private set; }
+        public Rect rect { get; private set; }
+        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
+        {
+            return new Sprite { texture = texture, rect = rect, name = texture?.name ?? "" };
+        }
+    }
+
+    public class AudioClip : Object
+    {
+        public float length { get { return 1f; } }
+    }
+
+    public class Material : Object { }
+    public class Font : Object { }
+
+    public class TextAsset : Object
+    {
+        public TextAsset() : this(new byte[0]) { }
+        public TextAsset(byte[] bytes) { this.bytes = bytes; }
+        public byte[] bytes { get; private set; }
+        public string text { get { return Encoding.UTF8.GetString(bytes).TrimStart('\uFEFF'); } }
+        public override string ToString() { return text; }
+    }
+
+    public class ScriptableObject : Object
+    {
+        public static T CreateInstance<T>() where T : ScriptableObject { return (T)System.Activator.CreateInstance(typeof(T), true); }
+    }
+}
