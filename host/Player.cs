@@ -52,7 +52,7 @@ namespace Host
                     GameObject target = Find(words.ElementAtOrDefault(1));
                     if (target == null) { output.WriteLine("no active object " + words.ElementAtOrDefault(1)); break; }
                     var other = new GameObject("collider") { tag = words.ElementAtOrDefault(2) ?? "Untagged" };
-                    target.SendMessage("OnTriggerEnter2D", other.AddComponent<BoxCollider2D>());
+                    target.SendMessage("OnTriggerEnter2D", other.AddComponent<Collider2D>());
                     UnityEngine.Object.Destroy(other);
                     Run(0f);
                     break;

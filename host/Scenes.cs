@@ -65,7 +65,7 @@ namespace Host
         {
             for (Type t = type; t != null && t.Assembly == game; t = t.BaseType)
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    if ((f.IsPublic || f.IsDefined(typeof(SerializeField))) && !f.IsDefined(typeof(HideInInspector)) && !f.IsNotSerialized && !f.IsInitOnly)
+                    if ((f.IsPublic || f.IsDefined(typeof(SerializeField))) && !f.IsDefined(typeof(HideInInspector)) && !f.IsDefined(typeof(NonSerializedAttribute)) && !f.IsInitOnly)
                         yield return f;
         }
 
@@ -96,7 +96,7 @@ namespace Host
                 {
                     f.SetValue(owner, Make(type, f.Name, owner, spec));
                 }
-                else if (value == null && type.IsClass && type.IsSerializable && type != typeof(string) && type.GetConstructor(Type.EmptyTypes) != null)
+                else if (value == null && type.IsClass && type.IsDefined(typeof(SerializableAttribute)) && type != typeof(string) && type.GetConstructor(Type.EmptyTypes) != null)
                 {
                     f.SetValue(owner, Activator.CreateInstance(type));
                 }
@@ -120,7 +120,7 @@ namespace Host
             }
             if (typeof(Component).IsAssignableFrom(type))
             {
-                if (type.Assembly == game && Object.FindObjectsOfType(type).FirstOrDefault() is Component found) return found;
+                if (type.Assembly == game && Object.FindObjectsOfType(type, true).FirstOrDefault() is Component found) return found;
                 var child = new GameObject(name);
                 child.transform.SetParent(owner.transform, false);
                 Component made = child.AddComponent(type);

@@ -15,15 +15,8 @@ namespace UnityEngine
         {
             get { return Path.GetFullPath(Environment.GetEnvironmentVariable("GAME_DATA") is string d && d != "" ? d : "data"); }
         }
-        public static string dataPath { get { return AppContext.BaseDirectory; } }
         public static string identifier { get { return "com.galaxy.shooter"; } }
-        public static string version { get { return "1.0"; } }
         public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
-        public static bool isEditor { get { return false; } }
-        public static bool isMobilePlatform { get { return true; } }
-        public static NetworkReachability internetReachability { get { return NetworkReachability.ReachableViaLocalAreaNetwork; } }
-        public static int targetFrameRate { get; set; }
-        public static bool runInBackground { get; set; }
 
         public static SystemLanguage systemLanguage
         {
@@ -50,31 +43,26 @@ namespace UnityEngine
         }
 
         public static void LoadLevel(string name) { SceneManagement.SceneManager.LoadScene(name); }
-        public static string loadedLevelName { get { return SceneManagement.SceneManager.GetActiveScene().name; } }
     }
 
     public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
-    public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
     public enum SystemLanguage { Chinese = 6, English = 10, French = 14, Indonesian = 20, Japanese = 22, Vietnamese = 39, ChineseSimplified = 40, ChineseTraditional = 41, Unknown = 42 }
 
     public static class Screen
     {
         public static int width { get { return 720; } }
         public static int height { get { return 1280; } }
-        public static int sleepTimeout { get; set; }
     }
 
-    public static class SleepTimeout { public const int NeverSleep = -1; }
 
     public static class Resources
     {
         static readonly Dictionary<string, Object> placeholders = new Dictionary<string, Object>();
 
-        public static string Folder { get { return Path.Combine(AppContext.BaseDirectory, "Resources"); } }
+        static string Folder { get { return Path.Combine(AppContext.BaseDirectory, "Resources"); } }
 
         public static Object Load(string path) { return Load(path, typeof(Object)); }
-        public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }
-        public static Object Load(string path, Type type)
+        static Object Load(string path, Type type)
         {
             if (type == typeof(TextAsset) || type == typeof(Object))
             {
@@ -91,7 +79,6 @@ namespace UnityEngine
             }
             return blank;
         }
-        public static T[] LoadAll<T>(string path) where T : Object { return new T[0]; }
         public static void UnloadUnusedAssets() { }
     }
 }

@@ -15,14 +15,10 @@ namespace UnityEngine
     {
         public Texture2D() { }
         public Texture2D(int width, int height) { this.width = width; this.height = height; }
-        public Texture2D(int width, int height, TextureFormat format, bool mipmap) : this(width, height) { }
         public bool LoadImage(byte[] data) { return data != null && data.Length > 0; }
         public byte[] EncodeToPNG() { return new byte[] { 0x89, 0x50, 0x4E, 0x47 }; }
-        public void ReadPixels(Rect source, int x, int y) { }
-        public void Apply() { }
     }
 
-    public enum TextureFormat { RGB24 = 3, RGBA32 = 4 }
 
     public class Sprite : Object
     {
@@ -34,13 +30,8 @@ namespace UnityEngine
         }
     }
 
-    public class AudioClip : Object
-    {
-        public float length { get { return 1f; } }
-    }
+    public class AudioClip : Object { }
 
-    public class Material : Object { }
-    public class Font : Object { }
 
     public class TextAsset : Object
     {

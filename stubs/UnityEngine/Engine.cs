@@ -37,11 +37,12 @@ namespace UnityEngine
             return objects.Where(g => !g.destroyed && (!activeOnly || g.activeInHierarchy)).ToList();
         }
 
-        internal static IEnumerable<GameObject> Hierarchy(GameObject root)
+        internal static IEnumerable<GameObject> Hierarchy(GameObject root, bool activeSelfOnly = false)
         {
             yield return root;
             foreach (Transform child in root.transform)
-                foreach (GameObject g in Hierarchy(child.gameObject)) yield return g;
+                if (!activeSelfOnly || child.gameObject.activeSelf)
+                    foreach (GameObject g in Hierarchy(child.gameObject, activeSelfOnly)) yield return g;
         }
 
         internal static MethodInfo Method(Type type, string name)
@@ -84,18 +85,18 @@ namespace UnityEngine
 
         internal static void Activated(GameObject root)
         {
-            foreach (GameObject g in Hierarchy(root).ToList())
+            foreach (GameObject g in Hierarchy(root, true).ToList())
                 foreach (MonoBehaviour m in g.components.OfType<MonoBehaviour>().ToList())
                     if (g.activeInHierarchy && !m.destroyed && (m.enabled || !m.awoken)) Wake(m);
         }
 
         internal static void Deactivated(GameObject root)
         {
-            foreach (GameObject g in Hierarchy(root).ToList())
+            foreach (GameObject g in Hierarchy(root, true).ToList())
                 foreach (MonoBehaviour m in g.components.OfType<MonoBehaviour>().ToList())
                 {
                     StopCoroutines(m);
-                    if (m.enabled && m.awoken && (g == root || g.activeSelf)) Send(m, "OnDisable", null);
+                    if (m.enabled && m.awoken) Send(m, "OnDisable", null);
                 }
         }
 

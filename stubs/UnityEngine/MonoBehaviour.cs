@@ -10,12 +10,16 @@ namespace UnityEngine
     {
         internal bool awoken, started;
 
-        public bool useGUILayout { get; set; } = true;
 
         public static void print(object message) { Debug.Log(message); }
 
         public Coroutine StartCoroutine(IEnumerator routine)
         {
+            if (!gameObject.activeInHierarchy)
+            {
+                Debug.Log("Coroutine couldn't be started because the game object '" + name + "' is inactive!");
+                return null;
+            }
             var c = new Coroutine(this, routine);
             Engine.coroutines.Add(c);
             c.Step();
@@ -25,16 +29,10 @@ namespace UnityEngine
         {
             return StartCoroutine((IEnumerator)Engine.Method(GetType(), methodName).Invoke(this, null));
         }
-        public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
         public void StopCoroutine(IEnumerator routine)
         {
             foreach (Coroutine c in Engine.coroutines.Where(c => c.owner == this && c.Runs(routine))) c.done = true;
         }
-        public void StopCoroutine(string methodName)
-        {
-            foreach (Coroutine c in Engine.coroutines.Where(c => c.owner == this && c.method.Contains("<" + methodName + ">"))) c.done = true;
-        }
-        public void StopAllCoroutines() { Engine.StopCoroutines(this); }
 
         public void Invoke(string methodName, float time) { InvokeRepeating(methodName, time, -1f); }
         public void InvokeRepeating(string methodName, float time, float repeatRate)
@@ -43,7 +41,6 @@ namespace UnityEngine
         }
         public void CancelInvoke() { Engine.invokes.RemoveAll(i => i.owner == this); }
         public void CancelInvoke(string methodName) { Engine.invokes.RemoveAll(i => i.owner == this && i.method == methodName); }
-        public bool IsInvoking() { return Engine.invokes.Any(i => i.owner == this); }
         public bool IsInvoking(string methodName) { return Engine.invokes.Any(i => i.owner == this && i.method == methodName); }
     }
 
@@ -56,7 +53,6 @@ namespace UnityEngine
     }
 
     public class WaitForEndOfFrame : YieldInstruction { }
-    public class WaitForFixedUpdate : YieldInstruction { }
 
     public abstract class CustomYieldInstruction : IEnumerator
     {
@@ -73,19 +69,7 @@ namespace UnityEngine
         public override bool keepWaiting { get { return Time.realtimeSinceStartup < until; } }
     }
 
-    public sealed class WaitUntil : CustomYieldInstruction
-    {
-        readonly Func<bool> predicate;
-        public WaitUntil(Func<bool> predicate) { this.predicate = predicate; }
-        public override bool keepWaiting { get { return !predicate(); } }
-    }
 
-    public sealed class WaitWhile : CustomYieldInstruction
-    {
-        readonly Func<bool> predicate;
-        public WaitWhile(Func<bool> predicate) { this.predicate = predicate; }
-        public override bool keepWaiting { get { return predicate(); } }
-    }
 
     // A running coroutine: a stack of enumerators, resumed by Engine when what it waits for is over.
     public sealed class Coroutine : YieldInstruction

@@ -14,12 +14,10 @@ namespace UnityEngine
         string objectName = "";
 
         public virtual string name { get { return objectName; } set { objectName = value; } }
-        public HideFlags hideFlags { get; set; }
 
-        public int GetInstanceID() { return System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this); }
-        public override string ToString() { return name; }
+                public override string ToString() { return name; }
         public override bool Equals(object other) { return other is Object o ? this == o : other == null && destroyed; }
-        public override int GetHashCode() { return GetInstanceID(); }
+        public override int GetHashCode() { return System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this); }
 
         static bool IsNull(Object o) { return ReferenceEquals(o, null) || o.destroyed; }
         public static bool operator ==(Object a, Object b)
@@ -40,27 +38,22 @@ namespace UnityEngine
             if (go) go.transform.root.gameObject.kept = true;
         }
 
-        public static T Instantiate<T>(T original) where T : Object { return (T)Clone(original, null); }
         public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Clone(original, parent); }
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
-            return Instantiate(original, position, rotation, null);
-        }
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
-        {
-            T copy = (T)Clone(original, parent);
+            T copy = (T)Clone(original, null);
             Transform t = (copy as GameObject)?.transform ?? (copy as Component)?.transform;
-            if (t != null) { t.position = position; t.rotation = rotation; }
+            t.position = position;
+            t.rotation = rotation;
             return copy;
         }
         public static Object Instantiate(Object original) { return Clone(original, null); }
 
         public static T FindObjectOfType<T>() where T : Object { return FindObjectsOfType<T>().FirstOrDefault(); }
-        public static T[] FindObjectsOfType<T>() where T : Object { return FindObjectsOfType(typeof(T)).Cast<T>().ToArray(); }
-        public static Object FindObjectOfType(Type type) { return FindObjectsOfType(type).FirstOrDefault(); }
-        public static Object[] FindObjectsOfType(Type type)
+        public static T[] FindObjectsOfType<T>() where T : Object { return FindObjectsOfType(typeof(T), false).Cast<T>().ToArray(); }
+        public static Object[] FindObjectsOfType(Type type, bool includeInactive)
         {
-            return Engine.Objects(false).SelectMany(g => type == typeof(GameObject) ? new Object[] { g } : g.components.Where(type.IsInstanceOfType).ToArray()).ToArray();
+            return Engine.Objects(!includeInactive).SelectMany(g => type == typeof(GameObject) ? new Object[] { g } : g.components.Where(type.IsInstanceOfType).ToArray()).ToArray();
         }
 
         // A copy of a GameObject with its children, its components and their field values; references
@@ -87,7 +80,7 @@ namespace UnityEngine
 
         static GameObject CopyHierarchy(GameObject source, Dictionary<Object, Object> map)
         {
-            var copy = new GameObject(source.name) { tag = source.tag, layer = source.layer };
+            var copy = new GameObject(source.name) { tag = source.tag };
             copy.active = source.activeSelf;
             map[source] = copy;
             map[source.transform] = copy.transform;
@@ -135,5 +128,4 @@ namespace UnityEngine
         }
     }
 
-    public enum HideFlags { None = 0, HideAndDontSave = 61 }
 }

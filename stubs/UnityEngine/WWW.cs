@@ -34,7 +34,6 @@ namespace UnityEngine
         public string url { get; private set; }
         public bool isDone { get { return request.IsCompleted; } }
         public override bool keepWaiting { get { return !isDone; } }
-        public float progress { get { return isDone ? 1f : 0f; } }
         public string error { get { request.Wait(); return failure; } }
         public byte[] bytes { get { request.Wait(); return request.Result ?? new byte[0]; } }
         public string text { get { return Encoding.UTF8.GetString(bytes); } }
@@ -43,10 +42,9 @@ namespace UnityEngine
         public void Dispose() { }
 
         public static string EscapeURL(string s) { return Uri.EscapeDataString(s ?? ""); }
-        public static string UnEscapeURL(string s) { return Uri.UnescapeDataString(s ?? ""); }
 
         /// <summary>The address a host name stands for on this machine, from the setting HOSTS; null when it is not mapped.</summary>
-        public static string MappedAddress(string host)
+        static string MappedAddress(string host)
         {
             foreach (string pair in (Environment.GetEnvironmentVariable("HOSTS") ?? "").Split(new[] { ' ', ',', ';' }, StringSplitOptions.RemoveEmptyEntries))
             {

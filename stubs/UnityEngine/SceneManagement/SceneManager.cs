@@ -8,7 +8,6 @@ namespace UnityEngine.SceneManagement
     {
         public string name { get; internal set; }
         public int buildIndex { get; internal set; }
-        public bool IsValid() { return name != null; }
     }
 
     public static class SceneManager
@@ -33,7 +32,6 @@ namespace UnityEngine.SceneManagement
             pending = null;
             Engine.UnloadScene();
             active = new Scene { name = sceneName, buildIndex = Array.IndexOf(BuildOrder, sceneName) };
-            Time.LevelLoaded();
             Debug.Log("Scene: " + sceneName);
             SceneBuilder?.Invoke(sceneName);
         }
