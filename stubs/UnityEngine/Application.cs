@@ -54,29 +54,19 @@ namespace UnityEngine
         public static int height { get { return 1280; } }
     }
 
-
     public static class Resources
     {
         static readonly Dictionary<string, Object> placeholders = new Dictionary<string, Object>();
 
         static string Folder { get { return Path.Combine(AppContext.BaseDirectory, "Resources"); } }
 
-        public static Object Load(string path) { return Load(path, typeof(Object)); }
-        static Object Load(string path, Type type)
+        /// <summary>A TextAsset when the folder has a file of that name, else a blank prefab named after the path.</summary>
+        public static Object Load(string path)
         {
-            if (type == typeof(TextAsset) || type == typeof(Object))
-            {
-                string dir = Path.Combine(Folder, Path.GetDirectoryName(path) ?? "");
-                string file = Directory.Exists(dir) ? Directory.GetFiles(dir, Path.GetFileName(path) + ".*").FirstOrDefault() : null;
-                if (file != null) return new TextAsset(File.ReadAllBytes(file)) { name = Path.GetFileName(path) };
-                if (type == typeof(TextAsset)) return null;
-            }
-            if (!placeholders.TryGetValue(type.Name + ":" + path, out Object blank))
-            {
-                blank = type == typeof(GameObject) || type == typeof(Object) ? new GameObject(Path.GetFileName(path), true) : (Object)Activator.CreateInstance(type, true);
-                blank.name = Path.GetFileName(path);
-                placeholders[type.Name + ":" + path] = blank;
-            }
+            string dir = Path.Combine(Folder, Path.GetDirectoryName(path) ?? "");
+            string file = Directory.Exists(dir) ? Directory.GetFiles(dir, Path.GetFileName(path) + ".*").FirstOrDefault() : null;
+            if (file != null) return new TextAsset(File.ReadAllBytes(file)) { name = Path.GetFileName(path) };
+            if (!placeholders.TryGetValue(path, out Object blank)) placeholders[path] = blank = new GameObject(Path.GetFileName(path), true);
             return blank;
         }
         public static void UnloadUnusedAssets() { }

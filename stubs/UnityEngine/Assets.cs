@@ -1,14 +1,13 @@
-// Stand-in for the Unity engine: assets. Sprites, textures, clips and materials are blank
-// placeholders (art is not rebuilt); a TextAsset holds the text of a file; ScriptableObject is a
-// plain object.
+// Stand-in for the Unity engine: assets. Sprites, textures and clips are blank placeholders (art is
+// not rebuilt); a TextAsset holds the text of a file; ScriptableObject is a plain object.
 using System.Text;
 
 namespace UnityEngine
 {
     public class Texture : Object
     {
-        public virtual int width { get; set; } = 1;
-        public virtual int height { get; set; } = 1;
+        public int width { get; set; } = 1;
+        public int height { get; set; } = 1;
     }
 
     public class Texture2D : Texture
@@ -16,22 +15,14 @@ namespace UnityEngine
         public Texture2D() { }
         public Texture2D(int width, int height) { this.width = width; this.height = height; }
         public bool LoadImage(byte[] data) { return data != null && data.Length > 0; }
-        public byte[] EncodeToPNG() { return new byte[] { 0x89, 0x50, 0x4E, 0x47 }; }
     }
-
 
     public class Sprite : Object
     {
-        public Texture2D texture { get; private set; }
-        public Rect rect { get; private set; }
-        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
-        {
-            return new Sprite { texture = texture, rect = rect, name = texture?.name ?? "" };
-        }
+        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) { return new Sprite { name = texture?.name ?? "" }; }
     }
 
     public class AudioClip : Object { }
-
 
     public class TextAsset : Object
     {
@@ -42,8 +33,5 @@ namespace UnityEngine
         public override string ToString() { return text; }
     }
 
-    public class ScriptableObject : Object
-    {
-        public static T CreateInstance<T>() where T : ScriptableObject { return (T)System.Activator.CreateInstance(typeof(T), true); }
-    }
+    public class ScriptableObject : Object { }
 }

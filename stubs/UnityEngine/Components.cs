@@ -55,7 +55,6 @@ namespace UnityEngine
         public static void ForceUpdateCanvases() { }
     }
 
-
     public class Renderer : Component { }
 
     public class SpriteRenderer : Renderer
@@ -63,7 +62,6 @@ namespace UnityEngine
         public Sprite sprite { get; set; }
         public Color color { get; set; } = Color.white;
     }
-
 
     public class TextMesh : Component
     {
@@ -77,14 +75,11 @@ namespace UnityEngine
         public void AddForce(Vector2 force) { velocity += force; }
     }
 
-
     public class Collider2D : Behaviour
     {
     }
 
-
     public class CircleCollider2D : Collider2D { }
-
 
     public class Collision2D
     {

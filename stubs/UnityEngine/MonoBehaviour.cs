@@ -10,7 +10,6 @@ namespace UnityEngine
     {
         internal bool awoken, started;
 
-
         public static void print(object message) { Debug.Log(message); }
 
         public Coroutine StartCoroutine(IEnumerator routine)
@@ -69,13 +68,10 @@ namespace UnityEngine
         public override bool keepWaiting { get { return Time.realtimeSinceStartup < until; } }
     }
 
-
-
     // A running coroutine: a stack of enumerators, resumed by Engine when what it waits for is over.
     public sealed class Coroutine : YieldInstruction
     {
         internal readonly MonoBehaviour owner;
-        internal readonly string method;
         readonly System.Collections.Generic.Stack<IEnumerator> stack = new System.Collections.Generic.Stack<IEnumerator>();
         internal bool done, endOfFrame;
         int steppedFrame;
@@ -85,7 +81,6 @@ namespace UnityEngine
         internal Coroutine(MonoBehaviour owner, IEnumerator routine)
         {
             this.owner = owner;
-            method = routine.GetType().Name;
             stack.Push(routine);
         }
 

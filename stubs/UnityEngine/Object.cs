@@ -14,8 +14,7 @@ namespace UnityEngine
         string objectName = "";
 
         public virtual string name { get { return objectName; } set { objectName = value; } }
-
-                public override string ToString() { return name; }
+        public override string ToString() { return name; }
         public override bool Equals(object other) { return other is Object o ? this == o : other == null && destroyed; }
         public override int GetHashCode() { return System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this); }
 
@@ -127,5 +126,4 @@ namespace UnityEngine
             return value;
         }
     }
-
 }

@@ -51,7 +51,6 @@ namespace UnityEngine.UI
         public RectTransform rectTransform { get { return (RectTransform)transform; } }
     }
 
-
     public class Text : Graphic
     {
         public string text { get; set; } = "";
@@ -63,7 +62,6 @@ namespace UnityEngine.UI
         public Sprite sprite { get; set; }
         public float fillAmount { get; set; } = 1f;
     }
-
 
     public class Selectable : Behaviour
     {

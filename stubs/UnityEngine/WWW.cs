@@ -3,7 +3,6 @@
 // map is not called, and the request ends with an error, so no run reaches an address the code names.
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using System.Net.Http;
 using System.Text;
 using System.Threading.Tasks;
@@ -14,8 +13,6 @@ namespace UnityEngine
     {
         internal readonly List<KeyValuePair<string, string>> fields = new List<KeyValuePair<string, string>>();
         public void AddField(string fieldName, string value) { fields.Add(new KeyValuePair<string, string>(fieldName, value)); }
-        public void AddField(string fieldName, int value) { AddField(fieldName, value.ToString()); }
-        public byte[] data { get { return Encoding.UTF8.GetBytes(new FormUrlEncodedContent(fields).ReadAsStringAsync().Result); } }
     }
 
     public class WWW : CustomYieldInstruction, IDisposable
@@ -27,17 +24,15 @@ namespace UnityEngine
         public WWW(string url) : this(url, (WWWForm)null) { }
         public WWW(string url, WWWForm form)
         {
-            this.url = url;
             request = Send(url, form);
         }
 
-        public string url { get; private set; }
         public bool isDone { get { return request.IsCompleted; } }
         public override bool keepWaiting { get { return !isDone; } }
         public string error { get { request.Wait(); return failure; } }
         public byte[] bytes { get { request.Wait(); return request.Result ?? new byte[0]; } }
         public string text { get { return Encoding.UTF8.GetString(bytes); } }
-        public Texture2D texture { get { return new Texture2D(128, 128) { name = url }; } }
+        public Texture2D texture { get { return new Texture2D(128, 128); } }
         public void LoadImageIntoTexture(Texture2D tex) { }
         public void Dispose() { }
 
