@@ -1,12 +1,12 @@
 // Stand-in for LeanTween, the community tweening script: a tween moves its value from where it is
-// to the target over the frames of game time, then calls its completion. Easing curves are kept
-// as set and the value moves evenly.
+// to the target over the frames of game time, then calls its completion. The easing asked for is
+// accepted and the value moves evenly.
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 
-public enum LeanTweenType { linear, easeOutBack, easeInBack, easeInOutBack, easeInOutElastic }
+public enum LeanTweenType { easeInOutElastic }
 
 public class LTDescr
 {
@@ -14,12 +14,11 @@ public class LTDescr
     internal Action<float> apply;
     internal float time, delay, elapsed;
     internal Action onComplete;
-    public LeanTweenType tweenType { get; private set; }
 
-    public LTDescr setEase(LeanTweenType ease) { tweenType = ease; return this; }
-    public LTDescr setEaseOutBack() { return setEase(LeanTweenType.easeOutBack); }
-    public LTDescr setEaseInBack() { return setEase(LeanTweenType.easeInBack); }
-    public LTDescr setEaseInOutBack() { return setEase(LeanTweenType.easeInOutBack); }
+    public LTDescr setEase(LeanTweenType ease) { return this; }
+    public LTDescr setEaseOutBack() { return this; }
+    public LTDescr setEaseInBack() { return this; }
+    public LTDescr setEaseInOutBack() { return this; }
     public LTDescr setDelay(float seconds) { delay = seconds; return this; }
     public LTDescr setOnComplete(Action callback) { onComplete = callback; return this; }
 }

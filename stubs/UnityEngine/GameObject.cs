@@ -18,7 +18,6 @@ namespace UnityEngine
         public Transform transform { get; private set; }
         public GameObject gameObject { get { return this; } }
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, false) { }
         internal GameObject(string name, bool asset)
         {
