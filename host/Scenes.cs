@@ -22,6 +22,12 @@ namespace Host
         public Dictionary<string, int> Lengths = new Dictionary<string, int>();
         /// <summary>The assets in list fields, as the scene lists them.</summary>
         public Dictionary<string, Func<Object[]>> Assets = new Dictionary<string, Func<Object[]>>();
+        /// <summary>The components that the object of a field carries ("" for the root itself).</summary>
+        public Dictionary<string, Type[]> With = new Dictionary<string, Type[]>();
+        /// <summary>A field's object whose first child carries a component.</summary>
+        public Dictionary<string, Type> Child = new Dictionary<string, Type>();
+        /// <summary>Plain values the scene sets: a field of the root, or FIELD.MEMBER of a made object (FIELD[i].MEMBER in an array).</summary>
+        public Dictionary<string, object> Values = new Dictionary<string, object>();
 
         public Root(Type type) { Type = type; }
     }
@@ -32,12 +38,61 @@ namespace Host
 
         public static readonly Dictionary<string, Root[]> Table = new Dictionary<string, Root[]>
         {
-            ["Loading"] = new[] { new Root(typeof(DataSocial)), new Root(typeof(LoadingScreen)) },
-            ["Menu"] = new[] { new Root(typeof(UIShowControl)), new Root(typeof(DialogSocial)) },
+            ["Loading"] = new[]
+            {
+                new Root(typeof(DataSocial)),
+                new Root(typeof(com.miralio.sdkminigame.SDKManager)), new Root(typeof(FIRhelper)),
+                new Root(typeof(LoadJson)), new Root(typeof(LoadJsonUpgrade)), new Root(typeof(LoadJsonUpgradeItem)),
+                new Root(typeof(LoadJsonAchievement)), new Root(typeof(LoadJsonQuest)), new Root(typeof(VipController)),
+                new Root(typeof(SocialController)), new Root(typeof(UIPopupOfferController)) { Lengths = { ["listObjectFull"] = 22, ["listObjectOffer"] = 22 } },
+                new Root(typeof(PopupOfferController)), new Root(typeof(InAppPurchaseController)),
+                new Root(typeof(ALLATRO.Sdk.Services.Ads.AdManager)), new Root(typeof(NAdManager)),
+                new Root(typeof(LoadingScreen)),
+            },
+            ["Menu"] = new[]
+            {
+                new Root(typeof(NConfigGame)) { Values = IapIds() }, new Root(typeof(com.miralio.sdkminigame.FacebookManager)),
+                new Root(typeof(ALLATRO.Sdk.Services.Ads.MoreGameManager)) { Lengths = { ["listAdItem"] = 4 } },
+                new Root(typeof(MenuEventListener))
+                {
+                    Lengths = { ["timer"] = 31, ["mainObject"] = 12, ["mainSpaceShip"] = 12, ["spSpaceShip1"] = 12, ["spSpaceShip2"] = 12, ["listRank"] = 5, ["listSpriteCard"] = 12 },
+                    With =
+                    {
+                        [""] = new[] { typeof(AudioSource) }, ["listGold"] = new[] { typeof(Animator) }, ["listCrystal"] = new[] { typeof(Animator) },
+                        ["mainSpaceShip"] = new[] { typeof(Spine.Unity.SkeletonAnimator) }, ["spSpaceShip1"] = new[] { typeof(Spine.Unity.SkeletonAnimator) },
+                        ["spSpaceShip2"] = new[] { typeof(Spine.Unity.SkeletonAnimator) }, ["NamePlane"] = new[] { typeof(UnityEngine.UI.Text) },
+                        ["btnInfo"] = new[] { typeof(UnityEngine.UI.Image) }, ["btnUnlock"] = new[] { typeof(UnityEngine.UI.Image) },
+                    },
+                    Child = { ["unlockgems_f"] = typeof(UnityEngine.UI.Text) },
+                    Values = Enumerable.Range(0, 31).ToDictionary(i => "timer[" + i + "].keyTimmer", i => (object)("TimerGift" + i)),
+                },
+                new Root(typeof(UIListItem)) { Lengths = { ["listPackOffer"] = 6 } },
+                new Root(typeof(UIItemControl))
+                {
+                    With = new[] { "itemBtn", "comboBtn", "goldBtn", "crystalBtn", "listItem", "listGold", "listCrystal", "listCombo" }.ToDictionary(f => f, f => new[] { typeof(Animator) }),
+                },
+                new Root(typeof(PanelInfo)) { Inactive = true },
+                new Root(typeof(PlaneDetailControl)) { Inactive = true, Lengths = { ["planes"] = 12, ["indexText"] = 3 } },
+                new Root(typeof(UIUpgradeItem)) { Inactive = true },
+                new Root(typeof(UIUpgradeBannerControl)) { Inactive = true },
+                new Root(typeof(ShowCanvas)), new Root(typeof(RecommendControl)), new Root(typeof(RateAppControl)),
+                new Root(typeof(NSubscriptManager)), new Root(typeof(TutorialController)),
+                new Root(typeof(UITutorialController)) { Lengths = { ["stepTutorialFirst"] = 3, ["stepTutorialLevel3"] = 3, ["stepTutorialLevel4"] = 3, ["stepTutorialBox"] = 2 } },
+                new Root(typeof(UIUpgradeControl)), new Root(typeof(IndexPlane)), new Root(typeof(IndexPlaneUpdate)),
+                new Root(typeof(UpgradeRankController)), new Root(typeof(SpinWheel)), new Root(typeof(DailyMission)),
+                new Root(typeof(PopupManager)), new Root(typeof(UIShowControl)), new Root(typeof(DialogSocial)),
+            },
             ["SelectLevel"] = new Root[0],
             ["GamePlay"] = new Root[0],
             ["Online"] = new Root[0],
         };
+
+        /// <summary>The store ids of NConfigGame, as the Menu scene sets them.</summary>
+        static Dictionary<string, object> IapIds()
+        {
+            var ids = new[] { "pack1Coin", "pack2Coin", "pack3Coin", "pack4Coin", "hc1Coin", "hc2Coin", "hc3Coin", "hc4Coin", "BOX3", "Subscription" };
+            return ids.ToDictionary(id => "IAP_ID_" + id, id => (object)("com.galaxy.shooter." + id.ToLowerInvariant()));
+        }
 
         /// <summary>The plain GameObject fields filled in the scenes so far: the panels and popups.</summary>
         public static readonly List<GameObject> Panels = new List<GameObject>();
@@ -54,7 +109,9 @@ namespace Host
             {
                 var go = new GameObject(root.Type.Name);
                 go.SetActive(false);
-                made.Add((go.AddComponent(root.Type), root));
+                Component component = go.AddComponent(root.Type);
+                Carry(go, "", root);
+                made.Add((component, root));
             }
             foreach (var (component, root) in made) Fill(component, root);
             foreach (var (component, root) in made)
@@ -69,8 +126,31 @@ namespace Host
                         yield return f;
         }
 
+        /// <summary>Adds the components and the child that the scene gives the object of a field.</summary>
+        static void Carry(GameObject go, string name, Root spec)
+        {
+            string field = name.Split('[')[0];
+            if (spec.With.TryGetValue(field, out Type[] types))
+                foreach (Type type in types)
+                    if (!go.GetComponent(type)) Fill(go.AddComponent(type), new Root(type));
+            if (spec.Child.TryGetValue(field, out Type childType))
+            {
+                var child = new GameObject(field + "Text");
+                child.transform.SetParent(go.transform, false);
+                child.AddComponent(childType);
+            }
+        }
+
+        /// <summary>Sets the plain values the scene gives an object (its members, by path from the root).</summary>
+        static void SetValues(Object target, string path, Root spec)
+        {
+            foreach (var value in spec.Values.Where(v => path == "" ? !v.Key.Contains('.') : v.Key.StartsWith(path + ".")))
+                target.GetType().GetField(value.Key.Substring(path == "" ? 0 : path.Length + 1)).SetValue(target, value.Value);
+        }
+
         static void Fill(Component owner, Root spec)
         {
+            SetValues(owner, "", spec);
             foreach (FieldInfo f in SerializedFields(owner.GetType()))
             {
                 Type type = f.FieldType;
@@ -115,16 +195,19 @@ namespace Host
                 var panel = new GameObject(name);
                 panel.SetActive(spec.Open.Contains(name));
                 panel.transform.SetParent(owner.transform, false);
+                Carry(panel, name, spec);
                 Panels.Add(panel);
                 return panel;
             }
             if (typeof(Component).IsAssignableFrom(type))
             {
-                if (type.Assembly == game && Object.FindObjectsOfType(type, true).FirstOrDefault() is Component found) return found;
+                if (type.Assembly == game && !name.Contains('[') && Object.FindObjectsOfType(type, true).FirstOrDefault() is Component found) return found;
                 var child = new GameObject(name);
                 child.transform.SetParent(owner.transform, false);
                 Component made = child.AddComponent(type);
+                Carry(child, name, spec);
                 if (type.Assembly == game) Fill(made, Table.Values.SelectMany(r => r).FirstOrDefault(r => r.Type == type) ?? new Root(type));
+                SetValues(made, name, spec);
                 return made;
             }
             var blank = (Object)Activator.CreateInstance(type, true);

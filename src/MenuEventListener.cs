@@ -1487,7 +1487,7 @@ public class MenuEventListener : MonoBehaviour
  	public void CrystalClick ()
  	{
  		if (!isShowSpin) {
- 			IAPManager.Instance.SetPriceText ();
+ 			NIAPController.Singleton.SetPriceText ();
  			animListCrystal.Play ("ListItemShopMove");
             if (isShowPopupItem) {
                 animListGold.Play ("ListItemShopIdie");
@@ -1714,7 +1714,7 @@ public class MenuEventListener : MonoBehaviour
  		Debug.Log ("Remote: " + JsonConvert.SerializeObject (remote));
  	}
 
- 	void ReadData (PlayerData saveData)
+ 	public void ReadData (PlayerData saveData)
  	{
  		PlayerPrefs.SetInt ("LoadSaveGame", 1);
  		if (saveData == null)

@@ -113,6 +113,13 @@ public class NIAPController : MonoBehaviour, IStoreListener, IStore
 			
 		return controller.products.WithID(id).metadata.localizedPriceString;	
 	}
+    /// <summary>The shop's crystal packs show the store's prices.</summary>
+    public void SetPriceText()
+    {
+        UIListItem.instance.buyCrystal1.text = GetAndSetProductMeta(comsumableIDGoogle[0]);
+        UIListItem.instance.buyCrystal2.text = GetAndSetProductMeta(comsumableIDGoogle[1]);
+        UIListItem.instance.buyCrystal3.text = GetAndSetProductMeta(comsumableIDGoogle[2]);
+    }
     public void BuySubscription(int index = 0, System.Action NcallBack = null)
     {
 		this.NcallBack = NcallBack;

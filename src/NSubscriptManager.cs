@@ -42,7 +42,7 @@ public class NSubscriptManager : MonoBehaviour
 
         }
         else
-            IAPManager.Instance.BuySub(SetButton);
+            NIAPController.Singleton.BuySubscription(0, SetButton);
     }
     private void TestIAP()
     {

@@ -323,25 +323,25 @@ public class UIListItem : MonoBehaviour
     public void BuyCrystalClick (int id)
     {
         if (id == 1) {
-            IAPManager.Instance.BuyItem (0);
+            NIAPController.Singleton.RequestBuyItem (0);
         }
         if (id == 2) {
-            IAPManager.Instance.BuyItem (1);
+            NIAPController.Singleton.RequestBuyItem (1);
         }
         if (id == 3) {
-            IAPManager.Instance.BuyItem (2);
+            NIAPController.Singleton.RequestBuyItem (2);
         }
         if (id == 4) {
-            IAPManager.Instance.BuyItem (3);
+            NIAPController.Singleton.RequestBuyItem (3);
         }
         if (id == 5) {
-            IAPManager.Instance.BuyItem (4);
+            NIAPController.Singleton.RequestBuyItem (4);
         }
         if (id == 6) {
-            IAPManager.Instance.BuyItem (5);
+            NIAPController.Singleton.RequestBuyItem (5);
         }
         if (id == 7) {
-            IAPManager.Instance.BuyItem (6);
+            NIAPController.Singleton.RequestBuyItem (6);
         }
         if (id == 8) {
             NAdManager.Instance.ShowAdRewardUnity (GetReward);

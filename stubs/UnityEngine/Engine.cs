@@ -22,6 +22,10 @@ namespace UnityEngine
         internal static readonly List<Invocation> invokes = new List<Invocation>();
         static readonly List<KeyValuePair<Object, float>> destroys = new List<KeyValuePair<Object, float>>();
         static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
+        static readonly System.Collections.Concurrent.ConcurrentQueue<Action> posted = new System.Collections.Concurrent.ConcurrentQueue<Action>();
+
+        /// <summary>Hands work from another thread (a finished web request) to the main thread, which runs it after the next Update.</summary>
+        internal static void Post(Action work) { posted.Enqueue(work); }
 
         /// <summary>The length of one frame in seconds of game time at timeScale 1.</summary>
         public const float FrameStep = 0.02f;
@@ -173,6 +177,8 @@ namespace UnityEngine
                     Send(m, "Start", null);
                 }
             SendAll("Update", m => m.started);
+            while (posted.TryDequeue(out Action work))
+                try { work(); } catch (Exception e) { Debug.LogException(e); }
             foreach (Invocation i in invokes.Where(i => i.due <= Time.time).ToList())
             {
                 if (i.repeat > 0) i.due += i.repeat; else invokes.Remove(i);
@@ -220,6 +226,7 @@ namespace UnityEngine
             coroutines.Clear();
             invokes.Clear();
             destroys.Clear();
+            posted.Clear();
             QuitRequested = false;
             Time.Reset();
             PlayerPrefs.Reload();

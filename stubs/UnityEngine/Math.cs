@@ -69,6 +69,8 @@ namespace UnityEngine
         public static Color red { get { return new Color(1, 0, 0); } }
         public static Color green { get { return new Color(0, 1, 0); } }
         public static Color clear { get { return new Color(0, 0, 0, 0); } }
+        public static Color operator *(Color c, float f) { return new Color(c.r * f, c.g * f, c.b * f, c.a * f); }
+        public static Color operator /(Color c, float f) { return new Color(c.r / f, c.g / f, c.b / f, c.a / f); }
         public static bool operator ==(Color x, Color y) { return x.r == y.r && x.g == y.g && x.b == y.b && x.a == y.a; }
         public static bool operator !=(Color x, Color y) { return !(x == y); }
     }
@@ -92,6 +94,7 @@ namespace UnityEngine
         public static float Abs(float f) { return Math.Abs(f); }
         public static int Abs(int i) { return Math.Abs(i); }
         public static int Min(int a, int b) { return Math.Min(a, b); }
+        public static float Max(float a, float b) { return Math.Max(a, b); }
                 public static float Clamp01(float v) { return v < 0 ? 0 : v > 1 ? 1 : v; }
         public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
     }

@@ -13,6 +13,8 @@ namespace UnityEngine
     {
         internal readonly List<KeyValuePair<string, string>> fields = new List<KeyValuePair<string, string>>();
         public void AddField(string fieldName, string value) { fields.Add(new KeyValuePair<string, string>(fieldName, value)); }
+        /// <summary>A file is sent as its bytes in Base64, the form being sent as text fields.</summary>
+        public void AddBinaryData(string fieldName, byte[] contents, string fileName) { AddField(fieldName, Convert.ToBase64String(contents ?? new byte[0])); }
     }
 
     public class WWW : CustomYieldInstruction, IDisposable
@@ -39,7 +41,7 @@ namespace UnityEngine
         public static string EscapeURL(string s) { return Uri.EscapeDataString(s ?? ""); }
 
         /// <summary>The address a host name stands for on this machine, from the setting HOSTS; null when it is not mapped.</summary>
-        static string MappedAddress(string host)
+        internal static string MappedAddress(string host)
         {
             foreach (string pair in (Environment.GetEnvironmentVariable("HOSTS") ?? "").Split(new[] { ' ', ',', ';' }, StringSplitOptions.RemoveEmptyEntries))
             {

@@ -18,6 +18,7 @@ namespace Game.Tests
             Directory.CreateDirectory(DataFolder);
             Environment.SetEnvironmentVariable("GAME_DATA", DataFolder);
             Engine.Reset();
+            LoadingScreen.SCENE = "Menu";
         }
 
         /// <summary>Quits as the player does, then starts again at Loading.</summary>

@@ -1,0 +1,7 @@
+/// <summary>A time-limited offer shown when a level triggers it: its store sku, its text and how long it lasts (seconds).</summary>
+public abstract class LevelOffer : DailyOffer
+{
+    public string sku;
+    public string infoPackage;
+    public float time;
+}

@@ -1,0 +1,17 @@
+using System.Collections.Generic;
+
+/// <summary>One level's quests and the energy a play costs.</summary>
+public class QuestList
+{
+    public int energy;
+    public List<Quest> listQuest;
+
+    public class Quest
+    {
+        public string name;
+        public int require;
+        public string rewardInfo;
+        public int reward;
+        public float index;
+    }
+}

@@ -1,0 +1,24 @@
+using System;
+using UnityEngine;
+
+/// <summary>The VIP card: scores count double for a VIP, and the menu shows how long the VIP lasts.</summary>
+public class VipController : MonoBehaviour
+{
+    public static VipController instance;
+
+    public int x2Score { get { return Constants.GetVip() != 0 ? 2 : 1; } }
+
+    void Awake()
+    {
+        Singleton<VipController>.Keep(ref instance, this);
+    }
+
+    /// <summary>The time left of the VIP, kept as its end in PlayerPrefs "TimeVip" (ticks).</summary>
+    public void SetTextTime()
+    {
+        long end;
+        long.TryParse(PlayerPrefs.GetString("TimeVip", "0"), out end);
+        TimeSpan left = new DateTime(Math.Max(end, DateTime.Now.Ticks)) - DateTime.Now;
+        MenuEventListener.instance.timeCountVip.text = string.Format("{0} days {1:00}:{2:00}:{3:00}", left.Days, left.Hours, left.Minutes, left.Seconds);
+    }
+}
