@@ -38,7 +38,11 @@ namespace Host
                 case "click":
                     Button button = Find(words.ElementAtOrDefault(1))?.GetComponent<Button>();
                     if (button == null || !button.isActiveAndEnabled || !button.interactable) output.WriteLine("no active button " + words.ElementAtOrDefault(1));
-                    else button.onClick.Invoke();
+                    else
+                    {
+                        try { button.onClick.Invoke(); }
+                        catch (Exception e) { Debug.LogException(e); }
+                    }
                     Run(0f);
                     break;
                 case "key":

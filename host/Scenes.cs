@@ -26,6 +26,13 @@ namespace Host
         public Dictionary<string, Type[]> With = new Dictionary<string, Type[]>();
         /// <summary>A field's object whose first child carries a component.</summary>
         public Dictionary<string, Type> Child = new Dictionary<string, Type>();
+        /// <summary>
+        /// The scene's buttons wired to a public method of the root, or of another component
+        /// ("Method", "Type.Method", with ":ARG" for an int argument).
+        /// </summary>
+        public Dictionary<string, string> Buttons = new Dictionary<string, string>();
+        /// <summary>GameObject fields that are the object of another root of the scene (a panel with its script).</summary>
+        public Dictionary<string, Type> Objects = new Dictionary<string, Type>();
         /// <summary>Plain values the scene sets: a field of the root, or FIELD.MEMBER of a made object (FIELD[i].MEMBER in an array).</summary>
         public Dictionary<string, object> Values = new Dictionary<string, object>();
 
@@ -43,7 +50,7 @@ namespace Host
                 new Root(typeof(DataSocial)),
                 new Root(typeof(com.miralio.sdkminigame.SDKManager)), new Root(typeof(FIRhelper)),
                 new Root(typeof(LoadJson)), new Root(typeof(LoadJsonUpgrade)), new Root(typeof(LoadJsonUpgradeItem)),
-                new Root(typeof(LoadJsonAchievement)), new Root(typeof(LoadJsonQuest)), new Root(typeof(VipController)),
+                new Root(typeof(LoadJsonAchievement)), new Root(typeof(LoadJsonQuest)), new Root(typeof(VipController)), new Root(typeof(SoundController)),
                 new Root(typeof(SocialController)), new Root(typeof(UIPopupOfferController)) { Lengths = { ["listObjectFull"] = 22, ["listObjectOffer"] = 22 } },
                 new Root(typeof(PopupOfferController)), new Root(typeof(InAppPurchaseController)),
                 new Root(typeof(ALLATRO.Sdk.Services.Ads.AdManager)), new Root(typeof(NAdManager)),
@@ -64,28 +71,62 @@ namespace Host
                         ["btnInfo"] = new[] { typeof(UnityEngine.UI.Image) }, ["btnUnlock"] = new[] { typeof(UnityEngine.UI.Image) },
                     },
                     Child = { ["unlockgems_f"] = typeof(UnityEngine.UI.Text) },
+                    Objects = { ["panelInfo"] = typeof(PanelInfo), ["panelUpgradeItem"] = typeof(UIUpgradeItem), ["popupRecommend"] = typeof(RecommendControl), ["itemCanvas"] = typeof(UIItemControl) },
+                    Buttons = Calls("YesBuy", "NoBuy", "YesGoShop", "NoGoShop", "BuyEnergy", "ClickUpRank", "rateApp", "ClickBox", "CloseNotiLock", "planeDetail=PlaneDetailControl.clickDetail"),
                     Values = Enumerable.Range(0, 31).ToDictionary(i => "timer[" + i + "].keyTimmer", i => (object)("TimerGift" + i)),
                 },
                 new Root(typeof(UIListItem)) { Lengths = { ["listPackOffer"] = 6 } },
                 new Root(typeof(UIItemControl))
                 {
+                    Inactive = true,
                     With = new[] { "itemBtn", "comboBtn", "goldBtn", "crystalBtn", "listItem", "listGold", "listCrystal", "listCombo" }.ToDictionary(f => f, f => new[] { typeof(Animator) }),
                 },
-                new Root(typeof(PanelInfo)) { Inactive = true },
-                new Root(typeof(PlaneDetailControl)) { Inactive = true, Lengths = { ["planes"] = 12, ["indexText"] = 3 } },
+                new Root(typeof(PanelInfo))
+                {
+                    Inactive = true, Objects = { ["panelUpgrade"] = typeof(UIUpgradeItem) },
+                    Buttons = Calls("upgradeMissile=ShowUpgrade:1", "upgradeSupport=ShowUpgrade:2", "upgradeShield=ShowUpgrade:3", "closeInfo=ClosePopup"),
+                },
+                new Root(typeof(PlaneDetailControl)) { Inactive = true, Lengths = { ["planes"] = 12, ["indexText"] = 3 }, Buttons = Calls("closeDetail=clickClose") },
                 new Root(typeof(UIUpgradeItem)) { Inactive = true },
                 new Root(typeof(UIUpgradeBannerControl)) { Inactive = true },
-                new Root(typeof(ShowCanvas)), new Root(typeof(RecommendControl)), new Root(typeof(RateAppControl)),
+                new Root(typeof(RecommendControl)) { Inactive = true, Objects = { ["popup"] = typeof(RecommendControl) } },
+                new Root(typeof(ShowCanvas)), new Root(typeof(RateAppControl)), new Root(typeof(NRateUs)) { Buttons = Calls("RateUs", "MoreApp") },
+                new Root(typeof(NReview))
+                {
+                    Lengths = { ["startList"] = 5 }, With = { ["t_submit"] = new[] { typeof(UnityEngine.UI.Button) } },
+                    Values = { ["isTest"] = false, ["counterShow"] = 3, ["timerShow"] = 60 },
+                    Buttons = Calls("ShowRateUs", "star1=RateStar:1", "star2=RateStar:2", "star3=RateStar:3", "star4=RateStar:4", "star5=RateStar:5", "Submit", "GoStore", "Hide"),
+                },
+                new Root(typeof(NNofi)) { Values = { ["title"] = "Hi Commander!", ["msg"] = "Get Your Daily FREE Items Now!" } },
                 new Root(typeof(NSubscriptManager)), new Root(typeof(TutorialController)),
-                new Root(typeof(UITutorialController)) { Lengths = { ["stepTutorialFirst"] = 3, ["stepTutorialLevel3"] = 3, ["stepTutorialLevel4"] = 3, ["stepTutorialBox"] = 2 } },
+                new Root(typeof(UITutorialController))
+                {
+                    Lengths = { ["stepTutorialFirst"] = 1, ["stepTutorialLevel3"] = 3, ["stepTutorialLevel4"] = 1, ["stepTutorialBox"] = 1 },
+                    With = new[] { "stepTutorialFirst", "stepTutorialLevel3", "stepTutorialLevel4", "stepTutorialBox" }.ToDictionary(f => f, f => new[] { typeof(UnityEngine.UI.Text), typeof(MultiLanguageTutorial) }),
+                    Values =
+                    {
+                        ["stepTutorialFirst[0].MultiLanguageTutorial.idClass"] = 14, ["stepTutorialLevel3[0].MultiLanguageTutorial.idClass"] = 4,
+                        ["stepTutorialLevel3[1].MultiLanguageTutorial.idClass"] = 5, ["stepTutorialLevel3[2].MultiLanguageTutorial.idClass"] = 15,
+                        ["stepTutorialLevel4[0].MultiLanguageTutorial.idClass"] = 7, ["stepTutorialBox[0].MultiLanguageTutorial.idClass"] = 1,
+                    },
+                },
                 new Root(typeof(UIUpgradeControl)), new Root(typeof(IndexPlane)), new Root(typeof(IndexPlaneUpdate)),
                 new Root(typeof(UpgradeRankController)), new Root(typeof(SpinWheel)), new Root(typeof(DailyMission)),
                 new Root(typeof(PopupManager)), new Root(typeof(UIShowControl)), new Root(typeof(DialogSocial)),
+                new Root(typeof(SlideController)) { With = { [""] = new[] { typeof(ScrollSnapRect) } }, Values = { ["ScrollSnapRect.pageCount"] = 12 } },
+                new Root(typeof(NOnOffSound)) { With = { [""] = new[] { typeof(UnityEngine.UI.Button) } }, Values = { ["key"] = "SoundEffects" } },
+                new Root(typeof(NOnOffMusic)) { With = { [""] = new[] { typeof(UnityEngine.UI.Button) } }, Values = { ["key"] = "Music" } },
             },
             ["SelectLevel"] = new Root[0],
-            ["GamePlay"] = new Root[0],
+            ["GamePlay"] = new[] { new Root(typeof(RateAppControl)), new Root(typeof(PopupManager)) },
             ["Online"] = new Root[0],
         };
+
+        /// <summary>Buttons named after the method they call, or "NAME=CALL".</summary>
+        static Dictionary<string, string> Calls(params string[] calls)
+        {
+            return calls.ToDictionary(c => c.Split('=')[0], c => c.Split('=').Last());
+        }
 
         /// <summary>The store ids of NConfigGame, as the Menu scene sets them.</summary>
         static Dictionary<string, object> IapIds()
@@ -113,17 +154,39 @@ namespace Host
                 Carry(go, "", root);
                 made.Add((component, root));
             }
-            foreach (var (component, root) in made) Fill(component, root);
+            foreach (var (component, root) in made)
+            {
+                Fill(component, root);
+                foreach (var wired in root.Buttons) Wire(component, wired.Key, wired.Value);
+            }
             foreach (var (component, root) in made)
                 if (!root.Inactive) component.gameObject.SetActive(true);
         }
 
         static IEnumerable<FieldInfo> SerializedFields(Type type)
         {
-            for (Type t = type; t != null && t.Assembly == game; t = t.BaseType)
+            for (Type t = type; t != null && (t.Assembly == game || t.IsSubclassOf(typeof(MonoBehaviour))); t = t.BaseType)
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                     if ((f.IsPublic || f.IsDefined(typeof(SerializeField))) && !f.IsDefined(typeof(HideInInspector)) && !f.IsDefined(typeof(NonSerializedAttribute)) && !f.IsInitOnly)
                         yield return f;
+        }
+
+        /// <summary>A button of the scene whose click calls a method of the root, as a saved scene's listener does.</summary>
+        static void Wire(Component root, string name, string call)
+        {
+            string[] parts = call.Split(':');
+            string[] names = parts[0].Split('.');
+            object target = names.Length == 1 ? root : Object.FindObjectsOfType(game.GetType(names[0]), true).First();
+            MethodInfo method = target.GetType().GetMethod(names[names.Length - 1]);
+            var go = new GameObject(name);
+            go.transform.SetParent(root.transform, false);
+            var onClick = go.AddComponent<UnityEngine.UI.Button>().onClick;
+            if (parts.Length > 1)
+            {
+                var call1 = (Action<int>)Delegate.CreateDelegate(typeof(Action<int>), target, method);
+                onClick.AddListener(() => call1(int.Parse(parts[1])));
+            }
+            else onClick.AddListener((UnityEngine.Events.UnityAction)Delegate.CreateDelegate(typeof(UnityEngine.Events.UnityAction), target, method));
         }
 
         /// <summary>Adds the components and the child that the scene gives the object of a field.</summary>
@@ -132,7 +195,12 @@ namespace Host
             string field = name.Split('[')[0];
             if (spec.With.TryGetValue(field, out Type[] types))
                 foreach (Type type in types)
-                    if (!go.GetComponent(type)) Fill(go.AddComponent(type), new Root(type));
+                    if (!go.GetComponent(type))
+                    {
+                        Component added = go.AddComponent(type);
+                        Fill(added, new Root(type));
+                        SetValues(added, (name == "" ? "" : name + ".") + type.Name, spec);
+                    }
             if (spec.Child.TryGetValue(field, out Type childType))
             {
                 var child = new GameObject(field + "Text");
@@ -145,7 +213,11 @@ namespace Host
         static void SetValues(Object target, string path, Root spec)
         {
             foreach (var value in spec.Values.Where(v => path == "" ? !v.Key.Contains('.') : v.Key.StartsWith(path + ".")))
-                target.GetType().GetField(value.Key.Substring(path == "" ? 0 : path.Length + 1)).SetValue(target, value.Value);
+            {
+                string member = value.Key.Substring(path == "" ? 0 : path.Length + 1);
+                if (target.GetType().GetField(member) is FieldInfo field) field.SetValue(target, value.Value);
+                else target.GetType().GetProperty(member).SetValue(target, value.Value);
+            }
         }
 
         static void Fill(Component owner, Root spec)
@@ -171,6 +243,12 @@ namespace Host
                     for (int i = list.Count; i < length && Fillable(type.GetGenericArguments()[0]); i++)
                         list.Add(Make(type.GetGenericArguments()[0], f.Name + "[" + i + "]", owner, spec));
                     f.SetValue(owner, list);
+                }
+                else if (type == typeof(GameObject) && spec.Objects.TryGetValue(f.Name, out Type script))
+                {
+                    GameObject panel = ((Component)Object.FindObjectsOfType(script, true).First()).gameObject;
+                    if (!Panels.Contains(panel)) Panels.Add(panel);
+                    f.SetValue(owner, panel);
                 }
                 else if (Fillable(type) && !(value is Object existing && existing))
                 {
@@ -201,12 +279,13 @@ namespace Host
             }
             if (typeof(Component).IsAssignableFrom(type))
             {
-                if (type.Assembly == game && !name.Contains('[') && Object.FindObjectsOfType(type, true).FirstOrDefault() is Component found) return found;
+                bool script = type.Assembly == game || type.IsSubclassOf(typeof(MonoBehaviour));
+                if (script && !name.Contains('[') && Object.FindObjectsOfType(type, true).FirstOrDefault() is Component found) return found;
                 var child = new GameObject(name);
                 child.transform.SetParent(owner.transform, false);
                 Component made = child.AddComponent(type);
                 Carry(child, name, spec);
-                if (type.Assembly == game) Fill(made, Table.Values.SelectMany(r => r).FirstOrDefault(r => r.Type == type) ?? new Root(type));
+                if (script) Fill(made, Table.Values.SelectMany(r => r).FirstOrDefault(r => r.Type == type) ?? new Root(type));
                 SetValues(made, name, spec);
                 return made;
             }

@@ -321,7 +321,7 @@ public class MenuEventListener : MonoBehaviour
                 int index = listPlaneDrop [UnityEngine.Random.Range (0, listPlaneDrop.Count-1)];
                 int amountCard = Constants.GetCardCollectPlane (index) + 15;
                 Constants.SetCardCollectPlane (index, amountCard);
- 				DialogSocial.instance.ShowDialog ("[7h-10h] Receiced 15 " + LoadJsonUpgrade.instance.namePlane [index] + " cards successful!");
+ 				DialogSocial.instance.ShowDialog ("[17h-20h] Receiced 15 " + LoadJsonUpgrade.instance.namePlane [index] + " cards successful!");
  				CheckItemContent ();
  				Constants.SetReceiveCard2 (1);
  			}

@@ -7,6 +7,11 @@ public class SlideController : MonoBehaviour
 	void Start ()
 	{
 		GetComponent<ScrollSnapRect> ().enabled = true;
+		// The page the carousel snaps to is the plane shown on the menu.
+		GetComponent<ScrollSnapRect> ().onPageChange.AddListener (page => {
+			Constants.currentPlane.Value = page + 1;
+			MenuEventListener.instance.CheckActive ();
+		});
 	}
 	void OnEnable ()
 	{

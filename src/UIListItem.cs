@@ -164,6 +164,7 @@ public class UIListItem : MonoBehaviour
         }
 
         totalShield.text = "Total " + Constants.totalShieldClick.ToString ();
+        totalSupport.text = "Total " + Constants.totalSupportClick.ToString ();
         totalRocket.text = "Total " + Constants.totalRocketClick.ToString ();
     }
 

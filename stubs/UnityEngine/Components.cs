@@ -27,11 +27,13 @@ namespace UnityEngine
         public float pitch { get; set; } = 1f;
         public bool loop { get; set; }
         public float spatialBlend { get; set; }
+        public float panStereo { get; set; }
         public float dopplerLevel { get; set; } = 1f;
         public float maxDistance { get; set; } = 500f;
         public AudioRolloffMode rolloffMode { get; set; }
         public bool isPlaying { get; private set; }
         public void Play() { isPlaying = clip != null; }
+        public void PlayDelayed(float delay) { Play(); }
         public void Stop() { isPlaying = false; }
     }
 

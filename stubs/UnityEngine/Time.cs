@@ -7,6 +7,7 @@ namespace UnityEngine
     {
         public static float timeScale { get; set; } = 1f;
         public static float deltaTime { get; private set; }
+        public static float unscaledDeltaTime { get; private set; }
         public static float time { get; private set; }
         public static float realtimeSinceStartup { get; private set; }
         public static int frameCount { get; private set; }
@@ -14,6 +15,7 @@ namespace UnityEngine
         internal static void Advance(float step)
         {
             frameCount++;
+            unscaledDeltaTime = step;
             deltaTime = step * timeScale;
             time += deltaTime;
             realtimeSinceStartup += step;
@@ -22,7 +24,7 @@ namespace UnityEngine
         internal static void Reset()
         {
             timeScale = 1f;
-            deltaTime = time = realtimeSinceStartup = 0f;
+            deltaTime = unscaledDeltaTime = time = realtimeSinceStartup = 0f;
             frameCount = 0;
         }
     }

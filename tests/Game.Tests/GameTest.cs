@@ -18,7 +18,11 @@ namespace Game.Tests
             Directory.CreateDirectory(DataFolder);
             Environment.SetEnvironmentVariable("GAME_DATA", DataFolder);
             Engine.Reset();
+            // The game's statics that a new launch starts afresh.
             LoadingScreen.SCENE = "Menu";
+            Constants.currentPlane.Value = 1;
+            Constants.countRateGame = 0;
+            Facebook.Unity.FB.Reset();
         }
 
         /// <summary>Quits as the player does, then starts again at Loading.</summary>

@@ -1,0 +1,286 @@
+using System;
+using System.Globalization;
+using System.IO;
+using Assets.SimpleAndroidNotifications;
+using Host;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>The menu's jobs, played through the Menu scene's buttons on a save written for each.</summary>
+    public class MenuJobsTests : GameTest
+    {
+        static void Save(string json) { File.WriteAllText(PlayerPrefs.FilePath, json); }
+        static void Click(string name, int times = 1) { for (int i = 0; i < times; i++) Player.Do("click " + name, TextWriter.Null); }
+        static string Open() { return Player.Screen().Split('\n')[^2] + " "; }
+
+        /// <summary>Runs a step and returns what it printed (store pages, notifications).</summary>
+        static string Printed(Action step)
+        {
+            TextWriter console = Console.Out;
+            var printed = new StringWriter();
+            Console.SetOut(printed);
+            try { step(); } finally { Console.SetOut(console); }
+            return printed.ToString();
+        }
+
+        [Fact]
+        public void ALockedPlanesCardShowsItsLockCardsAndPricesAndItsDetailShowsTheMaximum()
+        {
+            Player.Start();
+            Click("nextButton");
+
+            string screen = Player.Screen();
+            Assert.Contains("NamePlane: Red Horn Lv.1", screen);
+            Assert.Contains("txtTier: LOCKED", screen);
+            Assert.Contains("txtCardRequire: <color=red>0</color>/10", screen);
+            Assert.Contains("costPlane: UNLOCK", screen);
+            Assert.Contains("unlockgems_fText: 50", screen);
+            Assert.Contains(" lockPlane ", Open());
+
+            Click("planeDetail");
+            Assert.Contains("indexText[0]: 120(Max: <color=#69EFF1FF>295</color>)", Player.Screen());
+        }
+
+        [Fact]
+        public void APlaneUnlocksWithCardsOrCrystalsAndSaysWhatIsMissing()
+        {
+            Save("{ \"TotalCrystal\": 60, \"CardCollectPlane1\": 9, \"CardCollectPlane2\": 25 }");
+            Player.Start();
+
+            Click("nextButton");
+            Click("buyPlane");
+            Assert.Contains("txtDialog: Not enough card to unlock!", Player.Screen());
+            Click("unlockgems_f");
+            Assert.Equal(1, Constants.GetLockPlane(1));
+            Assert.Equal(10, Constants.GetCrystal());
+
+            Click("nextButton");
+            Click("unlockgems_f");
+            Assert.Contains("txtDialog: Not enough crystal to unlock!", Player.Screen());
+            Click("buyPlane");
+            Assert.Equal(1, Constants.GetLockPlane(2));
+            Assert.Equal(15, Constants.GetCardCollectPlane(2));
+        }
+
+        [Fact]
+        public void YesBuyPaysThePlanesPriceInItsCurrency()
+        {
+            Save("{ \"TotalCoin\": 12000, \"TotalCrystal\": 500 }");
+            Player.Start();
+
+            Click("nextButton");
+            Click("YesBuy");
+            Assert.Equal(7000, Constants.GetGold());
+            Click("nextButton", 5);
+            Click("YesBuy");
+            Assert.Equal(200, Constants.GetCrystal());
+            Assert.Equal(1, Constants.GetLockPlane(6));
+        }
+
+        [Fact]
+        public void UnlockButtonAndThePhoenixAnswerWithoutPaying()
+        {
+            Player.Start();
+
+            Click("btnUnlock");
+            Assert.Contains("txtNotiLock: UNLOCK UNSUCCESSFUL !", Player.Screen());
+            Click("nextButton", 10);
+            Click("buyPlane");
+            Player.Run(0.5f);
+            Assert.Contains(" mainPanel ", Open());
+            Assert.Equal(0, Constants.GetLockPlane(10));
+        }
+
+        [Fact]
+        public void AnUpgradeRaisesThePlanesLevelAndKeepsOtherPlanesWaiting()
+        {
+            Save("{ \"lockPlane2\": 1, \"TotalCrystal\": 10 }");
+            Player.Start();
+
+            Click("upgrade");
+            Assert.Contains(" LastUpgradeCanvas ", Open());
+            Click("UIUpgradeControl/btnUpgrade");
+            Player.Run(0.1f);
+            Assert.Equal(2, Constants.GetLevelPlane(0));
+
+            Click("UIUpgradeControl/btnUpgrade");
+            Player.Do("key Escape", TextWriter.Null);
+            Click("nextButton");
+            Click("upgrade");
+            Assert.Contains("txtDialog: Please wait while 'Sky Hawk Lv.2' upgrade!", Player.Screen());
+
+            Click("btnSkip");
+            Assert.Equal(3, Constants.GetLevelPlane(0));
+            Assert.Equal(7, Constants.GetCrystal());
+        }
+
+        [Fact]
+        public void TheInfoPanelShowsItemLevelsAndOnlyUpgradesItemsBelowFive()
+        {
+            Save("{ \"TotalCoin\": 5000, \"LevelShield\": 5 }");
+            Player.Start();
+
+            Click("btnInfo");
+            Assert.Contains("txtLevelShield: LV 5", Player.Screen());
+            Click("upgradeShield");
+            Assert.Contains("txtDialog: SHIELD ALREADY MAXIMUM LEVEL", Player.Screen());
+            Click("upgradeMissile");
+            Assert.Contains(" UIUpgradeItem ", Open());
+            Click("UIUpgradeItem/btnUpgrade");
+            Assert.Equal(2, Constants.GetLevelMissile());
+            Assert.Contains("txtMissileIndex1: 75", Player.Screen());
+        }
+
+        [Fact]
+        public void TheDailyCardsComeOnceInTheirWindow()
+        {
+            Player.Start();
+            Player.Run(2.5f);
+
+            int hour = DateTime.Now.Hour;
+            int cards = 0;
+            for (int i = 0; i < 12; i++) cards += Constants.GetCardCollectPlane(i);
+            bool morning = hour >= 7 && hour < 11, evening = hour >= 17 && hour < 20;
+            Assert.Equal(morning ? 10 : evening ? 15 : 0, cards);
+            Assert.Equal(morning ? 1 : 0, Constants.GetReceiveCard1());
+            Assert.Equal(evening ? 1 : 0, Constants.GetReceiveCard2());
+
+            Restart();
+            Player.Run(2.5f);
+            int again = 0;
+            for (int i = 0; i < 12; i++) again += Constants.GetCardCollectPlane(i);
+            Assert.Equal(cards, again);
+        }
+
+        [Fact]
+        public void EnergyCostsMoreCrystalsAfterEachStepOfPurchases()
+        {
+            Save("{ \"TotalCrystal\": 95, \"NumberBuyEnergy\": 5 }");
+            Player.Start();
+
+            Click("energyBtn");
+            Assert.Contains("txtPriceEnergy: 20", Player.Screen());
+            Click("BuyEnergy");
+            Assert.Equal(75, Constants.GetCrystal());
+            Assert.Equal(150, Constants.GetEnergy());
+            Assert.Contains("txtPriceEnergy: 40", Player.Screen());
+            Click("BuyEnergy");
+            Click("BuyEnergy");
+            Assert.Equal(35, Constants.GetCrystal());
+            Assert.Contains(" popupNotEnough ", Open());
+        }
+
+        [Fact]
+        public void BackClosesTheTopPopupThenOpensTheQuitPanelAndYesQuits()
+        {
+            Player.Start();
+
+            Click("energyBtn");
+            Player.Do("key Escape", TextWriter.Null);
+            Assert.DoesNotContain(" RecommendControl ", Open());
+            Assert.DoesNotContain(" quitPanel ", Open());
+            Player.Do("key Escape", TextWriter.Null);
+            Click("noQuit");
+            Assert.DoesNotContain(" quitPanel ", Open());
+            Player.Do("key Escape", TextWriter.Null);
+            Click("yesQuit");
+
+            Assert.True(Engine.QuitRequested);
+            Assert.NotEqual("", PlayerPrefs.GetString("TimeSaveX2Coin"));
+        }
+
+        [Fact]
+        public void SoundAndMusicTogglesAreKeptAcrossARestart()
+        {
+            Player.Start();
+            Click("NOnOffSound");
+            Click("NOnOffMusic");
+
+            Restart();
+
+            Assert.False(KJCanary.SoundEffectsOn);
+            Assert.False(KJCanary.MusicOn);
+            SoundController.instance.PlaySound(8);
+            Assert.False(SoundController.instance.audioSource.isPlaying);
+            Click("NOnOffSound");
+            SoundController.instance.PlaySound(8);
+            Assert.True(SoundController.instance.audioSource.isPlaying);
+        }
+
+        [Fact]
+        public void TheSpinWheelOpensWithItsThirtyDailyRemindersAndCloses()
+        {
+            Player.Start();
+
+            string printed = Printed(() => Click("spinWheel"));
+            Assert.Contains(" spinWheelObject ", Open());
+            Assert.Equal(30, printed.Split("Get Your Daily FREE Items Now!").Length - 1);
+            Assert.True(MenuEventListener.instance.timer[30].CheckTimerRun());
+            Assert.Contains("txtIndexSpin: 1", Player.Screen());
+
+            Player.Do("key Escape", TextWriter.Null);
+            Assert.DoesNotContain(" spinWheelObject ", Open());
+        }
+
+        [Fact]
+        public void RatingOpensTheStoreForMoreThanThreeStarsAndAsksAfterEveryThirdGame()
+        {
+            Player.Start();
+
+            Click("ShowRateUs", 3);
+            Click("star3");
+            Assert.DoesNotContain("OpenURL", Printed(() => Click("Submit")));
+            Click("star4");
+            Assert.Contains("OpenURL: market://details?id=", Printed(() => Click("Submit")));
+            Assert.Contains("OpenURL: market://details?id=", Printed(() => Click("RateUs")));
+
+            for (int game = 1; game <= 3; game++)
+            {
+                Assert.DoesNotContain(" popup ", Open());
+                SceneManager.LoadScene("GamePlay");
+                Player.Run(0.1f);
+            }
+            Assert.Contains(" popup ", Open());
+            Click("btnRate");
+            Assert.Contains("txtMessage: Do You Love Our Game?", Player.Screen());
+        }
+
+        [Fact]
+        public void TheTutorialsShowTheirStepsOnceInTheSystemLanguage()
+        {
+            CultureInfo culture = CultureInfo.CurrentUICulture;
+            CultureInfo.CurrentUICulture = new CultureInfo("vi-VN");
+            try
+            {
+                Save("{ \"LevelComplete\": 3 }");
+                Player.Start();
+                Assert.Contains("stepTutorialLevel3[0]: Tướng Quân có thể sử dụng phi hành đoàn trợ giúp", Player.Screen());
+
+                Click("btnInfo");
+                Assert.Contains(" stepTutorialLevel3[1] ", Open());
+                Click("closeInfo");
+                Click("btnInfo");
+                Click("closeInfo");
+                Assert.DoesNotContain("stepTutorialLevel3", Open());
+                Restart();
+                Assert.DoesNotContain("stepTutorialLevel3", Open());
+            }
+            finally { CultureInfo.CurrentUICulture = culture; }
+        }
+
+        [Fact]
+        public void TheDailyReminderIsScheduledOnceADay()
+        {
+            NotificationManager.CancelAll();
+            Player.Start();
+            Assert.Contains(NotificationManager.Scheduled, n => n.Title == "Hi Commander!" && n.Delay == TimeSpan.FromDays(1));
+
+            NotificationManager.CancelAll();
+            Restart();
+            Assert.Empty(NotificationManager.Scheduled);
+        }
+    }
+}
