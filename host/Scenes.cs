@@ -16,6 +16,8 @@ namespace Host
         public Type Type;
         /// <summary>The root object starts inactive.</summary>
         public bool Inactive;
+        /// <summary>Not a root: the row only says how the object made for a field of this type is set.</summary>
+        public bool InField;
         /// <summary>Plain GameObject fields that start active (the others start closed).</summary>
         public string[] Open = new string[0];
         /// <summary>The length of each array or list field that the code indexes.</summary>
@@ -27,8 +29,9 @@ namespace Host
         /// <summary>A field's object whose first child carries a component.</summary>
         public Dictionary<string, Type> Child = new Dictionary<string, Type>();
         /// <summary>
-        /// The scene's buttons wired to a public method of the root, or of another component
-        /// ("Method", "Type.Method", with ":ARG" for an int argument).
+        /// The scene's buttons (a Button field of the root, also FIELD.BUTTON, else a new button) wired to a public
+        /// method of the root, or of another component ("Method", "Type.Method", with ":ARG" for an
+        /// int argument).
         /// </summary>
         public Dictionary<string, string> Buttons = new Dictionary<string, string>();
         /// <summary>GameObject fields that are the object of another root of the scene (a panel with its script).</summary>
@@ -51,8 +54,16 @@ namespace Host
                 new Root(typeof(com.miralio.sdkminigame.SDKManager)), new Root(typeof(FIRhelper)),
                 new Root(typeof(LoadJson)), new Root(typeof(LoadJsonUpgrade)), new Root(typeof(LoadJsonUpgradeItem)),
                 new Root(typeof(LoadJsonAchievement)), new Root(typeof(LoadJsonQuest)), new Root(typeof(VipController)), new Root(typeof(SoundController)),
-                new Root(typeof(SocialController)), new Root(typeof(UIPopupOfferController)) { Lengths = { ["listObjectFull"] = 22, ["listObjectOffer"] = 22 } },
-                new Root(typeof(PopupOfferController)), new Root(typeof(InAppPurchaseController)),
+                new Root(typeof(SocialController)), new Root(typeof(UIPopupOfferController))
+                {
+                    InField = true,
+                    Lengths = { ["listObjectFull"] = 22, ["listObjectOffer"] = 22 }, Buttons = Calls("btnBuy=BuyPack", "btnBuySmall=BuyPack", "btnBuyFull=BuyPack"),
+                },
+                new Root(typeof(PopupOfferController)) { Assets = { ["levelOffer"] = LevelOffers } },
+                new Root(typeof(InAppPurchaseController))
+                {
+                    Assets = { ["dailyOffer"] = () => new[] { Offer<PowerupPack>(null), Offer<TreasurePack>(null) } },
+                },
                 new Root(typeof(ALLATRO.Sdk.Services.Ads.AdManager)), new Root(typeof(NAdManager)),
                 new Root(typeof(LoadingScreen)),
             },
@@ -60,6 +71,8 @@ namespace Host
             {
                 new Root(typeof(NConfigGame)) { Values = IapIds() }, new Root(typeof(com.miralio.sdkminigame.FacebookManager)),
                 new Root(typeof(ALLATRO.Sdk.Services.Ads.MoreGameManager)) { Lengths = { ["listAdItem"] = 4 } },
+                // Before MenuEventListener, whose timers would otherwise stand for its own.
+                new Root(typeof(NSubscriptManager)) { Values = { ["timer.keyTimmer"] = "TimerVip" }, Buttons = Calls("BuyVIP", "timer.button=GetItem") },
                 new Root(typeof(MenuEventListener))
                 {
                     Lengths = { ["timer"] = 31, ["mainObject"] = 12, ["mainSpaceShip"] = 12, ["spSpaceShip1"] = 12, ["spSpaceShip2"] = 12, ["listRank"] = 5, ["listSpriteCard"] = 12 },
@@ -75,7 +88,17 @@ namespace Host
                     Buttons = Calls("YesBuy", "NoBuy", "YesGoShop", "NoGoShop", "BuyEnergy", "ClickUpRank", "rateApp", "ClickBox", "CloseNotiLock", "planeDetail=PlaneDetailControl.clickDetail"),
                     Values = Enumerable.Range(0, 31).ToDictionary(i => "timer[" + i + "].keyTimmer", i => (object)("TimerGift" + i)),
                 },
-                new Root(typeof(UIListItem)) { Lengths = { ["listPackOffer"] = 6 } },
+                new Root(typeof(UIListItem))
+                {
+                    Lengths = { ["listPackOffer"] = 6 },
+                    Buttons = Calls("itemRocket=BuyItemClick:1", "itemSupport=BuyItemClick:2", "itemShield=BuyItemClick:3", "itemX2Gold=BuyItemClick:4",
+                        "gold1=BuyGoldClick:1", "gold2=BuyGoldClick:2", "gold3=BuyGoldClick:3", "goldVideo=BuyGoldClick:4",
+                        "crystal1=BuyCrystalClick:1", "crystal2=BuyCrystalClick:2", "crystal3=BuyCrystalClick:3", "crystal4=BuyCrystalClick:4",
+                        "crystal5=BuyCrystalClick:5", "crystal6=BuyCrystalClick:6", "crystal7=BuyCrystalClick:7", "crystalVideo=BuyCrystalClick:8",
+                        "energy1=BuyEnergyClick:1", "energy2=BuyEnergyClick:2", "energy3=BuyEnergyClick:3",
+                        "offer1=BuyOfferClick:1", "offer2=BuyOfferClick:2", "offer3=BuyOfferClick:3", "offer4=BuyOfferClick:4",
+                        "offer5=BuyOfferClick:5", "offer6=BuyOfferClick:6", "RemoveAdsClick"),
+                },
                 new Root(typeof(UIItemControl))
                 {
                     Inactive = true,
@@ -98,7 +121,7 @@ namespace Host
                     Buttons = Calls("ShowRateUs", "star1=RateStar:1", "star2=RateStar:2", "star3=RateStar:3", "star4=RateStar:4", "star5=RateStar:5", "Submit", "GoStore", "Hide"),
                 },
                 new Root(typeof(NNofi)) { Values = { ["title"] = "Hi Commander!", ["msg"] = "Get Your Daily FREE Items Now!" } },
-                new Root(typeof(NSubscriptManager)), new Root(typeof(TutorialController)),
+                new Root(typeof(TutorialController)),
                 new Root(typeof(UITutorialController))
                 {
                     Lengths = { ["stepTutorialFirst"] = 1, ["stepTutorialLevel3"] = 3, ["stepTutorialLevel4"] = 1, ["stepTutorialBox"] = 1 },
@@ -121,6 +144,36 @@ namespace Host
             ["GamePlay"] = new[] { new Root(typeof(RateAppControl)), new Root(typeof(PopupManager)) },
             ["Online"] = new Root[0],
         };
+
+        /// <summary>
+        /// The level offers in the order of the indexes PopupOfferController gives them (0 the
+        /// one-time purchase, 1 x2 gold, 2 five planes, 3 and 4 paid with gold...).
+        /// </summary>
+        static Object[] LevelOffers()
+        {
+            return new Object[]
+            {
+                Offer<PackOneTimePurchase>("GOLD, MISSILES AND NIGHTMARE CARDS"), Offer<PackX2Gold>("X2 GOLD"), Offer<PackUnlock5>("UNLOCK 5 SPACESHIPS"),
+                Offer<PackPhoenix1>("UNLOCK PHOENIX"), Offer<PackPhoenix1>("UNLOCK PHOENIX"), Offer<PackUnlockAll8>("5 SPACESHIPS AT LEVEL 8"),
+                Offer<PackGold1>("+10000 GOLD"), Offer<PackGem2>("+2000 CRYSTALS"), Offer<PackGold2>("+20000 GOLD"), Offer<PackGoldX5Item>("+25000 GOLD AND 5 OF EACH ITEM"),
+                Offer<PackGold6>("+500000 GOLD"), Offer<PackGold4>("+100000 GOLD"), Offer<PackGold3>("+30000 GOLD"), Offer<PackGold5>("+250000 GOLD"),
+                Offer<PackGem5>("+5000 CRYSTALS"), Offer<PackSharpBlade2>("SHARP BLADE AT LEVEL 2"), Offer<PackStarfall5>("STARFALL AT LEVEL 5"),
+                Offer<PackNightmare4>("NIGHTMARE AT LEVEL 5"), Offer<PackThunder8>("THUNDERSTORM AT LEVEL 7"), Offer<PackNightmare4>("NIGHTMARE AT LEVEL 5"),
+                Offer<PackPhoenix8>("PHOENIX AT LEVEL 8"), Offer<PackPhoenix8>("PHOENIX AT LEVEL 8"),
+            };
+        }
+
+        /// <summary>An offer asset with its store sku (named after the pack), its text and three hours to run.</summary>
+        static DailyOffer Offer<T>(string info) where T : DailyOffer, new()
+        {
+            var offer = new T { name = typeof(T).Name, sku = "com.galaxy.shooter." + typeof(T).Name.ToLowerInvariant() };
+            if (offer is LevelOffer level)
+            {
+                level.infoPackage = info;
+                level.time = 3 * 3600;
+            }
+            return offer;
+        }
 
         /// <summary>Buttons named after the method they call, or "NAME=CALL".</summary>
         static Dictionary<string, string> Calls(params string[] calls)
@@ -146,7 +199,7 @@ namespace Host
             Panels.RemoveAll(p => !p);
             if (!Table.TryGetValue(scene, out Root[] roots)) throw new ArgumentException("No scene named " + scene);
             var made = new List<(Component, Root)>();
-            foreach (Root root in roots)
+            foreach (Root root in roots.Where(r => !r.InField))
             {
                 var go = new GameObject(root.Type.Name);
                 go.SetActive(false);
@@ -178,9 +231,16 @@ namespace Host
             string[] names = parts[0].Split('.');
             object target = names.Length == 1 ? root : Object.FindObjectsOfType(game.GetType(names[0]), true).First();
             MethodInfo method = target.GetType().GetMethod(names[names.Length - 1]);
-            var go = new GameObject(name);
-            go.transform.SetParent(root.transform, false);
-            var onClick = go.AddComponent<UnityEngine.UI.Button>().onClick;
+            object field = root;
+            foreach (string part in name.Split('.')) field = field?.GetType().GetField(part)?.GetValue(field);
+            UnityEngine.UI.Button button = field as UnityEngine.UI.Button;
+            if (!button)
+            {
+                var go = new GameObject(name);
+                go.transform.SetParent(root.transform, false);
+                button = go.AddComponent<UnityEngine.UI.Button>();
+            }
+            var onClick = button.onClick;
             if (parts.Length > 1)
             {
                 var call1 = (Action<int>)Delegate.CreateDelegate(typeof(Action<int>), target, method);
@@ -285,7 +345,12 @@ namespace Host
                 child.transform.SetParent(owner.transform, false);
                 Component made = child.AddComponent(type);
                 Carry(child, name, spec);
-                if (script) Fill(made, Table.Values.SelectMany(r => r).FirstOrDefault(r => r.Type == type) ?? new Root(type));
+                if (script)
+                {
+                    Root typeSpec = Table.Values.SelectMany(r => r).FirstOrDefault(r => r.Type == type) ?? new Root(type);
+                    Fill(made, typeSpec);
+                    foreach (var wired in typeSpec.Buttons) Wire(made, wired.Key, wired.Value);
+                }
                 SetValues(made, name, spec);
                 return made;
             }

@@ -79,6 +79,7 @@ public class DataSocial : MonoBehaviour {
 
 	public void SetIsRemoveAds(int IntRemove){
 		ProfileManager.settingProfile.isRemoveAdsEncryptionSocical.Set (IntRemove);
+		ParaSocial.isRemoveAds = IntRemove > 0;
 	}
 
 	//save data

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.Purchasing;
 using ALLATRO.Sdk.Services.Ads;
@@ -7,7 +8,7 @@ using ALLATRO.Sdk.Services.Ads;
 /// The store layer of the shop and the offers. It starts Unity IAP with its own products and the
 /// skus of the level offers; a purchase shows the waiting overlay until the store answers. A paid
 /// level offer is granted by the offer itself (PopupOfferController.BuySuccessLevelOffer); the
-/// other products are granted here.
+/// other products and the daily offers are granted here.
 /// </summary>
 public class InAppPurchaseController : MonoBehaviour, IStoreListener
 {
@@ -24,6 +25,7 @@ public class InAppPurchaseController : MonoBehaviour, IStoreListener
     public string skuVip = "com.galaxy.shooter.vip";
     public string skuRemoveAds = "com.galaxy.shooter.removeads";
     public int[] energyPack = { 100, 300, 600 };
+    public List<DailyOffer> dailyOffer;
     public int[] crystalPack = { 100, 300, 700 };
 
     [Header("Prices")]
@@ -49,7 +51,7 @@ public class InAppPurchaseController : MonoBehaviour, IStoreListener
     {
         var builder = ConfigurationBuilder.Instance(StandardPurchasingModule.Instance());
         var skus = new List<string> { skuPlane, skuEnergy1, skuEnergy2, skuEnergy3, skuCrystal1, skuCrystal2, skuCrystal3, skuRemoveAds };
-        foreach (LevelOffer offer in PopupOfferController.instance.levelOffer)
+        foreach (DailyOffer offer in PopupOfferController.instance.levelOffer.Concat<DailyOffer>(dailyOffer))
             skus.Add(offer.sku);
         foreach (string sku in skus)
             builder.AddProduct(sku, ProductType.Consumable, new IDs { { sku, GooglePlay.Name } });
@@ -61,6 +63,8 @@ public class InAppPurchaseController : MonoBehaviour, IStoreListener
     {
         this.controller = controller;
         this.extensions = extensions;
+        // Removed ads bought in an earlier run hold from the start.
+        AdManager.Instance.isAdsPurchased = DataSocial.instance.GetIsRemoveAds() > 0;
     }
 
     public void OnInitializeFailed(InitializationFailureReason error)
@@ -127,14 +131,19 @@ public class InAppPurchaseController : MonoBehaviour, IStoreListener
             ProfileManager.settingProfile.vipGalaxy.Set(1);
             PlayerPrefs.SetString("TimeVip", System.DateTime.Now.AddDays(30).Ticks.ToString());
             PlayerPrefsX.SetBool("isSubscription", true);
+            if (UIItemControl.instance != null)
+                UIItemControl.instance.CheckBuyVip();
         }
         else if (sku == skuRemoveAds)
         {
-            ParaSocial.isRemoveAds = true;
             DataSocial.instance.SetIsRemoveAds(1);
             AdManager.Instance.isAdsPurchased = true;
             AdManager.Instance.HideBanner(AdBanner.HOME);
+            if (UIItemControl.instance != null)
+                UIItemControl.instance.CheckRemoveAds();
         }
+        else if (dailyOffer.Find(offer => offer.sku == sku) is DailyOffer daily)
+            daily.ResultDailyOffer();
         else if (PopupOfferController.instance.levelOfferPackage != null && PopupOfferController.instance.levelOfferPackage.sku == sku)
         {
             PopupOfferController.instance.BuySuccessLevelOffer();

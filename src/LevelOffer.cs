@@ -1,7 +1,6 @@
-/// <summary>A time-limited offer shown when a level triggers it: its store sku, its text and how long it lasts (seconds).</summary>
+/// <summary>A time-limited offer shown when a level triggers it: its text and how long it lasts (seconds).</summary>
 public abstract class LevelOffer : DailyOffer
 {
-    public string sku;
     public string infoPackage;
     public float time;
 }

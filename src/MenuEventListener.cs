@@ -1375,6 +1375,7 @@ public class MenuEventListener : MonoBehaviour
  		btnMarket.onClick.AddListener (delegate {
  			ClickMarket ();
  		});
+ 		btnLevelOffer.onClick.AddListener (ClickDailyOffer);
 		energyBtn.onClick.AddListener (delegate {
 			ShowRecommend (RewardedAdsType.ENERGY);
  		});

@@ -103,17 +103,13 @@ public class PopupOfferController : MonoBehaviour
         for (int h = 0; h < listIndex.Count; h++)
         {
             // If the offer was started on another calendar day, a day is added so that time after
-            // midnight still counts. This adds 86400 minus the start second to a shared total, so
-            // the result builds up across later offers in the loop. Only the day of month is
-            // compared, so a gap of a whole month looks like the same day.
-            if (GetOfferDayActived(listIndex[h]) != System.DateTime.Now.Day)
-            {
-                currentTime += 86400 - GetOfferTimeNow(listIndex[h]);
-            }
+            // midnight still counts. Only the day of month is compared, so a gap of a whole month
+            // looks like the same day.
+            int dayBefore = GetOfferDayActived(listIndex[h]) != System.DateTime.Now.Day ? 86400 : 0;
 
             // Elapsed seconds since the offer started. For example, a start at 3600 and a current
             // time of 7200 give 3600, and a duration of 86400 leaves 82800.
-            float realTimeMisstion = (int)currentTime - GetOfferTimeNow(listIndex[h]);
+            float realTimeMisstion = (int)currentTime + dayBefore - GetOfferTimeNow(listIndex[h]);
             if (realTimeMisstion < GetOfferTimeActived(listIndex[h]))
             {
                 float timePackge = GetOfferTimeActived(listIndex[h]) - realTimeMisstion;
@@ -418,7 +414,7 @@ public class PopupOfferController : MonoBehaviour
     }
 
     /// <summary>
-    /// Marks the selected offer as purchased before closing it, so the follow-up offers in
+    /// Marks the offer that was bought as purchased before closing it, so the follow-up offers in
     /// CheckShowOffer are skipped.
     /// </summary>
     public void BuySuccessLevelOffer()
@@ -426,11 +422,12 @@ public class PopupOfferController : MonoBehaviour
         if (levelOfferPackage != null)
         {
             levelOfferPackage.ResultDailyOffer();
-            SetOfferPurchased(listIndex[indexSelected]);
+            int bought = levelOffer.IndexOf(levelOfferPackage);
+            SetOfferPurchased(bought);
             Singleton<DataManager>.Instance.SaveData();
             if (SocialController.instance.uiLevelOffer.panelLeveOffer.activeInHierarchy || SocialController.instance.uiLevelOffer.panelLeveOfferFull.activeInHierarchy)
             {
-                SetOfferActived(listIndex[indexSelected], 2);
+                SetOfferActived(bought, 2);
                 SocialController.instance.uiLevelOffer.CloseOffer();
             }
             if (MenuEventListener.instance != null)
