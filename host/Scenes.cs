@@ -71,6 +71,7 @@ namespace Host
             {
                 new Root(typeof(NConfigGame)) { Values = IapIds() }, new Root(typeof(com.miralio.sdkminigame.FacebookManager)),
                 new Root(typeof(ALLATRO.Sdk.Services.Ads.MoreGameManager)) { Lengths = { ["listAdItem"] = 4 } },
+                new Root(typeof(ALLATRO.Sdk.Services.Ads.MoreGameItem)) { InField = true, Buttons = Calls("btPlay=OpenGame") },
                 // Before MenuEventListener, whose timers would otherwise stand for its own.
                 new Root(typeof(NSubscriptManager)) { Values = { ["timer.keyTimmer"] = "TimerVip" }, Buttons = Calls("BuyVIP", "timer.button=GetItem") },
                 new Root(typeof(MenuEventListener))
@@ -84,8 +85,8 @@ namespace Host
                         ["btnInfo"] = new[] { typeof(UnityEngine.UI.Image) }, ["btnUnlock"] = new[] { typeof(UnityEngine.UI.Image) },
                     },
                     Child = { ["unlockgems_f"] = typeof(UnityEngine.UI.Text) },
-                    Objects = { ["panelInfo"] = typeof(PanelInfo), ["panelUpgradeItem"] = typeof(UIUpgradeItem), ["popupRecommend"] = typeof(RecommendControl), ["itemCanvas"] = typeof(UIItemControl) },
-                    Buttons = Calls("YesBuy", "NoBuy", "YesGoShop", "NoGoShop", "BuyEnergy", "ClickUpRank", "rateApp", "ClickBox", "CloseNotiLock", "planeDetail=PlaneDetailControl.clickDetail"),
+                    Objects = { ["panelInfo"] = typeof(PanelInfo), ["panelUpgradeItem"] = typeof(UIUpgradeItem), ["popupRecommend"] = typeof(RecommendControl), ["itemCanvas"] = typeof(UIItemControl), ["showCanvas"] = typeof(ShowCanvas) },
+                    Buttons = Calls("YesBuy", "NoBuy", "YesGoShop", "NoGoShop", "BuyEnergy", "ClickUpRank", "rateApp", "ClickBox", "CloseNotiLock", "planeDetail=PlaneDetailControl.clickDetail", "btnMoreGame=ClickMoreGame"),
                     Values = Enumerable.Range(0, 31).ToDictionary(i => "timer[" + i + "].keyTimmer", i => (object)("TimerGift" + i)),
                 },
                 new Root(typeof(UIListItem))
@@ -113,7 +114,7 @@ namespace Host
                 new Root(typeof(UIUpgradeItem)) { Inactive = true },
                 new Root(typeof(UIUpgradeBannerControl)) { Inactive = true },
                 new Root(typeof(RecommendControl)) { Inactive = true, Objects = { ["popup"] = typeof(RecommendControl) } },
-                new Root(typeof(ShowCanvas)), new Root(typeof(RateAppControl)), new Root(typeof(NRateUs)) { Buttons = Calls("RateUs", "MoreApp") },
+                new Root(typeof(ShowCanvas)) { Inactive = true }, new Root(typeof(RateAppControl)), new Root(typeof(NRateUs)) { Buttons = Calls("RateUs", "MoreApp") },
                 new Root(typeof(NReview))
                 {
                     Lengths = { ["startList"] = 5 }, With = { ["t_submit"] = new[] { typeof(UnityEngine.UI.Button) } },

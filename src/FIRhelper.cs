@@ -21,6 +21,12 @@ public class FIRhelper : MonoBehaviour
     public int levelShowAds = 3;
 
     /// <summary>
+    /// The order in which the rewarded-video networks are tried, each step an index into
+    /// AdManager's reward ad ids (AdMob, Unity Ads, a value only, Facebook).
+    /// </summary>
+    public List<int> listStepShow = new List<int> { 0, 1, 2, 3 };
+
+    /// <summary>
     /// Rewarded gift videos (400 gold, 5 or 2 crystals) a player may watch each day.
     /// </summary>
     public int maxShowGiftRcvCrystal = 5;
@@ -60,6 +66,10 @@ public class FIRhelper : MonoBehaviour
 
     void Start()
     {
+        // The ad manager takes its rewarded-video order from the config and starts loading those
+        // videos, so the first button press finds one ready.
+        ALLATRO.Sdk.Services.Ads.AdManager.Instance.listStepShow = listStepShow;
+        ALLATRO.Sdk.Services.Ads.AdManager.Instance.isLoadedReward();
         if (memlinkdataplay.Length > 0)
         {
             StartCoroutine(LoadDataPlays());

@@ -1773,8 +1773,8 @@ public class MenuEventListener : MonoBehaviour
  	void OnAdReward (int rewards)
  	{
  		Constants.AddCoin (rewards);
- 		UpdateText ();
  		Constants.SaveCoin ();
+ 		UpdateText ();
  	}
 
  	void CheckStageImageButton ()

@@ -37,21 +37,21 @@ namespace BestHTTP
 
         public HTTPRequest Send()
         {
+            int generation = Engine.Generation;
             Fetch().ContinueWith(answer => Engine.Post(() =>
             {
                 if (callback != null) callback(this, answer.Result);
-            }));
+            }, generation));
             return this;
         }
 
         async Task<HTTPResponse> Fetch()
         {
-            string mapped = WWW.MappedAddress(uri.Host);
+            Uri mapped = WWW.Mapped(uri);
             if (mapped == null) return new HTTPResponse(0, "Cannot resolve destination host: " + uri.Host, null);
             try
             {
-                var message = new HttpRequestMessage(method == HTTPMethods.Post ? HttpMethod.Post : HttpMethod.Get, new UriBuilder(uri) { Host = mapped }.Uri);
-                message.Headers.Host = uri.Host + (uri.IsDefaultPort ? "" : ":" + uri.Port);
+                var message = new HttpRequestMessage(method == HTTPMethods.Post ? HttpMethod.Post : HttpMethod.Get, mapped);
                 if (RawData != null) message.Content = new ByteArrayContent(RawData);
                 foreach (KeyValuePair<string, string> header in headers)
                     if (!message.Headers.TryAddWithoutValidation(header.Key, header.Value) && message.Content != null)

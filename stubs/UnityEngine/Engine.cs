@@ -24,8 +24,14 @@ namespace UnityEngine
         static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
         static readonly System.Collections.Concurrent.ConcurrentQueue<Action> posted = new System.Collections.Concurrent.ConcurrentQueue<Action>();
 
+        /// <summary>Counts the Resets, so that work a request of an earlier start hands in is dropped.</summary>
+        internal static int Generation { get; private set; }
+
         /// <summary>Hands work from another thread (a finished web request) to the main thread, which runs it after the next Update.</summary>
-        internal static void Post(Action work) { posted.Enqueue(work); }
+        internal static void Post(Action work) { Post(work, Generation); }
+
+        /// <summary>As Post, for work begun in the given generation: dropped if the player started afresh since.</summary>
+        internal static void Post(Action work, int from) { posted.Enqueue(() => { if (from == Generation) work(); }); }
 
         /// <summary>The length of one frame in seconds of game time at timeScale 1.</summary>
         public const float FrameStep = 0.02f;
@@ -221,12 +227,17 @@ namespace UnityEngine
         /// <summary>Forgets every object, timer and stored value, as a new start of the player does.</summary>
         public static void Reset()
         {
-            foreach (GameObject g in objects.ToList()) g.destroyed = true;
+            foreach (GameObject g in objects.ToList())
+            {
+                g.destroyed = true;
+                foreach (Component c in g.components) c.destroyed = true;
+            }
             objects.Clear();
             coroutines.Clear();
             invokes.Clear();
             destroys.Clear();
             posted.Clear();
+            Generation++;
             QuitRequested = false;
             Time.Reset();
             PlayerPrefs.Reload();

@@ -41,7 +41,18 @@ namespace UnityEngine
         public static string EscapeURL(string s) { return Uri.EscapeDataString(s ?? ""); }
 
         /// <summary>The address a host name stands for on this machine, from the setting HOSTS; null when it is not mapped.</summary>
-        internal static string MappedAddress(string host)
+        /// <summary>The address a URI goes to on this machine ("name=IP" or "name=IP:PORT" in HOSTS), or null.</summary>
+        internal static Uri Mapped(Uri uri)
+        {
+            string mapped = MappedAddress(uri.Host);
+            if (mapped == null) return null;
+            string[] address = mapped.Split(':');
+            var builder = new UriBuilder(uri) { Host = address[0] };
+            if (address.Length > 1) builder.Port = int.Parse(address[1]);
+            return builder.Uri;
+        }
+
+        static string MappedAddress(string host)
         {
             foreach (string pair in (Environment.GetEnvironmentVariable("HOSTS") ?? "").Split(new[] { ' ', ',', ';' }, StringSplitOptions.RemoveEmptyEntries))
             {
@@ -55,13 +66,10 @@ namespace UnityEngine
         {
             try
             {
-                var uri = new UriBuilder(address);
-                string mapped = MappedAddress(uri.Host);
+                var uri = new Uri(address);
+                Uri mapped = Mapped(uri);
                 if (mapped == null) throw new HttpRequestException("Cannot resolve destination host: " + uri.Host);
-                string host = uri.Host;
-                uri.Host = mapped;
-                var message = new HttpRequestMessage(form == null ? HttpMethod.Get : HttpMethod.Post, uri.Uri);
-                message.Headers.Host = host + (uri.Uri.IsDefaultPort ? "" : ":" + uri.Port);
+                var message = new HttpRequestMessage(form == null ? HttpMethod.Get : HttpMethod.Post, mapped);
                 if (form != null) message.Content = new FormUrlEncodedContent(form.fields);
                 HttpResponseMessage response = await client.SendAsync(message).ConfigureAwait(false);
                 byte[] body = await response.Content.ReadAsByteArrayAsync().ConfigureAwait(false);

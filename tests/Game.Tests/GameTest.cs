@@ -25,6 +25,24 @@ namespace Game.Tests
             Facebook.Unity.FB.Reset();
         }
 
+        /// <summary>Writes the player's save file by hand.</summary>
+        protected static void Save(string json) { File.WriteAllText(PlayerPrefs.FilePath, json); }
+
+        protected static void Click(string name, int times = 1) { for (int i = 0; i < times; i++) Player.Do("click " + name, TextWriter.Null); }
+
+        /// <summary>The open panels, each with a space on both sides.</summary>
+        protected static string Open() { return Player.Screen().Split('\n')[^2] + " "; }
+
+        /// <summary>Runs a step and returns what it printed (store pages, notifications, ads shown).</summary>
+        protected static string Printed(Action step)
+        {
+            TextWriter console = Console.Out;
+            var printed = new StringWriter();
+            Console.SetOut(printed);
+            try { step(); } finally { Console.SetOut(console); }
+            return printed.ToString();
+        }
+
         /// <summary>Quits as the player does, then starts again at Loading.</summary>
         protected static void Restart()
         {

@@ -12,20 +12,6 @@ namespace Game.Tests
     /// <summary>The menu's jobs, played through the Menu scene's buttons on a save written for each.</summary>
     public class MenuJobsTests : GameTest
     {
-        static void Save(string json) { File.WriteAllText(PlayerPrefs.FilePath, json); }
-        static void Click(string name, int times = 1) { for (int i = 0; i < times; i++) Player.Do("click " + name, TextWriter.Null); }
-        static string Open() { return Player.Screen().Split('\n')[^2] + " "; }
-
-        /// <summary>Runs a step and returns what it printed (store pages, notifications).</summary>
-        static string Printed(Action step)
-        {
-            TextWriter console = Console.Out;
-            var printed = new StringWriter();
-            Console.SetOut(printed);
-            try { step(); } finally { Console.SetOut(console); }
-            return printed.ToString();
-        }
-
         [Fact]
         public void ALockedPlanesCardShowsItsLockCardsAndPricesAndItsDetailShowsTheMaximum()
         {

@@ -11,10 +11,6 @@ namespace Game.Tests
     /// <summary>The shop, the store's packs and offers, and VIP: unpaid in a run, let through only here.</summary>
     public class ShopTests : GameTest
     {
-        static void Save(string json) { File.WriteAllText(PlayerPrefs.FilePath, json); }
-        static void Click(string name) { Player.Do("click " + name, TextWriter.Null); }
-        static string Open() { return Player.Screen().Split('\n')[^2] + " "; }
-
         [Fact]
         public void CrystalsBuyItemsTwelveHoursOfDoubleGoldAndGoldWithTheDiscount()
         {

@@ -493,11 +493,13 @@ namespace ALLATRO.Sdk.Services.Ads
                 }
                 else
                 {
+                    isAdLoading = false;
                     onFailedToLoad?.Invoke(400, "Sdk manager is not initialized");
                 }
             }
             catch (Exception)
             {
+                isAdLoading = false;
                 onFailedToLoad?.Invoke(400, "Sdk manager is not initialized");
             }
         }

@@ -21,14 +21,6 @@ namespace ALLATRO.Sdk.Services.Manager
         /// </summary>
         public const string DEFAULT_BASE_URL = "http://sdk-server.example:7982/";
 
-        /// <summary>
-        /// The rewarded-video rotation given to the ad service: each step indexes AdManager's reward
-        /// ad ids {5 AdMob, 6 Unity Ads, 8 value only, 10 Facebook}. Id 8 never shows an ad, so it
-        /// is left out.
-        /// </summary>
-        static readonly int[] REWARDED_STEPS = { 0, 1, 3 };
-        static readonly int[] REWARDED_AD_IDS = { 5, 6, 8, 10 };
-
         static SdkManager instance;
 
         public static SdkManager Instance
@@ -68,9 +60,7 @@ namespace ALLATRO.Sdk.Services.Manager
         }
 
         /// <summary>
-        /// The service registered last under a type replaces the one before. The ad service gets
-        /// its rewarded-video rotation and starts loading those ads, so the first button press
-        /// finds them ready.
+        /// The service registered last under a type replaces the one before.
         /// </summary>
         public void RegisterService(ServiceType type, IG2Service service)
         {
@@ -80,11 +70,6 @@ namespace ALLATRO.Sdk.Services.Manager
             }
             dictService[type] = service;
             Debug.Log("SdkManager: registered " + type);
-
-            if (type == ServiceType.ADVERTISEMENT && service is IAdsManager)
-            {
-                SetUpAds((IAdsManager)service);
-            }
         }
 
         /// <summary>
@@ -131,29 +116,6 @@ namespace ALLATRO.Sdk.Services.Manager
                 return service;
             }
             return null;
-        }
-
-        private void SetUpAds(IAdsManager ads)
-        {
-            if (ads.listStepShow == null)
-            {
-                ads.listStepShow = new List<int>();
-            }
-            ads.listStepShow.Clear();
-            ads.listStepShow.AddRange(REWARDED_STEPS);
-
-            for (int i = 0; i < REWARDED_STEPS.Length; i++)
-            {
-                int id = REWARDED_AD_IDS[REWARDED_STEPS[i]];
-                try
-                {
-                    ads.LoadInterstitial(id, false);
-                }
-                catch (Exception ex)
-                {
-                    Debug.Log("SdkManager: cannot load ad " + id + ": " + ex.Message);
-                }
-            }
         }
     }
 }
