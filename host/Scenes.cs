@@ -26,8 +26,10 @@ namespace Host
         public Dictionary<string, Func<Object[]>> Assets = new Dictionary<string, Func<Object[]>>();
         /// <summary>The components that the object of a field carries ("" for the root itself).</summary>
         public Dictionary<string, Type[]> With = new Dictionary<string, Type[]>();
-        /// <summary>A field's object whose first child carries a component.</summary>
-        public Dictionary<string, Type> Child = new Dictionary<string, Type>();
+        /// <summary>A field's object whose children carry a component each.</summary>
+        public Dictionary<string, Type[]> Child = new Dictionary<string, Type[]>();
+        /// <summary>GameObject fields that hold a prefab (an asset that is instantiated, not an object of the scene).</summary>
+        public string[] Prefabs = new string[0];
         /// <summary>
         /// The scene's buttons (a Button field of the root, also FIELD.BUTTON, else a new button) wired to a public
         /// method of the root, or of another component ("Method", "Type.Method", with ":ARG" for an
@@ -50,11 +52,23 @@ namespace Host
         {
             ["Loading"] = new[]
             {
-                new Root(typeof(DataSocial)),
+                new Root(typeof(DataSocial)) { Lengths = { ["imagePlane"] = 12, ["imgRank"] = 3 } },
+                new Root(typeof(NDatabase)), new Root(typeof(NFacebook)),
                 new Root(typeof(com.miralio.sdkminigame.SDKManager)), new Root(typeof(FIRhelper)),
                 new Root(typeof(LoadJson)), new Root(typeof(LoadJsonUpgrade)), new Root(typeof(LoadJsonUpgradeItem)),
                 new Root(typeof(LoadJsonAchievement)), new Root(typeof(LoadJsonQuest)), new Root(typeof(VipController)), new Root(typeof(SoundController)),
-                new Root(typeof(SocialController)), new Root(typeof(UIPopupOfferController))
+                new Root(typeof(SocialController))
+                {
+                    With =
+                    {
+                        ["panelLeaderBoard"] = new[] { typeof(HandlePanelLeaderBoard) }, ["panelChoseShareFeed"] = new[] { typeof(PanelChoseShare) },
+                        ["panelShareShootScreen"] = new[] { typeof(PanelShareImage) }, ["panelLoading"] = new[] { typeof(LoadingSocial) },
+                    },
+                },
+                new Root(typeof(HandlePanelLeaderBoard)) { InField = true, Child = { ["content"] = Enumerable.Repeat(typeof(ItemLeaderboardFb), ParaSocial.MAXI_ITEM).ToArray() } },
+                new Root(typeof(PanelChoseShare)) { InField = true, Buttons = Calls("shareFacebook=SocialController.ShareFeedFacebook", "shareTwitter=SocialController.ShareFeedTwitter") },
+                new Root(typeof(PanelShareImage)) { InField = true, Buttons = Calls("shareImageFacebook=SocialController.ShareImageFacebook", "shareImageTwitter=SocialController.ShareImageTwitter") },
+                new Root(typeof(UIPopupOfferController))
                 {
                     InField = true,
                     Lengths = { ["listObjectFull"] = 22, ["listObjectOffer"] = 22 }, Buttons = Calls("btnBuy=BuyPack", "btnBuySmall=BuyPack", "btnBuyFull=BuyPack"),
@@ -84,9 +98,11 @@ namespace Host
                         ["spSpaceShip2"] = new[] { typeof(Spine.Unity.SkeletonAnimator) }, ["NamePlane"] = new[] { typeof(UnityEngine.UI.Text) },
                         ["btnInfo"] = new[] { typeof(UnityEngine.UI.Image) }, ["btnUnlock"] = new[] { typeof(UnityEngine.UI.Image) },
                     },
-                    Child = { ["unlockgems_f"] = typeof(UnityEngine.UI.Text) },
+                    Child = { ["unlockgems_f"] = new[] { typeof(UnityEngine.UI.Text) } },
                     Objects = { ["panelInfo"] = typeof(PanelInfo), ["panelUpgradeItem"] = typeof(UIUpgradeItem), ["popupRecommend"] = typeof(RecommendControl), ["itemCanvas"] = typeof(UIItemControl), ["showCanvas"] = typeof(ShowCanvas) },
-                    Buttons = Calls("YesBuy", "NoBuy", "YesGoShop", "NoGoShop", "BuyEnergy", "ClickUpRank", "rateApp", "ClickBox", "CloseNotiLock", "planeDetail=PlaneDetailControl.clickDetail", "btnMoreGame=ClickMoreGame"),
+                    Buttons = Calls("YesBuy", "NoBuy", "YesGoShop", "NoGoShop", "BuyEnergy", "ClickUpRank", "rateApp", "ClickBox", "CloseNotiLock", "planeDetail=PlaneDetailControl.clickDetail", "btnMoreGame=ClickMoreGame",
+                        "RankingButton=SocialController.ShowLeaderBoard", "ShareButton=SocialController.ShowChoseShare", "CaptureScreen=SocialController.ShowShareImage",
+                        "InviteFriends=SocialController.InviteFriends", "FacebookLogin=SocialController.Login", "LikePage=SocialController.LikePage", "opendFanpage", "ShowSaveGame", "ResolveConflictDataLocal", "ResolveConflictDataRemote"),
                     Values = Enumerable.Range(0, 31).ToDictionary(i => "timer[" + i + "].keyTimmer", i => (object)("TimerGift" + i)),
                 },
                 new Root(typeof(UIListItem))
@@ -121,6 +137,8 @@ namespace Host
                     Values = { ["isTest"] = false, ["counterShow"] = 3, ["timerShow"] = 60 },
                     Buttons = Calls("ShowRateUs", "star1=RateStar:1", "star2=RateStar:2", "star3=RateStar:3", "star4=RateStar:4", "star5=RateStar:5", "Submit", "GoStore", "Hide"),
                 },
+                new Root(typeof(NProfileManager)), new Root(typeof(NPopupLeaderBoard)) { Buttons = Calls("Show", "Hide") },
+                new Root(typeof(NLeaderBoard)) { Prefabs = new[] { "prefabItem" }, With = { ["prefabItem"] = new[] { typeof(NFriendPanelTop) } } },
                 new Root(typeof(NNofi)) { Values = { ["title"] = "Hi Commander!", ["msg"] = "Get Your Daily FREE Items Now!" } },
                 new Root(typeof(TutorialController)),
                 new Root(typeof(UITutorialController))
@@ -193,6 +211,8 @@ namespace Host
         public static readonly List<GameObject> Panels = new List<GameObject>();
 
         static readonly Assembly game = typeof(Constants).Assembly;
+        /// <summary>Counts the prefabs made, so that each scene load has its own.</summary>
+        static int prefabs;
 
         /// <summary>Creates the scene's roots inactive, fills their fields, then activates them.</summary>
         public static void Build(string scene)
@@ -259,15 +279,26 @@ namespace Host
                     if (!go.GetComponent(type))
                     {
                         Component added = go.AddComponent(type);
-                        Fill(added, new Root(type));
+                        FillScript(added);
                         SetValues(added, (name == "" ? "" : name + ".") + type.Name, spec);
                     }
-            if (spec.Child.TryGetValue(field, out Type childType))
-            {
-                var child = new GameObject(field + "Text");
-                child.transform.SetParent(go.transform, false);
-                child.AddComponent(childType);
-            }
+            if (spec.Child.TryGetValue(field, out Type[] childTypes))
+                for (int i = 0; i < childTypes.Length; i++)
+                {
+                    var child = new GameObject(childTypes.Length == 1 ? field + "Text" : field + "[" + i + "]");
+                    child.transform.SetParent(go.transform, false);
+                    FillScript(child.AddComponent(childTypes[i]));
+                }
+        }
+
+        /// <summary>Fills an outside or game script's fields as its row says (or as a row of its own), and wires its buttons.</summary>
+        static void FillScript(Component made)
+        {
+            Type type = made.GetType();
+            if (type.Assembly != game && !type.IsSubclassOf(typeof(MonoBehaviour))) return;
+            Root typeSpec = Table.Values.SelectMany(r => r).FirstOrDefault(r => r.Type == type) ?? new Root(type);
+            Fill(made, typeSpec);
+            foreach (var wired in typeSpec.Buttons) Wire(made, wired.Key, wired.Value);
         }
 
         /// <summary>Sets the plain values the scene gives an object (its members, by path from the root).</summary>
@@ -304,6 +335,12 @@ namespace Host
                     for (int i = list.Count; i < length && Fillable(type.GetGenericArguments()[0]); i++)
                         list.Add(Make(type.GetGenericArguments()[0], f.Name + "[" + i + "]", owner, spec));
                     f.SetValue(owner, list);
+                }
+                else if (type == typeof(GameObject) && spec.Prefabs.Contains(f.Name))
+                {
+                    var prefab = (GameObject)Resources.Load("Prefabs/" + owner.GetType().Name + "/" + f.Name + "/" + ++prefabs);
+                    Carry(prefab, f.Name, spec);
+                    f.SetValue(owner, prefab);
                 }
                 else if (type == typeof(GameObject) && spec.Objects.TryGetValue(f.Name, out Type script))
                 {
@@ -344,14 +381,9 @@ namespace Host
                 if (script && !name.Contains('[') && Object.FindObjectsOfType(type, true).FirstOrDefault() is Component found) return found;
                 var child = new GameObject(name);
                 child.transform.SetParent(owner.transform, false);
-                Component made = child.AddComponent(type);
+                Component made = typeof(Transform).IsAssignableFrom(type) ? child.transform : child.AddComponent(type);
                 Carry(child, name, spec);
-                if (script)
-                {
-                    Root typeSpec = Table.Values.SelectMany(r => r).FirstOrDefault(r => r.Type == type) ?? new Root(type);
-                    Fill(made, typeSpec);
-                    foreach (var wired in typeSpec.Buttons) Wire(made, wired.Key, wired.Value);
-                }
+                FillScript(made);
                 SetValues(made, name, spec);
                 return made;
             }

@@ -37,9 +37,8 @@ public class DataSocial : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		// Needs ProfileManager.settingProfile to exist already. The spin timer and the gift timer
-		// both start from the same stored value.
-		ParaSocial.timeCountNowSpin = (float)ProfileManager.settingProfile.timeCountNowEncryptionSocial;
+		// Needs ProfileManager.settingProfile to exist already.
+		ParaSocial.timeCountNowSpin = (float)ProfileManager.settingProfile.timeCountNowSpinEncryptionSocial;
 		ParaSocial.timeCountNow = (float)ProfileManager.settingProfile.timeCountNowEncryptionSocial;
 		ParaSocial.giftNumberOfTime = (int)ProfileManager.settingProfile.giftNumberOfTimeEnCryptionSocial;
 		// Flags are stored as ints: any value above 0 reads as true.
@@ -102,7 +101,7 @@ public class DataSocial : MonoBehaviour {
 
 	public void SaveDataSocial (){
 		ProfileManager.settingProfile.timeCountNowEncryptionSocial.Set (ParaSocial.timeCountNow);
-		ProfileManager.settingProfile.timeCountNowEncryptionSocial.Set (ParaSocial.timeCountNowSpin);
+		ProfileManager.settingProfile.timeCountNowSpinEncryptionSocial.Set (ParaSocial.timeCountNowSpin);
 		ProfileManager.settingProfile.giftNumberOfTimeEnCryptionSocial.Set (ParaSocial.giftNumberOfTime);
 
 		ProfileManager.settingProfile.highScoreEncryptionSocial.Set(ParaSocial.highScore);

@@ -9,7 +9,7 @@ public class LoadingSocial : MonoBehaviour {
 
 	IEnumerator _waitClose;
 
-	void start(){
+	void Awake(){
 		instance = this;
 		_waitClose = WaitClose ();
 	}

@@ -96,6 +96,173 @@ public class SocialController : MonoBehaviour
         PanelInfo.instance.imgAvatar.sprite = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), Vector2.zero);
     }
 
+    FacebookManager Fb { get { return FacebookManager.instance; } }
+
+    /// <summary>Closes the loading panel and says why a Facebook step did not go through.</summary>
+    void Failed(string message)
+    {
+        ClosePanelLoading();
+        DialogSocial.instance.ShowDialog(message);
+    }
+
+    /// <summary>Logs in to Facebook with every permission (if not yet), then runs the step.</summary>
+    void WithFacebook(Action step)
+    {
+        OpenPanelLoading();
+        Fb.login_done = () => step();
+        Fb.login_cancel = () => Failed("Login cancelled!");
+        Fb.login_error = Failed;
+        Fb.LoginAllPermission();
+    }
+
+    public void Login()
+    {
+        WithFacebook(() => Failed("Login successful!"));
+    }
+
+    /// <summary>The friends' leaderboard: the player's best is posted, then the board is listed by rank.</summary>
+    public void ShowLeaderBoard()
+    {
+        Fb.leaderboard_done = list =>
+        {
+            ClosePanelLoading();
+            panelLeaderBoard.SetActive(true);
+            HandlePanelLeaderBoard.instance.ShowLeaderBoard();
+        };
+        Fb.leaderboard_error = Failed;
+        WithFacebook(() =>
+        {
+            Fb.UpdateScore();
+            Fb.Leaderboard();
+        });
+    }
+
+    public void ShowChoseShare()
+    {
+        panelChoseShareFeed.SetActive(true);
+    }
+
+    /// <summary>The screenshot just taken, to share.</summary>
+    public void ShowShareImage()
+    {
+        if (MenuEventListener.instance != null)
+            MenuEventListener.instance.CaptureScreen();
+        panelShareShootScreen.SetActive(true);
+    }
+
+    /// <summary>Shares the game on the player's feed; the first share pays 50 crystals.</summary>
+    public void ShareFeedFacebook()
+    {
+        Fb.feedshare_done = () => Shared("ShareFb", 50, panelChoseShareFeed);
+        Fb.feedshare_cancel = () => Failed("Share cancelled!");
+        Fb.feedshare_error = Failed;
+        WithFacebook(Fb.FeedShareParameter);
+    }
+
+    public void ShareFeedTwitter()
+    {
+        ShareTwitter("ShareTwitter", 50, panelChoseShareFeed);
+    }
+
+    /// <summary>
+    /// Shares the screenshot: in the menu the first share pays 2 crystals, in a game it doubles the
+    /// level's reward.
+    /// </summary>
+    public void ShareImageFacebook()
+    {
+        Fb.shareScreenshot_done = () => Shared("ShareFbImage", 2, panelShareShootScreen);
+        Fb.shareScreenshot_error = Failed;
+        WithFacebook(Fb.ShareFacebookScreenshot);
+    }
+
+    public void ShareImageTwitter()
+    {
+        ShareTwitter("ShareTwitterImage", 2, panelShareShootScreen);
+    }
+
+    void ShareTwitter(string key, int crystals, GameObject panel)
+    {
+        Application.OpenURL("https://twitter.com/intent/tweet?text=" + WWW.EscapeURL(ParaSocial.LINK_CAPTION + ParaSocial.LINK_ANDROID));
+        Shared(key, crystals, panel);
+    }
+
+    /// <summary>The reward of a share, paid once (the key remembers it); a share from a game doubles its reward.</summary>
+    void Shared(string key, int crystals, GameObject panel)
+    {
+        ClosePanelLoading();
+        if (MenuEventListener.instance == null)
+        {
+            Constants.isX2Reward = true;
+            PanelShareImage.instance.UpdateText();
+            return;
+        }
+        if (PlayerPrefs.GetInt(key, 0) == 0)
+        {
+            PlayerPrefs.SetInt(key, 1);
+            Constants.AddCrystal(crystals);
+            Constants.SaveCrystal();
+            MenuEventListener.instance.UpdateText();
+            DialogSocial.instance.ShowDialog("Share successful! Received " + crystals + " crystals!");
+        }
+        else
+        {
+            DialogSocial.instance.ShowDialog("Share successful!");
+        }
+        panel.SetActive(false);
+    }
+
+    public void InviteFriends()
+    {
+        Fb.invite_done = () => Failed("Invite sent!");
+        Fb.invite_cancel = () => Failed("Invite cancelled!");
+        Fb.invite_error = Failed;
+        WithFacebook(Fb.InviteFriends);
+    }
+
+    /// <summary>Lists the random friends to invite (RecommendControl asks SDKManager for them) in their panel.</summary>
+    public void ListInviteRandom(List<UserLeaderBoard> friends)
+    {
+        ClosePanelLoading();
+        panelInviteFriendsRandom.SetActive(true);
+        int i = 0;
+        foreach (Transform child in panelInviteFriendsRandom.transform)
+        {
+            ItemInviteRandom row = child.GetComponent<ItemInviteRandom>();
+            if (row == null)
+                continue;
+            row.gameObject.SetActive(i < friends.Count);
+            if (i < friends.Count)
+            {
+                row.name.text = friends[i].userName;
+                row.avatar.sprite = friends[i].avatar;
+            }
+            i++;
+        }
+    }
+
+    /// <summary>The random invite list could not be had.</summary>
+    public void InviteRandomFailed(string message)
+    {
+        Failed(message);
+    }
+
+    /// <summary>Checks whether the player likes the game's page; if not, the page opens.</summary>
+    public void LikePage()
+    {
+        Fb.like_done = () =>
+        {
+            ProfileManager.settingProfile.likedFacebook.Set(1);
+            Failed("Thanks for liking our page!");
+        };
+        Fb.like_not_done = () =>
+        {
+            ClosePanelLoading();
+            MenuEventListener.instance.opendFanpage();
+        };
+        Fb.like_error = () => Failed("Please check your connection!");
+        WithFacebook(Fb.LikeFanPage);
+    }
+
     /// <summary>Login with the game's account (Google Play Games): status 1 with its id and name, else 0.</summary>
     public void logingame(Action<int, string, string> callback)
     {

@@ -1,12 +1,15 @@
 // Stand-in for the game's servers: one small HTTP server on 127.0.0.1 answering the routes the game
-// calls, from what it was sent and from its own data file of games (moregames.json).
+// calls, from what it was sent (kept in memory while it runs) and from its own data file of games
+// (moregames.json): the SDK server's more-games list and the level leaderboards' database.
 using System;
 using System.Collections.Generic;
+using System.Collections.Specialized;
 using System.IO;
 using System.Linq;
 using System.Net;
 using System.Text;
 using System.Threading.Tasks;
+using System.Web;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 
@@ -16,6 +19,9 @@ namespace GameServer
     {
         readonly HttpListener listener = new HttpListener();
         readonly JArray games = JArray.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "moregames.json")));
+        /// <summary>The level leaderboards: each level's best score of each player, and each player's data.</summary>
+        readonly Dictionary<string, Dictionary<string, JObject>> levelScores = new Dictionary<string, Dictionary<string, JObject>>();
+        readonly Dictionary<string, JObject> players = new Dictionary<string, JObject>();
 
         public int Port { get; private set; }
 
@@ -55,18 +61,43 @@ namespace GameServer
         }
 
         /// <summary>The answer to a route, or null when the server has no such route.</summary>
-        string Answer(string route, System.Collections.Specialized.NameValueCollection query, string body)
+        string Answer(string route, NameValueCollection query, string body)
         {
+            NameValueCollection form = HttpUtility.ParseQueryString(body);
             switch (route)
             {
                 case "ads/moregames":
                     return MoreGames(Number(query["offset"], 0), Number(query["limit"], games.Count));
+                case "ndatabase/score":
+                    if (!levelScores.TryGetValue(form["level"], out var level)) levelScores[form["level"]] = level = new Dictionary<string, JObject>();
+                    if (!level.TryGetValue(form["id"], out JObject best) || (int)best["score"] < Number(form["score"], 0))
+                        level[form["id"]] = Row(form);
+                    return "{}";
+                case "ndatabase/top":
+                    return Best(levelScores.TryGetValue(query["level"] ?? "", out var scores) ? scores.Values : Enumerable.Empty<JObject>());
+                case "ndatabase/player":
+                    if (body.Length > 0) players[form["id"]] = Row(form);
+                    return body.Length > 0 ? "{}" : players.TryGetValue(query["id"] ?? "", out JObject player) ? player.ToString(Formatting.None) : "null";
+                case "ndatabase/players":
+                    return Best(players.Values);
                 default:
                     return null;
             }
         }
 
         static int Number(string text, int otherwise) { return int.TryParse(text, out int n) ? n : otherwise; }
+
+        /// <summary>A leaderboard row from the fields a player posted.</summary>
+        static JObject Row(NameValueCollection form)
+        {
+            return new JObject { ["facebookID"] = form["id"], ["name"] = form["name"], ["avatar"] = form["avatar"] ?? "", ["score"] = Number(form["score"], 0) };
+        }
+
+        /// <summary>The rows, best score first, as a JSON list.</summary>
+        static string Best(IEnumerable<JObject> rows)
+        {
+            return new JArray(rows.OrderByDescending(r => (int)r["score"])).ToString(Formatting.None);
+        }
 
         /// <summary>The page of games asked for, as the SDK's ServerResponse of a MoreGameResponse.</summary>
         string MoreGames(int offset, int limit)

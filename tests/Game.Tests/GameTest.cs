@@ -22,7 +22,9 @@ namespace Game.Tests
             LoadingScreen.SCENE = "Menu";
             Constants.currentPlane.Value = 1;
             Constants.countRateGame = 0;
+            ParaSocial.name_player = "Galaxy Shooter";
             Facebook.Unity.FB.Reset();
+            typeof(ALLATRO.Sdk.Services.PlayerData.PlayerDataManager).GetField("instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
         }
 
         /// <summary>Writes the player's save file by hand.</summary>

@@ -101,7 +101,7 @@ public class FacebookManager : MonoBehaviour {
             FB.Init(SetInit,OnHideUnity);
         }
         LoadLeaderBoard();
-        LoadUserIDAccessToken();
+        idUserAccessToken = LoadUserIDAccessToken();
 
     }
 
@@ -158,7 +158,7 @@ public class FacebookManager : MonoBehaviour {
         }
         else
         {
-            if (_onlogin != null) _onlogin(0);
+            if (cb != null) cb(0);
             Debug.Log("fb: FacebookLoginAllPermission Not Initialized");
             FB.Init(SetInit, OnHideUnity);
         }

@@ -98,6 +98,8 @@ public class SDKManager : MonoBehaviour {
             Debug.Log("SDKManager: no FacebookManager to get the invite list from");
             return;
         }
+        FacebookManager.instance.invite_random_return_list_friends_random = SocialController.instance.ListInviteRandom;
+        FacebookManager.instance.invite_random_error = SocialController.instance.InviteRandomFailed;
         FacebookManager.instance.GetListInviteRandom();
     }
 }

@@ -1,0 +1,157 @@
+using System;
+using System.IO;
+using Host;
+using Newtonsoft.Json;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>Facebook login and profile, the friends' leaderboard, shares, social data and saved games.</summary>
+    public class SocialTests : GameTest
+    {
+        public SocialTests() { Environment.SetEnvironmentVariable("FB_USER", "1000123456:Ace Pilot"); }
+
+        public new void Dispose()
+        {
+            Environment.SetEnvironmentVariable("FB_USER", null);
+            base.Dispose();
+        }
+
+        static void SavedGame(string name, object data)
+        {
+            Directory.CreateDirectory(Path.Combine(Application.persistentDataPath, "SavedGames"));
+            File.WriteAllText(Path.Combine(Application.persistentDataPath, "SavedGames", name + ".sav"), JsonConvert.SerializeObject(data));
+        }
+
+        [Fact]
+        public void LoginShowsThePlayersNameKeptAcrossARestartAndACancelledLoginSaysSo()
+        {
+            Environment.SetEnvironmentVariable("FB_USER", null);
+            Player.Start();
+            Click("FacebookLogin");
+            Player.Run(2f);
+            Assert.Contains("txtDialog: Login cancelled!", Player.Screen());
+            Click("btnInfo");
+            Assert.Contains("namePlayer: Galaxy Shooter", Player.Screen());
+
+            Environment.SetEnvironmentVariable("FB_USER", "1000123456:Ace Pilot");
+            Click("closeInfo");
+            Click("FacebookLogin");
+            Player.Run(2f);
+            Assert.Contains("txtDialog: Login successful!", Player.Screen());
+            Restart();
+            Click("btnInfo");
+            Assert.Contains("namePlayer: Ace Pilot", Player.Screen());
+            Assert.Contains("levelPlayer: Level 1", Player.Screen());
+        }
+
+        [Fact]
+        public void TheFriendsLeaderboardPostsTheBestScoreAndListsItByRank()
+        {
+            Save("{ \"highScore\": 1230502 }");
+            Player.Start();
+
+            Click("RankingButton");
+            Player.Run(2f);
+
+            Assert.Contains(" panelLeaderBoard ", Open());
+            string screen = Player.Screen();
+            Assert.Contains("txtName: Ace Pilot", screen);
+            Assert.Contains("txtScore: 123", screen);
+            Assert.Contains("txtLevel: 05", screen);
+        }
+
+        [Fact]
+        public void SharesPayTheirRewardOnceAndTheLabelsSaySo()
+        {
+            Player.Start();
+
+            Click("ShareButton");
+            Assert.Contains("txtFb: FACEBOOK RECEIVE 50", Player.Screen());
+            Click("shareFacebook");
+            Player.Run(2f);
+            Assert.Equal(50, Constants.GetCrystal());
+            Click("ShareButton");
+            Assert.Contains("txtFb: SHARE ON FACEBOOK", Player.Screen());
+            Click("shareFacebook");
+            Assert.Equal(50, Constants.GetCrystal());
+
+            Click("CaptureScreen");
+            Assert.Contains("txtTwitter: TWITTER RECEIVE 2", Player.Screen());
+            Assert.Contains("OpenURL: https://twitter.com/intent/tweet", Printed(() => Click("shareImageTwitter")));
+            Assert.Equal(52, Constants.GetCrystal());
+        }
+
+        [Fact]
+        public void InviteAndTheLikeCheckGoThroughFacebook()
+        {
+            Player.Start();
+
+            Assert.Contains("Facebook: request", Printed(() => { Click("InviteFriends"); Player.Run(2f); }));
+            Assert.Contains("txtDialog: Invite sent!", Player.Screen());
+            SDKManagerInvites();
+            Assert.Contains("OpenURL: https://www.facebook.com/examplegamepage", Printed(() => Click("LikePage")));
+        }
+
+        static void SDKManagerInvites()
+        {
+            com.miralio.sdkminigame.SDKManager.instance.GetListInviteFriendsRandom(10);
+            Assert.Contains("txtDialog: Friends cannot found!", Player.Screen());
+        }
+
+        [Fact]
+        public void SocialDataIsKeptAcrossRuns()
+        {
+            Player.Start();
+            ParaSocial.highScore = 990101;
+            ParaSocial.timeCountNow = 120;
+            ParaSocial.timeCountNowSpin = 30;
+            DataSocial.instance.SetIsRemoveAds(1);
+
+            Restart();
+
+            Assert.Equal(990101, ParaSocial.highScore);
+            Assert.Equal(120f, ParaSocial.timeCountNow);
+            Assert.Equal(30f, ParaSocial.timeCountNowSpin);
+            Assert.True(ParaSocial.isRemoveAds);
+        }
+
+        [Fact]
+        public void AGooglePlaySavedGameLoadsIntoTheSave()
+        {
+            Save("{ \"TotalCoin\": 777 }");
+            Player.Start();
+            Singleton<DataManager>.Instance.SaveData();
+            Constants.AddCoin(-700);
+            Constants.SaveCoin();
+
+            Click("ShowSaveGame");
+
+            Assert.Equal(777, Constants.GetGold());
+            Assert.Contains("txtSuccessContent: LOAD DATA GAME SUCCESSFUL !", Player.Screen());
+        }
+
+        [Fact]
+        public void ASavedDataConflictKeepsTheChoice()
+        {
+            var remote = PlayerData.FromSave();
+            remote.gold = 4000;
+            Save("{ \"TotalCoin\": 10, \"ALLATRO.Sdk.Services.PlayerData.local_data\": \"{\\\"gold\\\":10}\" }");
+            SavedGame("ALLATRO.Sdk.PlayerData", remote);
+            Player.Start();
+            Player.Run(0.5f);
+            Assert.Contains(" popUpConflict ", Open());
+
+            Click("ResolveConflictDataLocal");
+            Assert.Equal(10, Constants.GetGold());
+            Restart();
+            Assert.DoesNotContain(" popUpConflict ", Open());
+
+            SavedGame("ALLATRO.Sdk.PlayerData", remote);
+            Restart();
+            Click("ResolveConflictDataRemote");
+            Assert.Equal(4000, Constants.GetGold());
+        }
+    }
+}
