@@ -12,13 +12,17 @@ namespace Host
 {
     public static class Player
     {
-        /// <summary>Starts the player afresh at a scene (Loading at first) and runs its first second.</summary>
+        /// <summary>
+        /// Starts the player afresh and runs its first second: Loading with its kept managers, which
+        /// goes on to Menu, or to the scene asked for.
+        /// </summary>
         public static void Start(string scene = "Loading")
         {
             Engine.Reset();
             SceneManager.BuildOrder = Scenes.BuildOrder;
             SceneManager.SceneBuilder = Scenes.Build;
-            SceneManager.LoadNow(scene);
+            if (scene != "Loading") LoadingScreen.SCENE = scene;
+            SceneManager.LoadNow("Loading");
             Run(1f);
         }
 

@@ -28,6 +28,8 @@ namespace Host
         public Dictionary<string, Type[]> With = new Dictionary<string, Type[]>();
         /// <summary>A field's object whose children carry a component each.</summary>
         public Dictionary<string, Type[]> Child = new Dictionary<string, Type[]>();
+        /// <summary>Fields whose object sits in a group ("a" or "a/b", children of the owner named so), not right under the owner.</summary>
+        public Dictionary<string, string> Under = new Dictionary<string, string>();
         /// <summary>GameObject fields that hold a prefab (an asset that is instantiated, not an object of the scene).</summary>
         public string[] Prefabs = new string[0];
         /// <summary>
@@ -161,7 +163,33 @@ namespace Host
             },
             ["SelectLevel"] = new Root[0],
             ["GamePlay"] = new[] { new Root(typeof(RateAppControl)), new Root(typeof(PopupManager)) },
-            ["Online"] = new Root[0],
+            ["Online"] = new[]
+            {
+                new Root(typeof(com.miralio.sdkminigame.FacebookManager)), new Root(typeof(DialogSocial)),
+                new Root(typeof(WaitControl))
+                {
+                    Lengths = { ["txtlaw"] = 3 }, Prefabs = new[] { "prefabItem" }, Under = { ["container"] = "window/viewport" },
+                    With = { ["prefabItem"] = new[] { typeof(UnityEngine.UI.Image), typeof(PlayerItemControl) } },
+                },
+                new Root(typeof(TopControl))
+                {
+                    Lengths = { ["txttop"] = 3 },
+                    Buttons = Calls("back=onclickBack", "topEvent=onClickTop:0", "topLevel=onClickTop:1", "topRich=onClickTop:2"),
+                },
+                new Root(typeof(MainOnlineControl))
+                {
+                    InField = true, Lengths = { ["sparrBet"] = 2, ["arrbtbet"] = 6, ["arrtxtBtplayer"] = 3, ["arrtbtplaer"] = 3 },
+                    With = { ["arrbtbet"] = new[] { typeof(UnityEngine.UI.Image) } },
+                    Buttons = Calls("btGold=onClickgold", "btCrystal=onClickcrystal", "bet1000=onClickBet:0", "bet2000=onClickBet:1", "bet5000=onClickBet:2",
+                        "bet10000=onClickBet:3", "bet20000=onClickBet:4", "bet50000=onClickBet:5", "players2=onnumPlay:0", "players4=onnumPlay:1",
+                        "players10=onnumPlay:2", "play=onClickPlay"),
+                },
+                new Root(typeof(GoldControl)) { InField = true, Buttons = Calls("buyGold1=clickItem:1", "buyGold2=clickItem:2", "buyGold3=clickItem:3", "goldVideo=clickItem:4", "closeGold=clickClose") },
+                new Root(typeof(CrystalControl)) { InField = true, Buttons = Calls("buyCrystal1=clickItem:1", "buyCrystal2=clickItem:2", "buyCrystal3=clickItem:3", "crystalVideo=clickItem:4", "closeCrystal=clickClose") },
+                new Root(typeof(RankControl)) { InField = true, Under = { ["container"] = "viewport" }, Prefabs = new[] { "prefabItem" }, With = { ["prefabItem"] = new[] { typeof(RankItemControl) } } },
+                new Root(typeof(RankItemControl)) { InField = true, Lengths = { ["spidx"] = 3 } },
+                new Root(typeof(PlayerItemControl)) { InField = true, Lengths = { ["spPlane"] = 12, ["spbgitem"] = 2 }, Under = { ["name"] = "info" } },
+            },
         };
 
         /// <summary>
@@ -291,6 +319,23 @@ namespace Host
                 }
         }
 
+        /// <summary>Where the object of a field sits: under the owner, or in a group of it the row names.</summary>
+        static Transform Group(Transform owner, string name, Root spec)
+        {
+            if (!spec.Under.TryGetValue(name, out string path)) return owner;
+            foreach (string group in path.Split('/'))
+            {
+                Transform found = owner.Cast<Transform>().FirstOrDefault(t => t.name == group);
+                if (!found)
+                {
+                    found = new GameObject(group).transform;
+                    found.SetParent(owner, false);
+                }
+                owner = found;
+            }
+            return owner;
+        }
+
         /// <summary>Fills an outside or game script's fields as its row says (or as a row of its own), and wires its buttons.</summary>
         static void FillScript(Component made)
         {
@@ -336,11 +381,11 @@ namespace Host
                         list.Add(Make(type.GetGenericArguments()[0], f.Name + "[" + i + "]", owner, spec));
                     f.SetValue(owner, list);
                 }
-                else if (type == typeof(GameObject) && spec.Prefabs.Contains(f.Name))
+                else if (spec.Prefabs.Contains(f.Name))
                 {
                     var prefab = (GameObject)Resources.Load("Prefabs/" + owner.GetType().Name + "/" + f.Name + "/" + ++prefabs);
                     Carry(prefab, f.Name, spec);
-                    f.SetValue(owner, prefab);
+                    f.SetValue(owner, type == typeof(GameObject) ? prefab : (object)prefab.GetComponent(type));
                 }
                 else if (type == typeof(GameObject) && spec.Objects.TryGetValue(f.Name, out Type script))
                 {
@@ -380,7 +425,7 @@ namespace Host
                 bool script = type.Assembly == game || type.IsSubclassOf(typeof(MonoBehaviour));
                 if (script && !name.Contains('[') && Object.FindObjectsOfType(type, true).FirstOrDefault() is Component found) return found;
                 var child = new GameObject(name);
-                child.transform.SetParent(owner.transform, false);
+                child.transform.SetParent(Group(owner.transform, name, spec), false);
                 Component made = typeof(Transform).IsAssignableFrom(type) ? child.transform : child.AddComponent(type);
                 Carry(child, name, spec);
                 FillScript(made);

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using ALLATRO.Sdk.Services.Currency;
 using com.miralio.sdkminigame;
 
 /// <summary>

@@ -4,7 +4,6 @@ using UnityEngine.UI;
 using UnityEngine.Networking;
 using Newtonsoft.Json;
 using ALLATRO.Sdk.Services.Ads;
-using ALLATRO.Sdk.Services.IAP;
 
 using ALLATRO.Sdk.Services.PlayerData;
 /// <summary>

@@ -1,6 +1,7 @@
 // Stand-in for the game's servers: one small HTTP server on 127.0.0.1 answering the routes the game
 // calls, from what it was sent (kept in memory while it runs) and from its own data file of games
-// (moregames.json): the SDK server's more-games list and the level leaderboards' database.
+// (moregames.json): the SDK server's more-games list, the level leaderboards' database, and the
+// game server's online players, their ranks and the online plays.
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
@@ -22,6 +23,9 @@ namespace GameServer
         /// <summary>The level leaderboards: each level's best score of each player, and each player's data.</summary>
         readonly Dictionary<string, Dictionary<string, JObject>> levelScores = new Dictionary<string, Dictionary<string, JObject>>();
         readonly Dictionary<string, JObject> players = new Dictionary<string, JObject>();
+        /// <summary>The online players as they last updated, and the online plays posted.</summary>
+        readonly Dictionary<string, JObject> online = new Dictionary<string, JObject>();
+        readonly JObject plays = new JObject();
 
         public int Port { get; private set; }
 
@@ -80,6 +84,23 @@ namespace GameServer
                     return body.Length > 0 ? "{}" : players.TryGetValue(query["id"] ?? "", out JObject player) ? player.ToString(Formatting.None) : "null";
                 case "ndatabase/players":
                     return Best(players.Values);
+                case "galaxy/update":
+                    online[query["username"]] = new JObject
+                    {
+                        ["username"] = query["username"], ["displayname"] = query["username"], ["lelvel"] = Number(query["level"], 1),
+                        ["win"] = Number(query["win"], 0), ["lose"] = Number(query["lose"], 0), ["money"] = Number(query["coin"], 0),
+                        ["crystal"] = Number(query["crystal"], 0), ["typeUser"] = 1, ["typelogin"] = 1,
+                    };
+                    return "{\"status\":1}";
+                case "galaxy/rankevent":
+                    return Ranks("win");
+                case "galaxy/ranklevel":
+                    return Ranks("lelvel");
+                case "galaxy/rankrich":
+                    return Ranks("money");
+                case "galaxy/dataplay":
+                    if (body.Length > 0) plays["play" + (plays.Count + 1)] = new JObject(form.AllKeys.Select(k => new JProperty(k, form[k])));
+                    return plays.ToString(Formatting.None);
                 default:
                     return null;
             }
@@ -91,6 +112,13 @@ namespace GameServer
         static JObject Row(NameValueCollection form)
         {
             return new JObject { ["facebookID"] = form["id"], ["name"] = form["name"], ["avatar"] = form["avatar"] ?? "", ["score"] = Number(form["score"], 0) };
+        }
+
+        /// <summary>The online players by a value, highest first, as the game's ListRankModel.</summary>
+        string Ranks(string by)
+        {
+            var rows = new JArray(online.Values.OrderByDescending(p => (int)p[by]));
+            return new JObject { ["arr"] = rows, ["count"] = rows.Count }.ToString(Formatting.None);
         }
 
         /// <summary>The rows, best score first, as a JSON list.</summary>

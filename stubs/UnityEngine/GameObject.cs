@@ -164,5 +164,16 @@ namespace UnityEngine
         public Vector2 anchorMax { get; set; } = new Vector2(0.5f, 0.5f);
         public Vector2 offsetMin { get; set; }
         public Vector2 offsetMax { get; set; }
+
+        /// <summary>The corners of the rectangle around its position (bottom left, top left, top right, bottom right).</summary>
+        public void GetWorldCorners(Vector3[] fourCornersArray)
+        {
+            Vector3 p = position;
+            float w = sizeDelta.x / 2, h = sizeDelta.y / 2;
+            fourCornersArray[0] = new Vector3(p.x - w, p.y - h, p.z);
+            fourCornersArray[1] = new Vector3(p.x - w, p.y + h, p.z);
+            fourCornersArray[2] = new Vector3(p.x + w, p.y + h, p.z);
+            fourCornersArray[3] = new Vector3(p.x + w, p.y - h, p.z);
+        }
     }
 }

@@ -66,6 +66,8 @@ namespace UnityEngine.UI
     public class Selectable : Behaviour
     {
         public bool interactable { get; set; } = true;
+        /// <summary>The image the button draws with: the Image on its object.</summary>
+        public Image image { get { return GetComponent<Image>(); } }
     }
 
     public class Button : Selectable
