@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine: Application (persistentDataPath from the setting GAME_DATA, OpenURL
-// and Quit print what they do), Screen and Resources (text files from the game's Resources folder;
+// and Quit print what they do), Handheld (a vibration prints), Screen and Resources (text files from the game's Resources folder;
 // art that has no file is a blank placeholder named after its path).
 using System;
 using System.Collections.Generic;
@@ -9,6 +9,11 @@ using System.Linq;
 
 namespace UnityEngine
 {
+    public static class Handheld
+    {
+        public static void Vibrate() { Debug.Log("Vibrate"); }
+    }
+
     public static class Application
     {
         public static string persistentDataPath

@@ -164,5 +164,16 @@ namespace UnityEngine
         public Vector2 anchorMax { get; set; } = new Vector2(0.5f, 0.5f);
         public Vector2 offsetMin { get; set; }
         public Vector2 offsetMax { get; set; }
+
+        /// <summary>The corners of the rectangle around the position, sizeDelta wide and high, from the bottom left clockwise.</summary>
+        public void GetWorldCorners(Vector3[] corners)
+        {
+            Vector3 p = position;
+            float w = sizeDelta.x / 2, h = sizeDelta.y / 2;
+            corners[0] = new Vector3(p.x - w, p.y - h, p.z);
+            corners[1] = new Vector3(p.x - w, p.y + h, p.z);
+            corners[2] = new Vector3(p.x + w, p.y + h, p.z);
+            corners[3] = new Vector3(p.x + w, p.y - h, p.z);
+        }
     }
 }

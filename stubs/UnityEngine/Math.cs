@@ -95,7 +95,8 @@ namespace UnityEngine
         public static int Abs(int i) { return Math.Abs(i); }
         public static int Min(int a, int b) { return Math.Min(a, b); }
         public static float Max(float a, float b) { return Math.Max(a, b); }
-                public static float Clamp01(float v) { return v < 0 ? 0 : v > 1 ? 1 : v; }
+        public static float Clamp(float v, float min, float max) { return v < min ? min : v > max ? max : v; }
+        public static float Clamp01(float v) { return Clamp(v, 0, 1); }
         public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
     }
 

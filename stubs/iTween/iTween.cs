@@ -1,8 +1,9 @@
 // Stand-in for iTween, the community tweening script, with iTweenPath: MoveTo moves an object to a
-// point, or along a named path's nodes, over the given time after the given delay. Easing is kept
-// as given and the object moves evenly.
+// point, or along a named path's nodes, over the given time after the given delay; Stop ends them.
+// Easing is kept as given and the object moves evenly.
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 public class iTween : MonoBehaviour
@@ -33,6 +34,12 @@ public class iTween : MonoBehaviour
         path.CopyTo(tween.points, 1);
         tween.time = args["time"] is float t ? t : 1f;
         tween.delay = args["delay"] is float d ? d : 0f;
+    }
+
+    /// <summary>Stops the tweens running on the object.</summary>
+    public static void Stop(GameObject target)
+    {
+        foreach (iTween tween in target.components.OfType<iTween>().ToList()) DestroyImmediate(tween);
     }
 
     void Update()
