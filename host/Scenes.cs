@@ -29,9 +29,9 @@ namespace Host
         /// <summary>A field's object whose first child carries a component.</summary>
         public Dictionary<string, Type> Child = new Dictionary<string, Type>();
         /// <summary>
-        /// The scene's buttons (a Button field of the root, also FIELD.BUTTON, else a new button) wired to a public
-        /// method of the root, or of another component ("Method", "Type.Method", with ":ARG" for an
-        /// int argument).
+        /// The scene's buttons (a Button field of the root, also FIELD.BUTTON, a panel field that carries a
+        /// Button, else a new button) wired to a public method of the root, or of another component
+        /// ("Method", "Type.Method", with ":ARG" for an int argument).
         /// </summary>
         public Dictionary<string, string> Buttons = new Dictionary<string, string>();
         /// <summary>GameObject fields that are the object of another root of the scene (a panel with its script).</summary>
@@ -141,8 +141,40 @@ namespace Host
                 new Root(typeof(NOnOffSound)) { With = { [""] = new[] { typeof(UnityEngine.UI.Button) } }, Values = { ["key"] = "SoundEffects" } },
                 new Root(typeof(NOnOffMusic)) { With = { [""] = new[] { typeof(UnityEngine.UI.Button) } }, Values = { ["key"] = "Music" } },
             },
-            ["SelectLevel"] = new Root[0],
-            ["GamePlay"] = new[] { new Root(typeof(RateAppControl)), new Root(typeof(PopupManager)) },
+            ["SelectLevel"] = new[] { new Root(typeof(SelectLevelControl)) { Lengths = { ["levels"] = SelectLevelControl.MAX_LEVEL } }, new Root(typeof(DialogSocial)) },
+            ["GamePlay"] = new[]
+            {
+                new Root(typeof(RateAppControl)), new Root(typeof(PopupManager)), new Root(typeof(DialogSocial)),
+                new Root(typeof(WaveManager)), new Root(typeof(DailyMissionController)), new Root(typeof(CamiAni)),
+                new Root(typeof(CameraShake)) { Values = { ["shakeAmount"] = 0.1f, ["decreaseFactor"] = 1f } },
+                new Root(typeof(SkillRankController)) { Buttons = Calls("btnSkill=ClickSkill") },
+                new Root(typeof(GameManager)) { With = Prefabs(), Values = PrefabValues() },
+                // Before the scripts that read the level it loads.
+                new Root(typeof(GamePlayEventListener))
+                {
+                    Open = new[] { "RightCanvas" }, Lengths = { ["starWin"] = 3 },
+                    With = { ["winPopup"] = new[] { typeof(UnityEngine.UI.Button) }, ["losePopup"] = new[] { typeof(UnityEngine.UI.Button) } },
+                    Objects = { ["saveMePanel"] = typeof(SaveMePanelControl), ["pausePanel"] = typeof(PauseControll) },
+                    Buttons = Calls("btnPause=PauseClick", "winPopup=HomeClick", "losePopup=HomeClick"),
+                },
+                new Root(typeof(PathGroup)) { Values = { ["posPathList"] = Enumerable.Range(0, 34).Select(StartPoint).ToArray() } },
+                new Root(typeof(MyPlaneController)) { Lengths = { ["bullets"] = 12 } },
+                new Root(typeof(SpineCharacter)) { With = { [""] = new[] { typeof(Spine.Unity.SkeletonAnimation), typeof(CircleCollider2D) } } },
+                new Root(typeof(WaveEndless)) { Lengths = { ["enemyList"] = 1, ["boss"] = 4, ["miniBoss"] = 2 } },
+                new Root(typeof(QuestController)) { Lengths = { ["textQuest"] = 3, ["line"] = 3 } },
+                new Root(typeof(SaveMePanelControl))
+                {
+                    Inactive = true, Objects = { ["plane"] = typeof(MyPlaneController) },
+                    With = { ["btnWatchAd"] = new[] { typeof(UnityEngine.UI.Button) } }, Buttons = Calls("btnWatchAd=WatchAds"),
+                },
+                new Root(typeof(PauseControll))
+                {
+                    Inactive = true, Buttons = Calls("sound=soundClick", "vibration=vibrationClick"),
+                    With = new[] { "sound", "vibration", "leftHand", "rightHand", "controlType1", "controlType2" }.ToDictionary(f => f, f => new[] { typeof(UnityEngine.UI.Image) }),
+                },
+                new Root(typeof(PlayonlineControl)) { With = { ["prefabItem"] = new[] { typeof(ItemOnlineControl) } } },
+                new Root(typeof(ResultOnlineControl)) { Inactive = true, With = { ["prefabItem"] = new[] { typeof(ResultItemControl) } } },
+            }.Concat(Paths()).ToArray(),
             ["Online"] = new Root[0],
         };
 
@@ -175,6 +207,68 @@ namespace Host
             }
             return offer;
         }
+
+        /// <summary>GameManager's prefabs, each with the script its pool hands out.</summary>
+        static Dictionary<string, Type[]> Prefabs()
+        {
+            var prefabs = new Dictionary<string, Type[]>
+            {
+                ["enemy"] = new[] { typeof(EnemyControl) }, ["subBoss1"] = new[] { typeof(NPCMain1Controll) }, ["subBoss2"] = new[] { typeof(NPCMain1Controll) },
+                ["scoreAdded"] = new[] { typeof(ShowScoreText) }, ["gold"] = new[] { typeof(CoinEffControl) }, ["noti"] = new[] { typeof(TestEffText) },
+            };
+            foreach (string name in new[] { "explosionFix1", "explosionFix2", "explosionE01" }) prefabs[name] = new[] { typeof(ExplosionControl) };
+            for (int i = 1; i <= 5; i++) prefabs["captian" + i] = new[] { typeof(R_CaptianControl) };
+            for (int i = 1; i <= 3; i++) prefabs["core" + i] = new[] { typeof(CoreController), typeof(Rigidbody2D) };
+            return prefabs;
+        }
+
+        /// <summary>Which pool each pooled prefab goes back to.</summary>
+        static Dictionary<string, object> PrefabValues()
+        {
+            var values = new Dictionary<string, object>
+            {
+                ["explosionFix1.ExplosionControl.typeExplosion"] = 1, ["explosionFix2.ExplosionControl.typeExplosion"] = 2, ["explosionE01.ExplosionControl.typeExplosion"] = 3,
+            };
+            for (int i = 1; i <= 5; i++) values["captian" + i + ".R_CaptianControl.captianType"] = i;
+            for (int i = 1; i <= 3; i++) values["core" + i + ".CoreController.typeCore"] = i;
+            return values;
+        }
+
+        /// <summary>The start points of PathGroup: above the screen, across it.</summary>
+        static Vector3 StartPoint(int index) { return new Vector3(-2f + index % 5, 6f, 0f); }
+
+        /// <summary>
+        /// The iTween paths that WaveEndless names, each straight down the screen from its start point:
+        /// Path{type} for a one-lane type (8 to 23), Path{type}-{lane} for the lanes of types 1 to 7; then
+        /// the captains' ways in from the spawner and their ways out (PathNN-xEnd).
+        /// </summary>
+        static IEnumerable<Root> Paths()
+        {
+            var offsets = new Dictionary<int, int> { [1] = 0, [2] = 2, [3] = 6, [4] = 9, [5] = 12, [6] = 14, [7] = 16 };
+            var lanes = new Dictionary<int, int> { [1] = 2, [2] = 4, [3] = 3, [4] = 3, [5] = 2, [6] = 2, [7] = 2 };
+            var paths = new Dictionary<string, Vector3[]>();
+            for (int type = 1; type <= 23; type++)
+            {
+                if (!lanes.ContainsKey(type)) paths["Path" + type] = Down(StartPoint(18 + type - 8).x);
+                else for (int lane = 1; lane <= lanes[type]; lane++) paths["Path" + type + "-" + lane] = Down(StartPoint(offsets[type] + lane).x);
+            }
+            paths["Path24"] = new[] { new Vector3(0f, 3f, 0f) };
+            paths["Path24End"] = Down(0f);
+            foreach (int lane in new[] { 1, 2 })
+            {
+                paths["Path25-" + lane] = new[] { new Vector3(lane == 1 ? -1.5f : 1.5f, 3f, 0f) };
+                paths["Path25-" + lane + "End"] = Down(lane == 1 ? -1.5f : 1.5f);
+                paths["Path27-" + lane + "End"] = Down(lane == 1 ? -3f : 3f);
+            }
+            foreach (int lane in new[] { 1, 2, 3 })
+            {
+                paths["Path26-" + lane] = new[] { new Vector3(2f * (lane - 2), 3f, 0f) };
+                paths["Path26-" + lane + "End"] = Down(2f * (lane - 2));
+            }
+            return paths.Select(p => new Root(typeof(iTweenPath)) { Values = { ["pathName"] = p.Key, ["nodes"] = p.Value.ToList() } });
+        }
+
+        static Vector3[] Down(float x) { return new[] { new Vector3(x, 3f, 0f), new Vector3(x, -7f, 0f) }; }
 
         /// <summary>Buttons named after the method they call, or "NAME=CALL".</summary>
         static Dictionary<string, string> Calls(params string[] calls)
@@ -234,7 +328,7 @@ namespace Host
             MethodInfo method = target.GetType().GetMethod(names[names.Length - 1]);
             object field = root;
             foreach (string part in name.Split('.')) field = field?.GetType().GetField(part)?.GetValue(field);
-            UnityEngine.UI.Button button = field as UnityEngine.UI.Button;
+            UnityEngine.UI.Button button = field as UnityEngine.UI.Button ?? (field as GameObject)?.GetComponent<UnityEngine.UI.Button>();
             if (!button)
             {
                 var go = new GameObject(name);

@@ -51,6 +51,15 @@ public class LoadJson : MonoBehaviour
     /// <summary>The waves of the endless trial level.</summary>
     public void LoadJsonDataLevelNewTrial()
     {
-        JsonConvert.PopulateObject((Resources.Load("Json/Level/LevelNewTrial") as TextAsset).text, this);
+        JsonConvert.PopulateObject((Resources.Load("Json/Level/LevelNewTrial") as TextAsset).text, this, replaceLists);
     }
+
+    /// <summary>The waves of a level of the level select (Json/Level/Level + n).</summary>
+    public void LoadJsonDataLevel(int level)
+    {
+        JsonConvert.PopulateObject((Resources.Load("Json/Level/Level" + level) as TextAsset).text, this, replaceLists);
+    }
+
+    /// <summary>A level's lists take the place of the last level's.</summary>
+    static readonly JsonSerializerSettings replaceLists = new JsonSerializerSettings { ObjectCreationHandling = ObjectCreationHandling.Replace };
 }

@@ -11,9 +11,6 @@ public class MoveObj {
 	private R_CaptianControl captain;
 	private NPCMain1Controll miniBoss;
 
-	/// <summary>
-	/// Tween always moves enemy, which only this constructor sets.
-	/// </summary>
 	public MoveObj(EnemyControl enemy) {
 		this.enemy = enemy;
 	}
@@ -27,6 +24,7 @@ public class MoveObj {
 	}
 
 	public void Tween() {
+		GameObject mover = enemy != null ? enemy.gameObject : captain != null ? captain.gameObject : miniBoss.gameObject;
 		// This local, not the pathType field, picks the branch below.
 		int pathType = 0;
 		if(WaveControl.instance != null) {
@@ -34,7 +32,7 @@ public class MoveObj {
 
 			// Wave path type 1 adds axis z, so orienting to the path rotates only about z.
 			if(pathType == 1){
-				iTween.MoveTo(enemy.gameObject, iTween.Hash(
+				iTween.MoveTo(mover, iTween.Hash(
 					"path", iTweenPath.GetPath(pathName),
 					"time", timeRun,
 					"delay", timeDelay,
@@ -44,7 +42,7 @@ public class MoveObj {
 					"easetype", iTween.EaseType.linear));
 
 			}else{
-				iTween.MoveTo(enemy.gameObject, iTween.Hash(
+				iTween.MoveTo(mover, iTween.Hash(
 					"path", iTweenPath.GetPath(pathName),
 					"time", timeRun,
 					"delay", timeDelay,
@@ -55,7 +53,7 @@ public class MoveObj {
 
 		} else {
 			// Without a WaveControl the path is followed the same way as non-1 types.
-			iTween.MoveTo(enemy.gameObject, iTween.Hash(
+			iTween.MoveTo(mover, iTween.Hash(
 				"path", iTweenPath.GetPath(pathName),
 				"time", timeRun,
 				"delay", timeDelay,

@@ -9,6 +9,8 @@ public class QuestList
     public class Quest
     {
         public string name;
+        /// <summary>What the quest asks, as QuestController.SaveQuest checks it ("with HP", "with enemy" ...).</summary>
+        public string detail;
         public int require;
         public string rewardInfo;
         public int reward;

@@ -1,4 +1,5 @@
 public enum SubBossType
 {
-	SubBoss1
+	SubBoss1,
+	SubBoss2
 }

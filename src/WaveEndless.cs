@@ -204,29 +204,29 @@ public class WaveEndless : MonoBehaviour
                 {
                     NPCMain1Controll subBoss1 = GameManager.Instance.subBoss2Pool.New();
                     tempPos.Set(0, -5.4f, 0);
-                    subBoss1.SetInfo(SubBossType.SubBoss1, tempPos);
+                    subBoss1.SetInfo(SubBossType.SubBoss2, tempPos);
                 }
 
                 else if (enemyNumber == 2)
                 {
                     NPCMain1Controll subBoss1 = GameManager.Instance.subBoss2Pool.New();
                     tempPos.Set(-1.2f, -5.4f, 0);
-                    subBoss1.SetInfo(SubBossType.SubBoss1, tempPos);
+                    subBoss1.SetInfo(SubBossType.SubBoss2, tempPos);
                     NPCMain1Controll subBoss2 = GameManager.Instance.subBoss2Pool.New();
                     tempPos.Set(1.2f, -5.4f, 0);
-                    subBoss2.SetInfo(SubBossType.SubBoss1, tempPos);
+                    subBoss2.SetInfo(SubBossType.SubBoss2, tempPos);
                 }
                 else if (enemyNumber == 3)
                 {
                     NPCMain1Controll subBoss1 = GameManager.Instance.subBoss2Pool.New();
                     tempPos.Set(-1.5f, -5.4f, 0);
-                    subBoss1.SetInfo(SubBossType.SubBoss1, tempPos);
+                    subBoss1.SetInfo(SubBossType.SubBoss2, tempPos);
                     NPCMain1Controll subBoss2 = GameManager.Instance.subBoss2Pool.New();
                     tempPos.Set(0f, -5.4f, 0);
-                    subBoss2.SetInfo(SubBossType.SubBoss1, tempPos);
+                    subBoss2.SetInfo(SubBossType.SubBoss2, tempPos);
                     NPCMain1Controll subBoss3 = GameManager.Instance.subBoss2Pool.New();
                     tempPos.Set(1.5f, -5.4f, 0);
-                    subBoss3.SetInfo(SubBossType.SubBoss1, tempPos);
+                    subBoss3.SetInfo(SubBossType.SubBoss2, tempPos);
                 }
                 timeNextWave = 10f;
             }
