@@ -317,11 +317,13 @@ public class PlayonlineControl : MonoBehaviour
         }
     }
     /// <summary>
-    /// Can be reached from both countTime and Update in the same frame; ispostdata makes sure the
-    /// match data is posted only once.
+    /// Can be reached from both countTime and Update in the same frame; only the first call ends
+    /// the match, so the pot is paid and the result counted once.
     /// </summary>
     public void showRe()
     {
+        if (!isStart)
+            return;
         isStart = false;
         if(!ispostdata)
         {

@@ -239,6 +239,7 @@ namespace UnityEngine
             posted.Clear();
             Generation++;
             QuitRequested = false;
+            ExceptionCount = 0;
             Time.Reset();
             PlayerPrefs.Reload();
             SceneManagement.SceneManager.Reset();

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using Host;
 using UnityEngine;
 using Xunit;
@@ -18,13 +19,16 @@ namespace Game.Tests
             Directory.CreateDirectory(DataFolder);
             Environment.SetEnvironmentVariable("GAME_DATA", DataFolder);
             Engine.Reset();
-            // The game's statics that a new launch starts afresh.
+            // The game's statics, which a new launch of the player starts afresh.
             LoadingScreen.SCENE = "Menu";
             Constants.currentPlane.Value = 1;
+            Constants.isplayonline.Value = Constants.isEnless.Value = 0;
             Constants.countRateGame = 0;
+            Constants.won = Constants.lose = Constants.isGamePaused = false;
             ParaSocial.name_player = "Galaxy Shooter";
+            foreach (Type type in new[] { typeof(ALLATRO.Sdk.Services.PlayerData.PlayerDataManager), typeof(OnlineManager) })
+                type.GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             Facebook.Unity.FB.Reset();
-            typeof(ALLATRO.Sdk.Services.PlayerData.PlayerDataManager).GetField("instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
         }
 
         /// <summary>Writes the player's save file by hand.</summary>

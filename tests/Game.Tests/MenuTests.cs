@@ -21,7 +21,7 @@ namespace Game.Tests
             Assert.Contains("txtEnergy: 77", screen);
             Assert.Contains("NamePlane: Sky Hawk Lv.1", screen);
             Assert.Contains("txtCardRequire: <color=red>7</color>/20", screen);
-            Assert.Equal(0, Engine.ExceptionCount);
+            Assert.True(Engine.ExceptionCount == 0, Printed(() => { }));
         }
 
         [Fact]

@@ -2,6 +2,7 @@ using System;
 using System.Net.Http;
 using GameServer;
 using Host;
+using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
@@ -85,6 +86,39 @@ namespace Game.Tests
             Assert.All(OnlineManager.getInstance().listplayers, p => Assert.NotEqual("", p.userid));
             string ranks = new HttpClient().GetStringAsync("http://127.0.0.1:" + server.Port + "/galaxy/rankrich").Result;
             Assert.Contains("\"money\":7000", ranks);
+        }
+
+        [Fact]
+        public void TheMatchReplaysTheOpponentsAndItsEndPaysThePotAndCountsTheResult()
+        {
+            PlayerPrefsSet("mem_t_play_pvp", 20f);
+            StartOnline();
+            Click("bet5000");
+            Click("players2");
+            Click("play");
+            Until(() => SceneManager.GetActiveScene().name == "GamePlay");
+            OnlineManager online = OnlineManager.getInstance();
+            PlayerModel rival = online.listplayers.Find(p => p.userid != online.me.userid);
+
+            Player.Run(10f);
+            Assert.True(rival.score > 0);
+            Assert.Contains("tTime: 0:", Player.Screen());
+            Player.Run(15f);
+
+            Assert.True(ResultOnlineControl.Instance.gameObject.activeSelf);
+            Assert.Equal(10000, rival.goldRe);
+            Assert.Equal(-5000, online.me.goldRe);
+            Assert.Equal(1, PlayerPrefs.GetInt("mem_user_lose"));
+            Assert.Equal(4, PlayerPrefs.GetInt("mem_user_xp"));
+            Assert.Contains("scores: SCORES: " + rival.score, Player.Screen());
+            Click("playAgain");
+            Player.Run(0.1f);
+            Assert.Equal("Online", SceneManager.GetActiveScene().name);
+        }
+
+        static void PlayerPrefsSet(string key, float value)
+        {
+            Save("{ \"TotalCoin\": 12000, \"mem_user_id\": \"1000123456\", \"mem_user_disname\": \"Ace Pilot\", \"mem_user_islogin\": 1, \"mem_user_typeuser\": 1, \"" + key + "\": " + value + ".0 }");
         }
     }
 }

@@ -101,6 +101,42 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AWonLevelsBoardListsItsBestScoresWithThePlayersOwnRowMarked()
+        {
+            using (var server = new GameServer.Server(0))
+            {
+                Environment.SetEnvironmentVariable("HOSTS", "game-server.example=127.0.0.1:" + server.Port);
+                try
+                {
+                    new System.Net.Http.HttpClient().PostAsync("http://127.0.0.1:" + server.Port + "/ndatabase/score",
+                        new System.Net.Http.FormUrlEncodedContent(new System.Collections.Generic.Dictionary<string, string> { ["id"] = "42", ["name"] = "Rival", ["level"] = "2", ["score"] = "500" })).Wait();
+                    Save("{ \"LevelComplete\": 1 }");
+                    Player.Start();
+                    Click("fight");
+                    Player.Run(1f);
+                    Click("levels[1]");
+                    Player.Run(1f);
+                    Constants.lastscore = 300;
+                    Constants.won = true;
+                    Player.Run(0.5f);
+                    Click("NLeaderBoardTopPanel/FacebookLogin");
+                    for (int i = 0; i < 100 && NLeaderBoardTopPanel.Instance.levelScoreList.Count < 2; i++)
+                    {
+                        System.Threading.Thread.Sleep(20);
+                        Player.Run(0.1f);
+                    }
+
+                    Assert.Equal(300, PlayerPrefs.GetInt("NStage2"));
+                    var rows = NLeaderBoardTopPanel.Instance.levelScoreList.ConvertAll(r => r.GetComponent<NFriendPanelTop>());
+                    Assert.Equal(new[] { "Rival", "Ace Pilot" }, rows.ConvertAll(r => r.txtName.text));
+                    Assert.Equal("300", rows[1].txtScore.text);
+                    Assert.NotEqual(rows[0].outline.color, rows[1].outline.color);
+                }
+                finally { Environment.SetEnvironmentVariable("HOSTS", null); }
+            }
+        }
+
+        [Fact]
         public void SocialDataIsKeptAcrossRuns()
         {
             Player.Start();
