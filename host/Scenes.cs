@@ -169,7 +169,13 @@ namespace Host
                 {
                     Prefabs = new[] { "prefabItem" }, With = { ["prefabItem"] = new[] { typeof(NFriendPanelTop) } }, Buttons = Calls("FacebookLogin", "topHide=Hide"),
                 },
-                new Root(typeof(WaveManager)), new Root(typeof(DailyMissionController)), new Root(typeof(CamiAni)),
+                new Root(typeof(WaveManager)),
+                new Root(typeof(TrapController))
+                {
+                    Inactive = true, Lengths = { ["listTrap"] = 2, ["listLaser"] = 1 }, Open = new[] { "listLaser[0]" },
+                    Values = { ["speed"] = 1f, ["pos"] = new Vector3(0f, 6f, 0f) },
+                },
+                new Root(typeof(DailyMissionController)), new Root(typeof(CamiAni)),
                 new Root(typeof(CameraShake)) { Values = { ["shakeAmount"] = 0.1f, ["decreaseFactor"] = 1f } },
                 new Root(typeof(SkillRankController)) { Buttons = Calls("btnSkill=ClickSkill") },
                 new Root(typeof(GameManager)) { With = Prefabs(), Values = PrefabValues() },
@@ -273,7 +279,7 @@ namespace Host
         {
             var prefabs = new Dictionary<string, Type[]>
             {
-                ["enemy"] = new[] { typeof(EnemyControl) }, ["subBoss1"] = new[] { typeof(NPCMain1Controll) }, ["subBoss2"] = new[] { typeof(NPCMain1Controll) },
+                ["enemy"] = new[] { typeof(EnemyControl) }, ["stone"] = new[] { typeof(StoneController) }, ["subBoss1"] = new[] { typeof(NPCMain1Controll) }, ["subBoss2"] = new[] { typeof(NPCMain1Controll) },
                 ["scoreAdded"] = new[] { typeof(ShowScoreText) }, ["gold"] = new[] { typeof(CoinEffControl) }, ["noti"] = new[] { typeof(TestEffText) },
             };
             foreach (string name in new[] { "explosionFix1", "explosionFix2", "explosionE01" }) prefabs[name] = new[] { typeof(ExplosionControl) };
@@ -288,6 +294,7 @@ namespace Host
             var values = new Dictionary<string, object>
             {
                 ["explosionFix1.ExplosionControl.typeExplosion"] = 1, ["explosionFix2.ExplosionControl.typeExplosion"] = 2, ["explosionE01.ExplosionControl.typeExplosion"] = 3,
+                ["stone.StoneController.speed"] = 1.5f,
             };
             for (int i = 1; i <= 5; i++) values["captian" + i + ".R_CaptianControl.captianType"] = i;
             for (int i = 1; i <= 3; i++) values["core" + i + ".CoreController.typeCore"] = i;

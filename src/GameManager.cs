@@ -11,7 +11,7 @@ public class GameManager : MonoBehaviour
     /// <summary>While set, every rock on screen dies (and pays out) on its next frame.</summary>
     public static bool isDestroyAll;
 
-    public GameObject enemy;
+    public GameObject enemy, stone;
     public GameObject subBoss1, subBoss2;
     public GameObject captian1, captian2, captian3, captian4, captian5;
     public GameObject explosionFix1, explosionFix2, explosionE01;
@@ -19,6 +19,7 @@ public class GameManager : MonoBehaviour
     public GameObject core1, core2, core3;
 
     public Pool<EnemyControl> enemyPool;
+    public Pool<StoneController> stonePool;
     public Pool<NPCMain1Controll> subBoss1Pool, subBoss2Pool;
     public Pool<R_CaptianControl> captianPool1, captianPool2, captianPool3, captianPool4, captianPool5;
     public Pool<ExplosionControl> explosionFix1Pool, explosionFix2Pool, explosionE01Pool;
@@ -32,6 +33,7 @@ public class GameManager : MonoBehaviour
         Instance = this;
         isDestroyAll = false;
         enemyPool = new Pool<EnemyControl>(enemy, transform);
+        stonePool = new Pool<StoneController>(stone, transform);
         subBoss1Pool = new Pool<NPCMain1Controll>(subBoss1, transform);
         subBoss2Pool = new Pool<NPCMain1Controll>(subBoss2, transform);
         captianPool1 = new Pool<R_CaptianControl>(captian1, transform);

@@ -199,5 +199,56 @@ namespace Game.Tests
             Assert.True(Constants.lose);
             Assert.Equal(11, Constants.GetCrystal());
         }
+
+        [Fact]
+        public void StonesAndTheTrapOfLevelOneTakeDamageByTagAndDieWithExplosionCoinsScoreAndTheBigOneShakes()
+        {
+            Save("{ \"VipGalaxy\": 1 }");
+            Play(1);
+            Player.Run(2f);
+            StoneController stone = GameObject.Find("stone").GetComponent<StoneController>();
+            Assert.Equal(2 * LoadJson.instance.scoreList[21], stone.score);
+            Constants.dmgSupport.Value = 30;
+            Trigger("stone", ListTag.TAG_DANTA2);
+            Assert.Equal(stone.health - 10, stone.currentHP);
+            Trigger("stone", ListTag.TAG_DAN5, 10);
+            Player.Run(0.1f);
+            Assert.False(stone.gameObject.activeSelf);
+            Assert.Equal(stone.score, Constants.lastscore);
+            Assert.NotNull(GameObject.Find("explosionFix1"));
+            Player.Run(1f);
+            Assert.True(Constants.lastCoin.Value >= 3);
+
+            while (WaveManager.instance.trap == null || !WaveManager.instance.trap.gameObject.activeSelf) Player.Run(1f);
+            TrapElement node = WaveManager.instance.trap.listTrap[0];
+            Assert.Equal(LoadJson.instance.enemyDetail.enemy[24].health, node.currentHP);
+            Trigger("listTrap[0]", ListTag.TAG_DAN5, 10);
+            Player.Run(0.1f);
+            Assert.True(node.isDie);
+            Assert.False(WaveManager.instance.trap.listLaser[0].activeSelf);
+
+            while (GameObject.Find("stone") == null || GameObject.Find("stone").transform.localScale.x < 0.6f) Player.Run(1f);
+            Trigger("stone", ListTag.TAG_DAN5, 20);
+            Player.Run(0.1f);
+            Assert.True(Constants.isShake > 0);
+        }
+
+        [Fact]
+        public void ANewPlayerWinsLevelOneAfterTheMeteorsAndTheMiniBoss()
+        {
+            Play(1);
+            Assert.Equal("GamePlay", SceneManager.GetActiveScene().name);
+            Player.Run(60f);
+            Assert.Equal(1, Constants.countMiniBoss);
+            Assert.DoesNotContain(" winPopup ", Open());
+            Trigger("subBoss1", ListTag.TAG_DAN5, 20);
+            Player.Run(3f);
+            Assert.Contains(" winPopup ", Open());
+
+            Click("winPopup");
+            Player.Run(0.1f);
+            Assert.Equal("Menu", SceneManager.GetActiveScene().name);
+            Assert.Equal(1, Constants.GetLevelCompleted());
+        }
     }
 }
