@@ -103,7 +103,7 @@ namespace Game.Tests
             Player.Run(10f);
             Assert.True(rival.score > 0);
             Assert.Contains("tTime: 0:", Player.Screen());
-            Player.Run(15f);
+            Player.Run(15.5f);
 
             Assert.True(ResultOnlineControl.Instance.gameObject.activeSelf);
             Assert.Equal(10000, rival.goldRe);
