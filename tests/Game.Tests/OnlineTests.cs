@@ -37,7 +37,7 @@ namespace Game.Tests
         /// <summary>Runs frames until the condition holds, giving the server's answers real time to come.</summary>
         static void Until(Func<bool> condition)
         {
-            for (int i = 0; i < 200 && !condition(); i++)
+            for (int i = 0; i < 600 && !condition(); i++)
             {
                 System.Threading.Thread.Sleep(10);
                 Player.Run(0.1f);
