@@ -75,14 +75,26 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void AnInterstitialShowsUntilAdsAreRemoved()
+        public void LeavingAGameFromTheConfiguredLevelShowsAnInterstitialUntilAdsAreRemoved()
         {
+            Save("{ \"LevelComplete\": 3 }");
             Player.Start();
+            Watch("fight");
+            Watch("levels[3]");
+            Player.Run(1f);
 
-            Assert.Contains("showing", Printed(() => { AdManager.Instance.showCircleInterstitial(true); Player.Run(0.2f); }));
+            Watch("btnPause");
+            Watch("quit");
+            Assert.Contains("showing", Printed(() => Watch("yes")));
+
             DataSocial.instance.SetIsRemoveAds(1);
             NAdManager.Instance.ResetCountAds();
-            Assert.DoesNotContain("showing", Printed(() => { AdManager.Instance.showCircleInterstitial(true); Player.Run(0.2f); }));
+            Watch("fight");
+            Watch("levels[3]");
+            Player.Run(1f);
+            Watch("btnPause");
+            Watch("quit");
+            Assert.DoesNotContain("showing", Printed(() => Watch("yes")));
         }
 
         [Fact]
