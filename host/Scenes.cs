@@ -371,11 +371,7 @@ namespace Host
                 Carry(go, "", root);
                 made.Add((component, root));
             }
-            foreach (var (component, root) in made)
-            {
-                Fill(component, root);
-                foreach (var wired in root.Buttons) Wire(component, wired.Key, wired.Value);
-            }
+            foreach (var (component, root) in made) FillAndWire(component, root);
             foreach (var (component, root) in made)
                 if (!root.Inactive) component.gameObject.SetActive(true);
         }
@@ -456,9 +452,13 @@ namespace Host
         {
             Type type = made.GetType();
             if (type.Assembly != game && !type.IsSubclassOf(typeof(MonoBehaviour))) return;
-            Root typeSpec = Table.Values.SelectMany(r => r).FirstOrDefault(r => r.Type == type) ?? new Root(type);
-            Fill(made, typeSpec);
-            foreach (var wired in typeSpec.Buttons) Wire(made, wired.Key, wired.Value);
+            FillAndWire(made, Table.Values.SelectMany(r => r).FirstOrDefault(r => r.Type == type) ?? new Root(type));
+        }
+
+        static void FillAndWire(Component component, Root spec)
+        {
+            Fill(component, spec);
+            foreach (var wired in spec.Buttons) Wire(component, wired.Key, wired.Value);
         }
 
         /// <summary>Sets the plain values the scene gives an object (its members, by path from the root).</summary>

@@ -85,11 +85,6 @@ public class EnemyControl : CacheBehaviour
         health = (int)(LoadJson.instance.healthList[index] * difficul);
         score = (int)(LoadJson.instance.scoreList[index] * difficul * VipController.instance.x2Score);
         attack = (int)(LoadJson.instance.enemyDetail.enemy[index].attack * difficul);
-        Show();
-    }
-
-    protected void Show()
-    {
         currentHP = health;
         Constants.currentTotalEnemy++;
         gameObject.SetActive(true);

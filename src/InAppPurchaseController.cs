@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
@@ -43,8 +44,7 @@ public class InAppPurchaseController : MonoBehaviour, IStoreListener
 
     void Awake()
     {
-        if (!Singleton<InAppPurchaseController>.Keep(ref instance, this))
-            return;
+        Singleton<InAppPurchaseController>.Keep(ref instance, this);
     }
 
     void Start()
@@ -114,16 +114,18 @@ public class InAppPurchaseController : MonoBehaviour, IStoreListener
     {
         NWaiting.Instance.HideWaiting();
         string sku = args.purchasedProduct.definition.id;
+        int energy = Array.IndexOf(new[] { skuEnergy1, skuEnergy2, skuEnergy3 }, sku);
+        int crystal = Array.IndexOf(new[] { skuCrystal1, skuCrystal2, skuCrystal3 }, sku);
         if (sku == skuPlane)
             Constants.SetLockPlane(5, 1);
-        else if (sku == skuEnergy1 || sku == skuEnergy2 || sku == skuEnergy3)
+        else if (energy >= 0)
         {
-            Constants.AddEnergy(energyPack[sku == skuEnergy1 ? 0 : sku == skuEnergy2 ? 1 : 2]);
+            Constants.AddEnergy(energyPack[energy]);
             Constants.SaveEnergy();
         }
-        else if (sku == skuCrystal1 || sku == skuCrystal2 || sku == skuCrystal3)
+        else if (crystal >= 0)
         {
-            Constants.AddCrystal(crystalPack[sku == skuCrystal1 ? 0 : sku == skuCrystal2 ? 1 : 2]);
+            Constants.AddCrystal(crystalPack[crystal]);
             Constants.SaveCrystal();
         }
         else if (sku == skuVip)

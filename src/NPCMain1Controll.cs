@@ -40,13 +40,8 @@ public class NPCMain1Controll : EnemyControl
     public void SetInfo(SubBossType type, Vector3 pos)
     {
         this.type = type;
-        int index = type == SubBossType.SubBoss1 ? 19 : 20;
-        float difficul = WaveEndless.instance != null ? WaveEndless.instance.indexEnemy : 1f;
-        health = (int)(LoadJson.instance.healthList[index] * difficul);
-        score = (int)(LoadJson.instance.scoreList[index] * difficul * VipController.instance.x2Score);
-        attack = (int)(LoadJson.instance.enemyDetail.enemy[index].attack * difficul);
         transformH.position = pos;
-        Show();
+        SetInfo(type == SubBossType.SubBoss1 ? 19 : 20, WaveEndless.instance != null ? WaveEndless.instance.indexEnemy : 1f);
         hoverPos.Set(pos.x, 2.5f, 0f);
         iTween.MoveTo(gameObject, hoverPos, 2f);
     }

@@ -39,17 +39,12 @@ public class R_CaptianControl : EnemyControl
 
     public void SetInfo(Vector3 pos, string pathName, string pathEndName)
     {
-        int index = 12 + captianType;
-        float difficul = WaveEndless.instance != null ? WaveEndless.instance.indexEnemy : 1f;
-        health = (int)(LoadJson.instance.healthList[index] * difficul);
-        score = (int)(LoadJson.instance.scoreList[index] * difficul * VipController.instance.x2Score);
-        attack = (int)(LoadJson.instance.enemyDetail.enemy[index].attack * difficul);
-        transformH.position = pos;
         if (moveCaptian == null)
         {
             moveCaptian = new MoveObj(this);
         }
-        Show();
+        transformH.position = pos;
+        SetInfo(12 + captianType, WaveEndless.instance != null ? WaveEndless.instance.indexEnemy : 1f);
         StartCoroutine(Fly(pathName, pathEndName));
     }
 

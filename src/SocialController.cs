@@ -80,26 +80,27 @@ public class SocialController : MonoBehaviour
         panelInviteFriendsRandom.SetActive(false);
     }
 
-    /// <summary>The player's avatar is kept in the file PanelInfo and the menu read it from.</summary>
+    /// <summary>The file of the player's avatar, which PanelInfo and the menu read.</summary>
+    static string AvatarPath { get { return Application.persistentDataPath + ParaSocial.URL_SAVE_IMG + ".dat"; } }
+
     public void SaveTextureInLocal(Texture2D texture)
     {
-        FileHandler.writeBytes(Application.persistentDataPath + ParaSocial.URL_SAVE_IMG + ".dat", texture.EncodeToPNG());
+        FileHandler.writeBytes(AvatarPath, texture.EncodeToPNG());
     }
 
     public void LoadTextureInLocalSocial()
     {
-        string path = Application.persistentDataPath + ParaSocial.URL_SAVE_IMG + ".dat";
-        if (!FileHandler.isExist(path) || PanelInfo.instance == null)
+        if (!FileHandler.isExist(AvatarPath) || PanelInfo.instance == null)
             return;
         Texture2D texture = new Texture2D(70, 70);
-        texture.LoadImage(FileHandler.readBytes(path));
+        texture.LoadImage(FileHandler.readBytes(AvatarPath));
         PanelInfo.instance.imgAvatar.sprite = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), Vector2.zero);
     }
 
     FacebookManager Fb { get { return FacebookManager.instance; } }
 
-    /// <summary>Closes the loading panel and says why a Facebook step did not go through.</summary>
-    void Failed(string message)
+    /// <summary>Closes the loading panel and says how a Facebook step ended.</summary>
+    public void Say(string message)
     {
         ClosePanelLoading();
         DialogSocial.instance.ShowDialog(message);
@@ -110,14 +111,14 @@ public class SocialController : MonoBehaviour
     {
         OpenPanelLoading();
         Fb.login_done = () => step();
-        Fb.login_cancel = () => Failed("Login cancelled!");
-        Fb.login_error = Failed;
+        Fb.login_cancel = () => Say("Login cancelled!");
+        Fb.login_error = Say;
         Fb.LoginAllPermission();
     }
 
     public void Login()
     {
-        WithFacebook(() => Failed("Login successful!"));
+        WithFacebook(() => Say("Login successful!"));
     }
 
     /// <summary>The friends' leaderboard: the player's best is posted, then the board is listed by rank.</summary>
@@ -129,7 +130,7 @@ public class SocialController : MonoBehaviour
             panelLeaderBoard.SetActive(true);
             HandlePanelLeaderBoard.instance.ShowLeaderBoard();
         };
-        Fb.leaderboard_error = Failed;
+        Fb.leaderboard_error = Say;
         WithFacebook(() =>
         {
             Fb.UpdateScore();
@@ -154,8 +155,8 @@ public class SocialController : MonoBehaviour
     public void ShareFeedFacebook()
     {
         Fb.feedshare_done = () => Shared("ShareFb", 50, panelChoseShareFeed);
-        Fb.feedshare_cancel = () => Failed("Share cancelled!");
-        Fb.feedshare_error = Failed;
+        Fb.feedshare_cancel = () => Say("Share cancelled!");
+        Fb.feedshare_error = Say;
         WithFacebook(Fb.FeedShareParameter);
     }
 
@@ -171,7 +172,7 @@ public class SocialController : MonoBehaviour
     public void ShareImageFacebook()
     {
         Fb.shareScreenshot_done = () => Shared("ShareFbImage", 2, panelShareShootScreen);
-        Fb.shareScreenshot_error = Failed;
+        Fb.shareScreenshot_error = Say;
         WithFacebook(Fb.ShareFacebookScreenshot);
     }
 
@@ -213,9 +214,9 @@ public class SocialController : MonoBehaviour
 
     public void InviteFriends()
     {
-        Fb.invite_done = () => Failed("Invite sent!");
-        Fb.invite_cancel = () => Failed("Invite cancelled!");
-        Fb.invite_error = Failed;
+        Fb.invite_done = () => Say("Invite sent!");
+        Fb.invite_cancel = () => Say("Invite cancelled!");
+        Fb.invite_error = Say;
         WithFacebook(Fb.InviteFriends);
     }
 
@@ -241,9 +242,9 @@ public class SocialController : MonoBehaviour
     }
 
     /// <summary>The random invite list could not be had.</summary>
-    public void InviteRandomFailed(string message)
+    public void InviteRandomSay(string message)
     {
-        Failed(message);
+        Say(message);
     }
 
     /// <summary>Checks whether the player likes the game's page; if not, the page opens.</summary>
@@ -252,14 +253,14 @@ public class SocialController : MonoBehaviour
         Fb.like_done = () =>
         {
             ProfileManager.settingProfile.likedFacebook.Set(1);
-            Failed("Thanks for liking our page!");
+            Say("Thanks for liking our page!");
         };
         Fb.like_not_done = () =>
         {
             ClosePanelLoading();
             MenuEventListener.instance.opendFanpage();
         };
-        Fb.like_error = () => Failed("Please check your connection!");
+        Fb.like_error = () => Say("Please check your connection!");
         WithFacebook(Fb.LikeFanPage);
     }
 

@@ -99,7 +99,7 @@ public class SDKManager : MonoBehaviour {
             return;
         }
         FacebookManager.instance.invite_random_return_list_friends_random = SocialController.instance.ListInviteRandom;
-        FacebookManager.instance.invite_random_error = SocialController.instance.InviteRandomFailed;
+        FacebookManager.instance.invite_random_error = SocialController.instance.Say;
         FacebookManager.instance.GetListInviteRandom();
     }
 }
