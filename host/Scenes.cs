@@ -28,13 +28,13 @@ namespace Host
         public Dictionary<string, Type[]> With = new Dictionary<string, Type[]>();
         /// <summary>A field's object whose children carry a component each.</summary>
         public Dictionary<string, Type[]> Child = new Dictionary<string, Type[]>();
-        /// <summary>Fields whose object sits in a group ("a" or "a/b", children of the owner named so), not right under the owner.</summary>
+        /// <summary>Fields and buttons whose object sits in a group ("a" or "a/b", children of the owner named so, as a panel field of it), not right under the owner.</summary>
         public Dictionary<string, string> Under = new Dictionary<string, string>();
         /// <summary>GameObject fields that hold a prefab (an asset that is instantiated, not an object of the scene).</summary>
         public string[] Prefabs = new string[0];
         /// <summary>
-        /// The scene's buttons (a Button field of the root, also FIELD.BUTTON, a panel field that carries a
-        /// Button, else a new button) wired to a public method of the root, or of another component
+        /// The scene's buttons (a Button field of the root, also FIELD.BUTTON, the object of a panel or
+        /// component field, else a new button) wired to a public method of the root, or of another component
         /// ("Method", "Type.Method", with ":ARG" for an int argument).
         /// </summary>
         public Dictionary<string, string> Buttons = new Dictionary<string, string>();
@@ -89,7 +89,11 @@ namespace Host
                 new Root(typeof(ALLATRO.Sdk.Services.Ads.MoreGameManager)) { Lengths = { ["listAdItem"] = 4 } },
                 new Root(typeof(ALLATRO.Sdk.Services.Ads.MoreGameItem)) { InField = true, Buttons = Calls("btPlay=OpenGame") },
                 // Before MenuEventListener, whose timers would otherwise stand for its own.
-                new Root(typeof(NSubscriptManager)) { Values = { ["timer.keyTimmer"] = "TimerVip" }, Buttons = Calls("BuyVIP", "timer.button=GetItem") },
+                new Root(typeof(NSubscriptManager))
+                {
+                    Values = { ["timer.keyTimmer"] = "TimerVip" }, Under = { ["timer"] = "buttonGet", ["BuyVIP"] = "buttonBuy" }, Buttons = Calls("BuyVIP", "timer.button=GetItem"),
+                },
+                new Root(typeof(NPopup)) { InField = true, Under = { ["closeVip"] = "mainPanel" }, Buttons = Calls("closeVip=Hide") },
                 new Root(typeof(MenuEventListener))
                 {
                     Lengths = { ["timer"] = 31, ["mainObject"] = 12, ["mainSpaceShip"] = 12, ["spSpaceShip1"] = 12, ["spSpaceShip2"] = 12, ["listRank"] = 5, ["listSpriteCard"] = 12 },
@@ -101,7 +105,16 @@ namespace Host
                         ["btnInfo"] = new[] { typeof(UnityEngine.UI.Image) }, ["btnUnlock"] = new[] { typeof(UnityEngine.UI.Image) },
                     },
                     Child = { ["unlockgems_f"] = new[] { typeof(UnityEngine.UI.Text) } },
-                    Objects = { ["panelInfo"] = typeof(PanelInfo), ["panelUpgradeItem"] = typeof(UIUpgradeItem), ["popupRecommend"] = typeof(RecommendControl), ["itemCanvas"] = typeof(UIItemControl), ["showCanvas"] = typeof(ShowCanvas) },
+                    Objects =
+                    {
+                        ["panelInfo"] = typeof(PanelInfo), ["panelUpgradeItem"] = typeof(UIUpgradeItem), ["popupRecommend"] = typeof(RecommendControl),
+                        ["itemCanvas"] = typeof(UIItemControl), ["showCanvas"] = typeof(ShowCanvas), ["LastUpgradeCanvas"] = typeof(UIUpgradeControl),
+                    },
+                    Under =
+                    {
+                        ["YesBuy"] = "popupBuyPlane", ["NoBuy"] = "popupBuyPlane", ["YesGoShop"] = "popupNotEnoughBuy", ["NoGoShop"] = "popupNotEnoughBuy",
+                        ["btnUnlock"] = "popupUnlockPlane", ["btnClockUnlock"] = "popupUnlockPlane", ["txtTier"] = "cardRequire", ["txtCardRequire"] = "cardRequire",
+                    },
                     Buttons = Calls("YesBuy", "NoBuy", "YesGoShop", "NoGoShop", "BuyEnergy", "ClickUpRank", "rateApp", "ClickBox", "CloseNotiLock", "planeDetail=PlaneDetailControl.clickDetail", "btnMoreGame=ClickMoreGame",
                         "RankingButton=SocialController.ShowLeaderBoard", "ShareButton=SocialController.ShowChoseShare", "CaptureScreen=SocialController.ShowShareImage",
                         "InviteFriends=SocialController.InviteFriends", "FacebookLogin=SocialController.Login", "LikePage=SocialController.LikePage", "opendFanpage", "ShowSaveGame", "ResolveConflictDataLocal", "ResolveConflictDataRemote"),
@@ -116,12 +129,13 @@ namespace Host
                         "crystal5=BuyCrystalClick:5", "crystal6=BuyCrystalClick:6", "crystal7=BuyCrystalClick:7", "crystalVideo=BuyCrystalClick:8",
                         "energy1=BuyEnergyClick:1", "energy2=BuyEnergyClick:2", "energy3=BuyEnergyClick:3",
                         "offer1=BuyOfferClick:1", "offer2=BuyOfferClick:2", "offer3=BuyOfferClick:3", "offer4=BuyOfferClick:4",
-                        "offer5=BuyOfferClick:5", "offer6=BuyOfferClick:6", "RemoveAdsClick"),
+                        "offer5=BuyOfferClick:5", "offer6=BuyOfferClick:6"),
                 },
                 new Root(typeof(UIItemControl))
                 {
                     Inactive = true,
                     With = new[] { "itemBtn", "comboBtn", "goldBtn", "crystalBtn", "listItem", "listGold", "listCrystal", "listCombo" }.ToDictionary(f => f, f => new[] { typeof(Animator) }),
+                    Under = { ["RemoveAdsClick"] = "removeAdsBanner" }, Buttons = Calls("RemoveAdsClick=UIListItem.RemoveAdsClick"),
                 },
                 new Root(typeof(PanelInfo))
                 {
@@ -136,11 +150,11 @@ namespace Host
                 new Root(typeof(NReview))
                 {
                     Lengths = { ["startList"] = 5 }, With = { ["t_submit"] = new[] { typeof(UnityEngine.UI.Button) } },
-                    Values = { ["isTest"] = false, ["counterShow"] = 3, ["timerShow"] = 60 },
-                    Buttons = Calls("ShowRateUs", "star1=RateStar:1", "star2=RateStar:2", "star3=RateStar:3", "star4=RateStar:4", "star5=RateStar:5", "Submit", "GoStore", "Hide"),
+                    Values = { ["isTest"] = false, ["counterShow"] = 3, ["timerShow"] = 60, ["t_submit.Button.interactable"] = false },
+                    Buttons = Calls("ShowRateUs", "star1=RateStar:1", "star2=RateStar:2", "star3=RateStar:3", "star4=RateStar:4", "star5=RateStar:5", "t_submit=Submit", "GoStore", "Hide"),
                 },
                 new Root(typeof(NProfileManager)), new Root(typeof(NPopupLeaderBoard)) { Buttons = Calls("Show", "Hide") },
-                new Root(typeof(NLeaderBoard)) { Prefabs = new[] { "prefabItem" }, With = { ["prefabItem"] = new[] { typeof(NFriendPanelTop) } } },
+                new Root(typeof(NLeaderBoard)) { Open = new[] { "contentScroll" }, Prefabs = new[] { "prefabItem" }, With = { ["prefabItem"] = new[] { typeof(NFriendPanelTop) } } },
                 new Root(typeof(NNofi)) { Values = { ["title"] = "Hi Commander!", ["msg"] = "Get Your Daily FREE Items Now!" } },
                 new Root(typeof(TutorialController)),
                 new Root(typeof(UITutorialController))
@@ -152,14 +166,21 @@ namespace Host
                         ["stepTutorialFirst[0].MultiLanguageTutorial.idClass"] = 14, ["stepTutorialLevel3[0].MultiLanguageTutorial.idClass"] = 4,
                         ["stepTutorialLevel3[1].MultiLanguageTutorial.idClass"] = 5, ["stepTutorialLevel3[2].MultiLanguageTutorial.idClass"] = 15,
                         ["stepTutorialLevel4[0].MultiLanguageTutorial.idClass"] = 7, ["stepTutorialBox[0].MultiLanguageTutorial.idClass"] = 1,
+                        // The labels' own text, which MultiLanguageTutorial keeps on an English system.
+                        ["stepTutorialFirst[0].Text.text"] = "Hello Commander! Nice to meet you!",
+                        ["stepTutorialLevel3[0].Text.text"] = "Commander, you can call the support crew! Click here to see the crew.",
+                        ["stepTutorialLevel3[1].Text.text"] = "VERY GOOD!\nNow use a missile from the spaceship!\nClick here to use it.",
+                        ["stepTutorialLevel3[2].Text.text"] = "A perfect power-up when you need it most. It brings the Commander great power!",
+                        ["stepTutorialLevel4[0].Text.text"] = "Commander! Upgrade the spaceship for more power! Kill all the enemies! Defend the galaxy and the earth.",
+                        ["stepTutorialBox[0].Text.text"] = "Elite boxes are worth a lot.\nThey hold many more spacecraft cards.\nIf you need more firepower, elite boxes are the way to go.",
                     },
                 },
-                new Root(typeof(UIUpgradeControl)), new Root(typeof(IndexPlane)), new Root(typeof(IndexPlaneUpdate)),
+                new Root(typeof(UIUpgradeControl)) { Inactive = true }, new Root(typeof(IndexPlane)), new Root(typeof(IndexPlaneUpdate)),
                 new Root(typeof(UpgradeRankController)), new Root(typeof(SpinWheel)), new Root(typeof(DailyMission)),
                 new Root(typeof(PopupManager)), new Root(typeof(UIShowControl)), new Root(typeof(DialogSocial)),
                 new Root(typeof(SlideController)) { With = { [""] = new[] { typeof(ScrollSnapRect) } }, Values = { ["ScrollSnapRect.pageCount"] = 12 } },
-                new Root(typeof(NOnOffSound)) { With = { [""] = new[] { typeof(UnityEngine.UI.Button) } }, Values = { ["key"] = "SoundEffects" } },
-                new Root(typeof(NOnOffMusic)) { With = { [""] = new[] { typeof(UnityEngine.UI.Button) } }, Values = { ["key"] = "Music" } },
+                new Root(typeof(NOnOffSound)) { With = { [""] = new[] { typeof(UnityEngine.UI.Button) } }, Values = { ["key"] = "sound" } },
+                new Root(typeof(NOnOffMusic)) { With = { [""] = new[] { typeof(UnityEngine.UI.Button) } }, Values = { ["key"] = "music" } },
             },
             ["SelectLevel"] = new[] { new Root(typeof(SelectLevelControl)) { Lengths = { ["levels"] = SelectLevelControl.MAX_LEVEL } }, new Root(typeof(DialogSocial)) },
             ["GamePlay"] = new[]
@@ -167,7 +188,8 @@ namespace Host
                 new Root(typeof(RateAppControl)), new Root(typeof(PopupManager)), new Root(typeof(DialogSocial)), new Root(typeof(NProfileManager)),
                 new Root(typeof(NLeaderBoardTopPanel))
                 {
-                    Prefabs = new[] { "prefabItem" }, With = { ["prefabItem"] = new[] { typeof(NFriendPanelTop) } }, Buttons = Calls("FacebookLogin", "topHide=Hide"),
+                    Open = new[] { "contentScroll", "facebookLogin" }, Prefabs = new[] { "prefabItem" }, With = { ["prefabItem"] = new[] { typeof(NFriendPanelTop) } },
+                    Under = { ["FacebookLogin"] = "facebookLogin" }, Buttons = Calls("FacebookLogin", "topHide=Hide"),
                 },
                 new Root(typeof(WaveManager)),
                 new Root(typeof(TrapController))
@@ -363,7 +385,8 @@ namespace Host
             Panels.RemoveAll(p => !p);
             if (!Table.TryGetValue(scene, out Root[] roots)) throw new ArgumentException("No scene named " + scene);
             var made = new List<(Component, Root)>();
-            foreach (Root root in roots.Where(r => !r.InField))
+            // The managers that Loading keeps are made at its first load only.
+            foreach (Root root in roots.Where(r => !r.InField && !(scene == "Loading" && Object.FindObjectsOfType(r.Type, true).Any())))
             {
                 var go = new GameObject(root.Type.Name);
                 go.SetActive(false);
@@ -385,7 +408,7 @@ namespace Host
         }
 
         /// <summary>A button of the scene whose click calls a method of the root, as a saved scene's listener does.</summary>
-        static void Wire(Component root, string name, string call)
+        static void Wire(Component root, string name, string call, Root spec)
         {
             string[] parts = call.Split(':');
             string[] names = parts[0].Split('.');
@@ -393,13 +416,13 @@ namespace Host
             MethodInfo method = target.GetType().GetMethod(names[names.Length - 1]);
             object field = root;
             foreach (string part in name.Split('.')) field = field?.GetType().GetField(part)?.GetValue(field);
-            UnityEngine.UI.Button button = field as UnityEngine.UI.Button ?? (field as GameObject)?.GetComponent<UnityEngine.UI.Button>();
-            if (!button)
+            GameObject go = field as GameObject ?? (field as Component)?.gameObject;
+            if (!go)
             {
-                var go = new GameObject(name);
-                go.transform.SetParent(root.transform, false);
-                button = go.AddComponent<UnityEngine.UI.Button>();
+                go = new GameObject(name);
+                go.transform.SetParent(Group(root.transform, name, spec), false);
             }
+            UnityEngine.UI.Button button = go.GetComponent<UnityEngine.UI.Button>() ?? go.AddComponent<UnityEngine.UI.Button>();
             var onClick = button.onClick;
             if (parts.Length > 1)
             {
@@ -458,15 +481,16 @@ namespace Host
         static void FillAndWire(Component component, Root spec)
         {
             Fill(component, spec);
-            foreach (var wired in spec.Buttons) Wire(component, wired.Key, wired.Value);
+            foreach (var wired in spec.Buttons) Wire(component, wired.Key, wired.Value, spec);
         }
 
         /// <summary>Sets the plain values the scene gives an object (its members, by path from the root).</summary>
         static void SetValues(Object target, string path, Root spec)
         {
-            foreach (var value in spec.Values.Where(v => path == "" ? !v.Key.Contains('.') : v.Key.StartsWith(path + ".")))
+            string prefix = path == "" ? "" : path + ".";
+            foreach (var value in spec.Values.Where(v => v.Key.StartsWith(prefix) && !v.Key.Substring(prefix.Length).Contains('.')))
             {
-                string member = value.Key.Substring(path == "" ? 0 : path.Length + 1);
+                string member = value.Key.Substring(prefix.Length);
                 if (target.GetType().GetField(member) is FieldInfo field) field.SetValue(target, value.Value);
                 else target.GetType().GetProperty(member).SetValue(target, value.Value);
             }
@@ -528,7 +552,8 @@ namespace Host
         {
             if (type == typeof(GameObject))
             {
-                var panel = new GameObject(name);
+                // A group that a field of the owner was put in before is this panel.
+                var panel = owner.transform.Cast<Transform>().FirstOrDefault(t => t.name == name)?.gameObject ?? new GameObject(name);
                 panel.SetActive(spec.Open.Contains(name));
                 panel.transform.SetParent(owner.transform, false);
                 Carry(panel, name, spec);

@@ -52,27 +52,26 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void YesBuyPaysThePlanesPriceInItsCurrency()
+        public void ThePopupsThatNothingOpensGiveNoPlane()
         {
-            Save("{ \"TotalCoin\": 12000, \"TotalCrystal\": 500 }");
+            Save("{ \"TotalCoin\": 3000, \"TotalCrystal\": 500 }");
             Player.Start();
 
-            Click("nextButton");
-            Click("YesBuy");
-            Assert.Equal(7000, Constants.GetGold());
-            Click("nextButton", 5);
-            Click("YesBuy");
-            Assert.Equal(200, Constants.GetCrystal());
-            Assert.Equal(1, Constants.GetLockPlane(6));
+            Click("nextButton", 6);
+            foreach (string button in new[] { "YesBuy", "YesGoShop", "btnUnlock" })
+                Assert.Contains("no active button", Printed(() => Player.Do("click " + button, Console.Out)));
+            Assert.Equal(0, Constants.GetLockPlane(6));
+            Assert.Equal(3000, Constants.GetGold());
         }
 
         [Fact]
-        public void UnlockButtonAndThePhoenixAnswerWithoutPaying()
+        public void ThePhoenixOpensTheVipPopupWithoutPaying()
         {
             Player.Start();
 
-            Click("btnUnlock");
-            Assert.Contains("txtNotiLock: UNLOCK UNSUCCESSFUL !", Player.Screen());
+            Click("closeVip");
+            Player.Run(0.5f);
+            Assert.DoesNotContain(" mainPanel ", Open());
             Click("nextButton", 10);
             Click("buyPlane");
             Player.Run(0.5f);
@@ -87,7 +86,7 @@ namespace Game.Tests
             Player.Start();
 
             Click("upgrade");
-            Assert.Contains(" LastUpgradeCanvas ", Open());
+            Assert.Contains(" UIUpgradeControl ", Open());
             Click("UIUpgradeControl/btnUpgrade");
             Player.Run(0.1f);
             Assert.Equal(2, Constants.GetLevelPlane(0));
@@ -98,6 +97,8 @@ namespace Game.Tests
             Click("upgrade");
             Assert.Contains("txtDialog: Please wait while 'Sky Hawk Lv.2' upgrade!", Player.Screen());
 
+            Click("prevButton");
+            Click("upgrade");
             Click("btnSkip");
             Assert.Equal(3, Constants.GetLevelPlane(0));
             Assert.Equal(7, Constants.GetCrystal());
@@ -197,6 +198,25 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void SoundTurnedOffInThePauseMenuStaysOffInTheMenu()
+        {
+            Save("{ \"LevelComplete\": 1 }");
+            Player.Start();
+            Click("fight");
+            Player.Run(1f);
+            Click("levels[1]");
+            Player.Run(1f);
+            Click("btnPause");
+            Click("sound");
+            Click("quit");
+            Click("yes");
+            Player.Run(1f);
+
+            Assert.Equal("Menu", SceneManager.GetActiveScene().name);
+            Assert.False(KJCanary.SoundEffectsOn);
+        }
+
+        [Fact]
         public void TheSpinWheelOpensWithItsThirtyDailyRemindersAndCloses()
         {
             Player.Start();
@@ -217,10 +237,12 @@ namespace Game.Tests
             Player.Start();
 
             Click("ShowRateUs", 3);
+            Click("t_submit");
+            Assert.False(PlayerPrefsX.GetBool("isReview"));
             Click("star3");
-            Assert.DoesNotContain("OpenURL", Printed(() => Click("Submit")));
+            Assert.DoesNotContain("OpenURL", Printed(() => Click("t_submit")));
             Click("star4");
-            Assert.Contains("OpenURL: market://details?id=", Printed(() => Click("Submit")));
+            Assert.Contains("OpenURL: market://details?id=", Printed(() => Click("t_submit")));
             Assert.Contains("OpenURL: market://details?id=", Printed(() => Click("RateUs")));
 
             for (int game = 1; game <= 3; game++)

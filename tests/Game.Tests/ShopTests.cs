@@ -165,6 +165,8 @@ namespace Game.Tests
             Assert.Contains(" mainPanel ", Open());
             Click("BuyVIP");
             Assert.Contains(" buttonBuy ", Open());
+            Click("timer/button");
+            Assert.Equal(0, Constants.GetCrystal());
 
             UnityPurchasing.LetNextPurchaseThrough();
             Click("BuyVIP");

@@ -119,7 +119,7 @@ namespace Game.Tests
                     Constants.lastscore = 300;
                     Constants.won = true;
                     Player.Run(0.5f);
-                    Click("NLeaderBoardTopPanel/FacebookLogin");
+                    Click("facebookLogin/FacebookLogin");
                     for (int i = 0; i < 100 && NLeaderBoardTopPanel.Instance.levelScoreList.Count < 2; i++)
                     {
                         System.Threading.Thread.Sleep(20);
