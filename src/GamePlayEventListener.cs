@@ -7,8 +7,8 @@ using ALLATRO.Sdk.Services.Ads;
 /// The GamePlay scene's screens: the HUD (score and coins, the top and right canvases), the pause,
 /// save-me and not-enough panels, and the end of the game. When Constants.won or Constants.lose is
 /// set the game ends once: a win grants the level's quests, keeps the stars, the high score and the
-/// level completed; either way the coins, crystals, energy and items are saved and the win or lose
-/// popup opens.
+/// level completed (not for the endless trial, which plays as level 10); either way the coins,
+/// crystals, energy and items are saved and the win or lose popup opens.
 /// </summary>
 public class GamePlayEventListener : MonoBehaviour
 {
@@ -127,12 +127,12 @@ public class GamePlayEventListener : MonoBehaviour
         if (won)
         {
             int stars = SaveQuests();
-            if (stars > (int)ProfileManager.settingProfile.starLevelEncryption[index])
+            if (Constants.isEnless.Value == 0 && stars > (int)ProfileManager.settingProfile.starLevelEncryption[index])
             {
                 Constants.SetLevelStar(index, stars);
             }
             int highScore = (int)ProfileManager.settingProfile.highScoreEncryption[index];
-            if (Constants.lastscore > highScore)
+            if (Constants.isEnless.Value == 0 && Constants.lastscore > highScore)
             {
                 Constants.SetHighScore(index, Constants.lastscore);
                 Constants.SetTotalHighScore(Constants.GetTotalHighScore() + Constants.lastscore - highScore);

@@ -117,7 +117,7 @@ public class PauseControll : MonoBehaviour
         });
 
         // The sound and vibration buttons share the soundOn/soundOff sprites.
-        if (PlayerPrefs.GetInt("Vibration", 0) == 1)
+        if (PlayerPrefs.GetInt("Vibration", 1) == 1)
         {
             imgVibration.sprite = soundOn;
         }

@@ -37,6 +37,9 @@ public class WaveManager : MonoBehaviour
         timeNext = 0;
         if (wave < LoadJson.instance.pathList.Count)
         {
+            // QuestController leaves level 1's top canvas (pause, score) to this flow: it opens
+            // with the first wave, after ready.
+            GamePlayEventListener.instance.TopCanvas.SetActive(true);
             CreateWave(LoadJson.instance.enemyTypeList[wave], LoadJson.instance.quantityList[wave]);
             wave++;
         }
