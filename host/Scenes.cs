@@ -183,14 +183,26 @@ namespace Host
                 new Root(typeof(GamePlayEventListener))
                 {
                     Open = new[] { "RightCanvas" }, Lengths = { ["starWin"] = 3 },
-                    With = { ["winPopup"] = new[] { typeof(UnityEngine.UI.Button) }, ["losePopup"] = new[] { typeof(UnityEngine.UI.Button) } },
+                    With =
+                    {
+                        ["winPopup"] = new[] { typeof(UnityEngine.UI.Button) }, ["losePopup"] = new[] { typeof(UnityEngine.UI.Button) },
+                        ["RightCanvas"] = new[] { typeof(ItemController) },
+                    },
                     Objects = { ["saveMePanel"] = typeof(SaveMePanelControl), ["pausePanel"] = typeof(PauseControll) },
                     Buttons = Calls("btnPause=PauseClick", "winPopup=HomeClick", "losePopup=HomeClick"),
+                },
+                new Root(typeof(ItemController))
+                {
+                    InField = true, Prefabs = new[] { "shot" }, Buttons = Calls("btnRocket=RocketClick", "btnSupport=SupportClick", "btnShield=ShieldClick"),
                 },
                 new Root(typeof(PathGroup)) { Values = { ["posPathList"] = Enumerable.Range(0, 34).Select(StartPoint).ToArray() } },
                 new Root(typeof(MyPlaneController)) { Lengths = { ["bullets"] = 12 } },
                 new Root(typeof(SpineCharacter)) { With = { [""] = new[] { typeof(Spine.Unity.SkeletonAnimation), typeof(CircleCollider2D) } } },
-                new Root(typeof(WaveEndless)) { Lengths = { ["enemyList"] = 1, ["boss"] = 4, ["miniBoss"] = 2 } },
+                new Root(typeof(WaveEndless))
+                {
+                    Lengths = { ["enemyList"] = 1, ["boss"] = 4, ["miniBoss"] = 2 }, With = { ["boss"] = new[] { typeof(BossController) } },
+                    Values = Enumerable.Range(0, 4).ToDictionary(i => "boss[" + i + "].BossController.bossType", i => (object)(i + 1)),
+                },
                 new Root(typeof(QuestController)) { Lengths = { ["textQuest"] = 3, ["line"] = 3 } },
                 new Root(typeof(SaveMePanelControl))
                 {

@@ -1,8 +1,10 @@
 using System.IO;
+using System.Linq;
 using Host;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
+using Object = UnityEngine.Object;
 
 namespace Game.Tests
 {
@@ -81,6 +83,61 @@ namespace Game.Tests
             Assert.Equal(2, Constants.GetLevelCompleted());
             Assert.True(Constants.GetGold() >= coins);
         }
+
+        [Fact]
+        public void TheBossOfLevelTenTakesTheLevelsStatsDiesByTagAndTheWinWaitsForIt()
+        {
+            Save("{ \"LevelComplete\": 9 }");
+            Play(10);
+            Player.Run(30f);
+            BossController boss = GameObject.Find("boss[0]").GetComponent<BossController>();
+            Assert.Equal((int)(LoadJson.instance.healthList[20] * 1.3f), boss.currentHP);
+            Assert.Equal(1, Constants.countBoss);
+            Trigger("subBoss2", ListTag.TAG_DAN5, 12);
+            Player.Run(7f);
+            Assert.DoesNotContain(" winPopup ", Open());
+
+            int score = Constants.lastscore;
+            Trigger("boss[0]", ListTag.TAG_DAN5, 12);
+            Player.Run(0.1f);
+            Assert.False(boss.gameObject.activeSelf);
+            Assert.Equal(0, Constants.countBoss);
+            Assert.Equal(score + boss.score, Constants.lastscore);
+            Assert.NotNull(GameObject.Find("explosionFix1"));
+            Player.Run(6.5f);
+            Assert.Contains(" winPopup ", Open());
+        }
+
+        [Fact]
+        public void TheItemButtonsEachUseOneItemWhileAnyIsLeftActAndCountForTheItemQuests()
+        {
+            Save("{ \"LevelComplete\": 4, \"TotalRocket\": 1 }");
+            Play(5);
+            Click("btnRocket", 2);
+            Click("btnSupport");
+            Click("btnShield");
+            Assert.Equal(1, Shots(ListTag.TAG_DAN5));
+            Assert.Equal(2, Shots(ListTag.TAG_DANTA2));
+            string screen = Player.Screen();
+            Assert.Contains("txtRocket: 0", screen);
+            Assert.Contains("txtSupport: 2", screen);
+            Assert.Contains("txtShield: 2", screen);
+            Assert.Contains(" crew ", Open());
+            Trigger("MyPlaneController", MyPlaneController.TAG_DANDICH);
+            Assert.Equal(MyPlaneController.instance.totalEnergy, MyPlaneController.instance.energy);
+            Player.Run(6f);
+            Assert.DoesNotContain(" shield ", Open());
+            Assert.Contains(" crew ", Open());
+
+            Player.Run(25f);
+            Assert.Contains(" winPopup ", Open());
+            for (int id = 1; id <= 3; id++) Assert.Equal(1, PlayerPrefs.GetInt("ProgressLevel5-" + id));
+            Assert.Equal(0, Constants.GetRocket());
+            Assert.Equal(2, Constants.GetSupport());
+            Assert.Equal(2, Constants.GetShield());
+        }
+
+        static int Shots(string tag) { return Object.FindObjectsOfType<GameObject>().Count(g => g.CompareTag(tag)); }
 
         [Fact]
         public void AnEnemyTakesDamageByTagAndDiesWithAnExplosionCoinsScoreAndAShake()
