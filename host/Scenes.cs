@@ -189,7 +189,8 @@ namespace Host
                 new Root(typeof(NLeaderBoardTopPanel))
                 {
                     Open = new[] { "contentScroll", "facebookLogin" }, Prefabs = new[] { "prefabItem" }, With = { ["prefabItem"] = new[] { typeof(NFriendPanelTop) } },
-                    Under = { ["FacebookLogin"] = "facebookLogin" }, Buttons = Calls("FacebookLogin", "topHide=Hide"),
+                    Under = { ["facebookLogin"] = "mainPanel", ["panelHighScore"] = "mainPanel", ["contentScroll"] = "mainPanel", ["FacebookLogin"] = "mainPanel/facebookLogin", ["topHide"] = "mainPanel" },
+                    Buttons = Calls("FacebookLogin", "topHide=Hide"),
                 },
                 new Root(typeof(WaveManager)),
                 new Root(typeof(TrapController))
@@ -565,9 +566,10 @@ namespace Host
             if (type == typeof(GameObject))
             {
                 // A group that a field of the owner was put in before is this panel.
-                var panel = owner.transform.Cast<Transform>().FirstOrDefault(t => t.name == name)?.gameObject ?? new GameObject(name);
+                Transform parent = Group(owner.transform, name, spec);
+                var panel = parent.Cast<Transform>().FirstOrDefault(t => t.name == name)?.gameObject ?? new GameObject(name);
                 panel.SetActive(spec.Open.Contains(name));
-                panel.transform.SetParent(owner.transform, false);
+                panel.transform.SetParent(parent, false);
                 Carry(panel, name, spec);
                 Panels.Add(panel);
                 return panel;
