@@ -21,7 +21,7 @@ namespace Host
             Engine.Reset();
             SceneManager.BuildOrder = Scenes.BuildOrder;
             SceneManager.SceneBuilder = Scenes.Build;
-            if (scene != "Loading") LoadingScreen.SCENE = scene;
+            LoadingScreen.SCENE = scene == "Loading" ? "Menu" : scene;
             SceneManager.LoadNow("Loading");
             Run(1f);
         }

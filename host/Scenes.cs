@@ -109,15 +109,17 @@ namespace Host
                     {
                         ["panelInfo"] = typeof(PanelInfo), ["panelUpgradeItem"] = typeof(UIUpgradeItem), ["popupRecommend"] = typeof(RecommendControl),
                         ["itemCanvas"] = typeof(UIItemControl), ["showCanvas"] = typeof(ShowCanvas), ["LastUpgradeCanvas"] = typeof(UIUpgradeControl),
+                        ["spinWheelObject"] = typeof(SpinWheel),
                     },
                     Under =
                     {
                         ["YesBuy"] = "popupBuyPlane", ["NoBuy"] = "popupBuyPlane", ["YesGoShop"] = "popupNotEnoughBuy", ["NoGoShop"] = "popupNotEnoughBuy",
                         ["btnUnlock"] = "popupUnlockPlane", ["btnClockUnlock"] = "popupUnlockPlane", ["txtTier"] = "cardRequire", ["txtCardRequire"] = "cardRequire",
+                        ["watchSpin"] = "popupConfirmSpin", ["txtIndexSpin"] = "iconTimeSpin",
                     },
                     Buttons = Calls("YesBuy", "NoBuy", "YesGoShop", "NoGoShop", "BuyEnergy", "ClickUpRank", "rateApp", "ClickBox", "CloseNotiLock", "planeDetail=PlaneDetailControl.clickDetail", "btnMoreGame=ClickMoreGame",
                         "RankingButton=SocialController.ShowLeaderBoard", "ShareButton=SocialController.ShowChoseShare", "CaptureScreen=SocialController.ShowShareImage",
-                        "InviteFriends=SocialController.InviteFriends", "FacebookLogin=SocialController.Login", "LikePage=SocialController.LikePage", "opendFanpage", "ShowSaveGame", "ResolveConflictDataLocal", "ResolveConflictDataRemote"),
+                        "InviteFriends=SocialController.InviteFriends", "FacebookLogin=SocialController.Login", "LikePage=SocialController.LikePage", "opendFanpage", "ShowSaveGame", "ResolveConflictDataLocal", "ResolveConflictDataRemote", "watchSpin=SpinWheel.WatchVideo"),
                     Values = Enumerable.Range(0, 31).ToDictionary(i => "timer[" + i + "].keyTimmer", i => (object)("TimerGift" + i)),
                 },
                 new Root(typeof(UIListItem))
@@ -176,7 +178,7 @@ namespace Host
                     },
                 },
                 new Root(typeof(UIUpgradeControl)) { Inactive = true }, new Root(typeof(IndexPlane)), new Root(typeof(IndexPlaneUpdate)),
-                new Root(typeof(UpgradeRankController)), new Root(typeof(SpinWheel)), new Root(typeof(DailyMission)),
+                new Root(typeof(UpgradeRankController)), new Root(typeof(SpinWheel)) { Inactive = true, Buttons = Calls("spin=Spin") }, new Root(typeof(DailyMission)),
                 new Root(typeof(PopupManager)), new Root(typeof(UIShowControl)), new Root(typeof(DialogSocial)),
                 new Root(typeof(SlideController)) { With = { [""] = new[] { typeof(ScrollSnapRect) } }, Values = { ["ScrollSnapRect.pageCount"] = 12 } },
                 new Root(typeof(NOnOffSound)) { With = { [""] = new[] { typeof(UnityEngine.UI.Button) } }, Values = { ["key"] = "sound" } },

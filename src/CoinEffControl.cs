@@ -23,7 +23,7 @@ public class CoinEffControl : MonoBehaviour
             LeanTween.move(gameObject, MyPlaneController.instance.transform.position, TIME_FLY);
         }
         yield return new WaitForSeconds(TIME_FLY);
-        Constants.AddCoin(Constants.isX2Coin ? 2 : 1);
+        Constants.AddCoin(Constants.isX2Coin || Constants.GetX2Gold() != 0 ? 2 : 1);
         gameObject.SetActive(false);
     }
 

@@ -187,7 +187,28 @@ public static class Constants
 	public static void SetOneTimePurchase(int value) { PlayerPrefs.SetInt("OneTimePurchase", value); }
 	public static int GetX2Gold() { return PlayerPrefs.GetInt("X2Gold", 0); }
 	public static void SetX2Gold(int value) { PlayerPrefs.SetInt("X2Gold", value); }
-	public static void SetTimeX2Coin(float value) { Profile.TimeX2Coin.Set(value); }
+	/// <summary>Saves the x2-gold time left, with the moment it was saved (TimeSaveX2Coin).</summary>
+	public static void SetTimeX2Coin(float value)
+	{
+		Profile.TimeX2Coin.Set(value);
+		PlayerPrefs.SetString("TimeSaveX2Coin", DateTime.Now.Ticks.ToString());
+	}
+
+	/// <summary>At start, the x2-gold time left: the time saved at quit less the seconds since (TimeSaveX2Coin).</summary>
+	public static void LoadTimeX2Coin()
+	{
+		long saved;
+		long.TryParse(PlayerPrefs.GetString("TimeSaveX2Coin", "0"), out saved);
+		currentTimeX2Coin = Mathf.Max(0f, (float)Profile.TimeX2Coin - (float)(DateTime.Now - new DateTime(saved)).TotalSeconds);
+		isX2Coin = currentTimeX2Coin > 0;
+	}
+
+	/// <summary>Counts the x2-gold time down while the game runs; it ends at 0.</summary>
+	public static void CountTimeX2Coin(float seconds)
+	{
+		currentTimeX2Coin = Mathf.Max(0f, currentTimeX2Coin - seconds);
+		isX2Coin = currentTimeX2Coin > 0;
+	}
 
 	/// <summary>This device's id, made once and kept.</summary>
 	public static string GetAndroidID()

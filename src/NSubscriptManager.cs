@@ -23,6 +23,7 @@ public class NSubscriptManager : MonoBehaviour
         {
             buttonBuy.SetActive(true);
             buttonGet.SetActive(false);
+            Constants.SetLockPlane(10, 0);
             MenuEventListener.instance.CheckLockPlane((int)Constants.currentPlane);
         }
         else

@@ -38,9 +38,10 @@ public class SocialController : MonoBehaviour
         Singleton<SocialController>.Keep(ref instance, this);
     }
 
+    /// <summary>The score part of the packed best score (score * 10000 + level * 100 + plane).</summary>
     public int GetBestScoreReal()
     {
-        return ParaSocial.highScore;
+        return ParaSocial.highScore / 10000;
     }
 
     /// <summary>

@@ -63,7 +63,8 @@ public class TutorialController : MonoBehaviour
             UITutorialController.instance.panelDark.SetActive(false);
             return false;
         }
-        UITutorialController.instance.panelDark.SetActive(dark);
+        if (dark)
+            UITutorialController.instance.panelDark.SetActive(true);
         steps[step].SetActive(true);
         return true;
     }

@@ -95,6 +95,7 @@ public class UIUpgradeControl : MonoBehaviour
         MenuEventListener.instance.upgradeExplosion.SetActive(true);
         MenuEventListener.instance.UpdateText();
         MenuEventListener.instance.CheckItemContent();
+        IndexPlane.instance.SetInfoIndex();
         IndexPlaneUpdate.instance.SetInfoIndex();
     }
 }

@@ -1,7 +1,10 @@
 using System;
 using UnityEngine;
 
-/// <summary>The VIP card: scores count double for a VIP, and the menu shows how long the VIP lasts.</summary>
+/// <summary>
+/// The VIP card: scores count double for a VIP, and the menu shows how long the VIP lasts. It also
+/// keeps the x2 gold bought in the shop: its time left is taken back at start and counted down.
+/// </summary>
 public class VipController : MonoBehaviour
 {
     public static VipController instance;
@@ -10,7 +13,13 @@ public class VipController : MonoBehaviour
 
     void Awake()
     {
-        Singleton<VipController>.Keep(ref instance, this);
+        if (Singleton<VipController>.Keep(ref instance, this))
+            Constants.LoadTimeX2Coin();
+    }
+
+    void Update()
+    {
+        Constants.CountTimeX2Coin(Time.unscaledDeltaTime);
     }
 
     /// <summary>The time left of the VIP, kept as its end in PlayerPrefs "TimeVip" (ticks).</summary>

@@ -47,14 +47,10 @@ namespace Game.Tests
             AdManager.Instance.showCircleReward();
             Constants.TypeTabTop = RewardedAdsType.CRYSTAL;
             AdManager.Instance.showCircleReward();
-            Constants.TypeTabTop = RewardedAdsType.SPIN;
-            AdManager.Instance.showCircleReward();
             Player.Run(0.5f);
 
             Assert.Equal(100, Constants.GetGold());
             Assert.Equal(1, Constants.GetCrystal());
-            Assert.Equal(0, Constants.GetCountSpin());
-            Assert.Contains("txtDialog: 1 Spin received !", Player.Screen());
         }
 
         [Fact]

@@ -20,7 +20,6 @@ namespace Game.Tests
             Environment.SetEnvironmentVariable("GAME_DATA", DataFolder);
             Engine.Reset();
             // The game's statics, which a new launch of the player starts afresh.
-            LoadingScreen.SCENE = "Menu";
             Constants.currentPlane.Value = 1;
             Constants.isplayonline.Value = Constants.isEnless.Value = 0;
             Constants.countRateGame = 0;

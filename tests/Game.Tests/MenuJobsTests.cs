@@ -217,18 +217,33 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TheSpinWheelOpensWithItsThirtyDailyRemindersAndCloses()
+        public void TheSpinWheelsFreeTurnGrantsASlotAndAVideoGivesTheNext()
         {
             Player.Start();
 
             string printed = Printed(() => Click("spinWheel"));
-            Assert.Contains(" spinWheelObject ", Open());
+            Assert.Contains(" SpinWheel ", Open());
             Assert.Equal(30, printed.Split("Get Your Daily FREE Items Now!").Length - 1);
             Assert.True(MenuEventListener.instance.timer[30].CheckTimerRun());
             Assert.Contains("txtIndexSpin: 1", Player.Screen());
+            Assert.Contains("txtTurn: 1", Player.Screen());
+
+            int Rewards() => Constants.GetGold() + Constants.GetCrystal() + Constants.GetEnergy() + Constants.GetRocket() + Constants.GetSupport() + Constants.GetShield();
+            int before = Rewards();
+            Click("spin");
+            Assert.Contains(" received !", Player.Screen());
+            Assert.True(Rewards() > before);
+            Assert.Equal(0, Constants.GetCountSpin());
+            Assert.DoesNotContain(" iconTimeSpin ", Open());
+            Click("spin");
+            Assert.Contains(" popupConfirmSpin ", Open());
+            Click("watchSpin");
+            Player.Run(0.5f);
+            Assert.Contains("txtTurn: 1", Player.Screen());
+            Assert.Contains(" iconTimeSpin ", Open());
 
             Player.Do("key Escape", TextWriter.Null);
-            Assert.DoesNotContain(" spinWheelObject ", Open());
+            Assert.DoesNotContain(" SpinWheel ", Open());
         }
 
         [Fact]

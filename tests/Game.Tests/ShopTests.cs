@@ -36,6 +36,23 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void DoubleGoldKeepsItsTimeAcrossARestartUntilItRunsOut()
+        {
+            Save("{ \"TotalCrystal\": 100 }");
+            Player.Start();
+            Click("itemShop");
+            Click("itemX2Gold");
+            // A new launch starts without the statics of the last.
+            Constants.isX2Coin = false;
+            Restart();
+            Assert.True(Constants.isX2Coin);
+
+            Save("{ \"timeX2Coin\": 3600, \"TimeSaveX2Coin\": \"" + DateTime.Now.AddHours(-2).Ticks + "\" }");
+            Player.Start();
+            Assert.False(Constants.isX2Coin);
+        }
+
+        [Fact]
         public void ShopTabsOpenAndCloseAndShowVipAndRemovedAds()
         {
             Save("{ \"VipGalaxy\": 1, \"isRemoveAds\": 1 }");
