@@ -149,7 +149,16 @@ public static class Constants
 	public static int GetAchievementProcess(int index) { return (int)Profile.achievementEncryption[index]; }
 	public static void SaveAchievement1(int id) { Profile.achievementEncryption[id - 1].Set(GetAchievementProcess(id - 1) + 1); }
 
-	public static void AddScore(int score) { lastscore += score; }
+	/// <summary>Raises the game's score; in an online game it is also the player's own score in the ranking.</summary>
+	public static void AddScore(int score)
+	{
+		lastscore += score;
+		if (isplayonline.Value == 1)
+		{
+			OnlineManager.getInstance().me.score = lastscore;
+		}
+	}
+
 	public static void IncreaseHit() { totalHit++; }
 
 	/// <summary>Clears the counters of the game in play.</summary>

@@ -5,7 +5,8 @@ using UnityEngine.UI;
 /// <summary>
 /// The player's plane in GamePlay: the attack, energy and level that fight set for the chosen
 /// plane, the shield, and its guns (CheckBullet). Enemies and their bullets take energy, the shield
-/// first while it is up; when the energy runs out the plane explodes and the save-me panel opens.
+/// first while it is up; when the energy runs out the plane explodes and the save-me panel opens
+/// (online, the match's dark panel instead).
 /// </summary>
 public class MyPlaneController : MonoBehaviour
 {
@@ -122,6 +123,12 @@ public class MyPlaneController : MonoBehaviour
         explosion.SetInfo(transform.position);
         CamiAni.instance.StartShake();
         gameObject.SetActive(false);
+        if (Constants.isplayonline.Value == 1)
+        {
+            // Online, a lost plane is out of the match, which goes on to its end.
+            PlayonlineControl.Instance.showPanelDark();
+            return;
+        }
         GamePlayEventListener.instance.ShowSaveMe();
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Net.Http;
 using GameServer;
 using Host;
@@ -88,8 +89,19 @@ namespace Game.Tests
             Assert.Contains("\"money\":7000", ranks);
         }
 
+        /// <summary>Shoots the enemy and the mini-boss in sight every tenth of a second, for that much game time.</summary>
+        static void Shoot(float seconds)
+        {
+            for (int i = 0; i < seconds * 10; i++)
+            {
+                Player.Do("trigger enemy " + ListTag.TAG_DANTA, TextWriter.Null);
+                Player.Do("trigger subBoss1 " + ListTag.TAG_DANTA, TextWriter.Null);
+                Player.Run(0.1f);
+            }
+        }
+
         [Fact]
-        public void TheMatchReplaysTheOpponentsAndItsEndPaysThePotAndCountsTheResult()
+        public void TheMatchReplaysTheOpponentsAndItsEndPaysThePotForTheOwnScore()
         {
             PlayerPrefsSet("mem_t_play_pvp", 20f);
             StartOnline();
@@ -100,20 +112,44 @@ namespace Game.Tests
             OnlineManager online = OnlineManager.getInstance();
             PlayerModel rival = online.listplayers.Find(p => p.userid != online.me.userid);
 
-            Player.Run(10f);
+            Shoot(10f);
             Assert.True(rival.score > 0);
             Assert.Contains("tTime: 0:", Player.Screen());
-            Player.Run(15.5f);
+            Shoot(15.5f);
 
             Assert.True(ResultOnlineControl.Instance.gameObject.activeSelf);
-            Assert.Equal(10000, rival.goldRe);
-            Assert.Equal(-5000, online.me.goldRe);
-            Assert.Equal(1, PlayerPrefs.GetInt("mem_user_lose"));
-            Assert.Equal(4, PlayerPrefs.GetInt("mem_user_xp"));
-            Assert.Contains("scores: SCORES: " + rival.score, Player.Screen());
+            Assert.True(Constants.lastscore == online.me.score && online.me.score > rival.score);
+            Assert.Equal(10000, online.me.goldRe);
+            Assert.Equal(-5000, rival.goldRe);
+            Assert.Equal(1, PlayerPrefs.GetInt("mem_user_win"));
+            Assert.InRange(PlayerPrefs.GetInt("TotalCoin"), 17000, 18000);
+            Assert.Contains("scores: SCORES: " + Constants.lastscore, Player.Screen());
             Click("playAgain");
             Player.Run(0.1f);
             Assert.Equal("Online", SceneManager.GetActiveScene().name);
+        }
+
+        [Fact]
+        public void ALostPlaneShowsTheDarkPanelAndTheMatchGoesOnToItsEnd()
+        {
+            PlayerPrefsSet("mem_t_play_pvp", 20f);
+            StartOnline();
+            Click("bet5000");
+            Click("players4");
+            Click("play");
+            Until(() => SceneManager.GetActiveScene().name == "GamePlay");
+            Player.Run(6f);
+            for (int i = 0; i < 60; i++) Player.Do("trigger MyPlaneController " + MyPlaneController.TAG_DANDICH, TextWriter.Null);
+
+            Assert.Contains(" pndark ", Open());
+            Assert.DoesNotContain(" saveMePanel ", Open());
+            Assert.True(OnlineManager.getInstance().me.isDie);
+            Player.Run(1f);
+            Assert.Equal(0, PlayerPrefs.GetInt("mem_user_lose"));
+            Player.Run(20f);
+            Assert.True(ResultOnlineControl.Instance.gameObject.activeSelf);
+            Assert.Equal(-5000, OnlineManager.getInstance().me.goldRe);
+            Assert.Equal(1, PlayerPrefs.GetInt("mem_user_lose"));
         }
 
         static void PlayerPrefsSet(string key, float value)
