@@ -168,6 +168,7 @@ namespace Host
                 new Root(typeof(NLeaderBoardTopPanel))
                 {
                     Prefabs = new[] { "prefabItem" }, With = { ["prefabItem"] = new[] { typeof(NFriendPanelTop) } }, Buttons = Calls("FacebookLogin", "topHide=Hide"),
+                    Open = new[] { "contentScroll" }, Under = { ["contentScroll"] = "panelHighScore" },
                 },
                 new Root(typeof(WaveManager)),
                 new Root(typeof(TrapController))

@@ -1262,7 +1262,7 @@ public class MenuEventListener : MonoBehaviour
  	public void OnSavedGameSelected (SelectUIStatus status, ISavedGameMetadata game)
  	{
  		if (status == SelectUIStatus.SavedGameSelected) {
- 			Singleton<PlayGameServiceManager>.Instance.LoadGame (LoadGameCallback);
+ 			Singleton<PlayGameServiceManager>.Instance.LoadGame (game.Filename, LoadGameCallback);
  		}
  	}
 
@@ -1281,6 +1281,8 @@ public class MenuEventListener : MonoBehaviour
  			UpdateText ();
  			UpdateTxtCounter (0);
  			CheckActive ();
+ 		} else {
+ 			SocialController.instance.Say ("LOAD DATA GAME FAILED !");
  		}
  	}
 

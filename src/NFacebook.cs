@@ -24,9 +24,7 @@ public class NFacebook : MonoBehaviour
             }
             FB.API("/me?fields=id,name", HttpMethod.GET, (IGraphResult me) =>
             {
-                NProfileManager.id = me.ResultDictionary["id"].ToString();
-                NProfileManager.name = me.ResultDictionary["name"].ToString();
-                NProfileManager.avatarUrl = ParaSocial.URL1FB + NProfileManager.id + ParaSocial.URL2FB;
+                NProfileManager.SetFacebookUser(me.ResultDictionary["id"].ToString(), me.ResultDictionary["name"].ToString());
                 onLoggedIn();
             });
         });

@@ -19,6 +19,14 @@ public class NProfileManager : MonoBehaviour
 
 
 
+    /// <summary>The logged-in Facebook user, whose id and name the level boards post and mark.</summary>
+    public static void SetFacebookUser(string id, string name)
+    {
+        NProfileManager.id = id;
+        NProfileManager.name = name;
+        avatarUrl = ParaSocial.URL1FB + id + ParaSocial.URL2FB;
+    }
+
     public int GetPlayerCoin()
     {
         return coin;

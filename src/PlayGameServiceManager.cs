@@ -13,11 +13,11 @@ public class PlayGameServiceManager : MonoBehaviour
 
     public bool isAuthenticate;
 
-    /// <summary>Reads the saved game into the player's save (through the menu's reader), then reports how it went.</summary>
-    public void LoadGame(Action<SavedGameRequestStatus> callback)
+    /// <summary>Reads the saved game picked into the player's save (through the menu's reader), then reports how it went.</summary>
+    public void LoadGame(string name, Action<SavedGameRequestStatus> callback)
     {
         ISavedGameClient client = PlayGamesPlatform.Instance.SavedGame;
-        client.OpenWithAutomaticConflictResolution(SAVE_NAME, DataSource.ReadCacheOrNetwork, ConflictResolutionStrategy.UseLongestPlaytime, (status, game) =>
+        client.OpenWithAutomaticConflictResolution(name, DataSource.ReadCacheOrNetwork, ConflictResolutionStrategy.UseLongestPlaytime, (status, game) =>
         {
             if (status != SavedGameRequestStatus.Success)
             {
@@ -26,7 +26,10 @@ public class PlayGameServiceManager : MonoBehaviour
             }
             client.ReadBinaryData(game, (readStatus, data) =>
             {
-                if (readStatus == SavedGameRequestStatus.Success && data.Length > 0)
+                // A saved game that holds no data has nothing to load: the load failed.
+                if (readStatus == SavedGameRequestStatus.Success && data.Length == 0)
+                    readStatus = SavedGameRequestStatus.InternalError;
+                if (readStatus == SavedGameRequestStatus.Success)
                     MenuEventListener.instance.ReadData(JsonConvert.DeserializeObject<PlayerData>(Encoding.UTF8.GetString(data)));
                 callback(readStatus);
             });

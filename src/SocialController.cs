@@ -126,6 +126,15 @@ public class SocialController : MonoBehaviour
     {
         Fb.leaderboard_done = list =>
         {
+            // The player's slot on the board: a rise from the slot kept last time is animated, else the slot is kept.
+            int rank = Fb.GetCurrentRank(SDKManager.instance.newScore) - 1;
+            if (rank < ParaSocial.rankCurrPlayer)
+            {
+                ParaSocial.rankTmp = rank;
+                ParaSocial.checkLeaderBoardSpecial = true;
+            }
+            else
+                ParaSocial.rankCurrPlayer = rank;
             ClosePanelLoading();
             panelLeaderBoard.SetActive(true);
             HandlePanelLeaderBoard.instance.ShowLeaderBoard();
@@ -148,6 +157,14 @@ public class SocialController : MonoBehaviour
     {
         if (MenuEventListener.instance != null)
             MenuEventListener.instance.CaptureScreen();
+        StartCoroutine(CaptureAndShow());
+    }
+
+    /// <summary>Once the frame is drawn, the screen as PNG is the image to share; then the panel opens.</summary>
+    IEnumerator CaptureAndShow()
+    {
+        yield return new WaitForEndOfFrame();
+        SDKManager.instance.binaryImageNearest = ScreenCapture.CaptureScreenshotAsTexture().EncodeToPNG();
         panelShareShootScreen.SetActive(true);
     }
 
@@ -291,7 +308,10 @@ public class SocialController : MonoBehaviour
                 if (!string.IsNullOrEmpty(result.Error) || result.ResultDictionary == null)
                     callback(0, "", "");
                 else
-                    callback(1, result.ResultDictionary["id"].ToString(), result.ResultDictionary["name"].ToString());
+                {
+                    NProfileManager.SetFacebookUser(result.ResultDictionary["id"].ToString(), result.ResultDictionary["name"].ToString());
+                    callback(1, NProfileManager.id, NProfileManager.name);
+                }
             });
         });
     }

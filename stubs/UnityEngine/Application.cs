@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine: Application (persistentDataPath from the setting GAME_DATA, OpenURL
-// and Quit print what they do), Handheld (a vibration prints), Screen and Resources (text files from the game's Resources folder;
+// and Quit print what they do), Handheld (a vibration prints), Screen, ScreenCapture (nothing is drawn: a blank
+// texture of the screen's size) and Resources (text files from the game's Resources folder;
 // art that has no file is a blank placeholder named after its path).
 using System;
 using System.Collections.Generic;
@@ -57,6 +58,11 @@ namespace UnityEngine
     {
         public static int width { get { return 720; } }
         public static int height { get { return 1280; } }
+    }
+
+    public static class ScreenCapture
+    {
+        public static Texture2D CaptureScreenshotAsTexture() { return new Texture2D(Screen.width, Screen.height); }
     }
 
     public static class Resources

@@ -26,6 +26,7 @@ namespace Game.Tests
             Constants.countRateGame = 0;
             Constants.won = Constants.lose = Constants.isGamePaused = false;
             ParaSocial.name_player = "Galaxy Shooter";
+            NProfileManager.id = NProfileManager.name = string.Empty;
             foreach (Type type in new[] { typeof(ALLATRO.Sdk.Services.PlayerData.PlayerDataManager), typeof(OnlineManager) })
                 type.GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             Facebook.Unity.FB.Reset();

@@ -112,14 +112,14 @@ namespace Game.Tests
                         new System.Net.Http.FormUrlEncodedContent(new System.Collections.Generic.Dictionary<string, string> { ["id"] = "42", ["name"] = "Rival", ["level"] = "2", ["score"] = "500" })).Wait();
                     Save("{ \"LevelComplete\": 1 }");
                     Player.Start();
+                    Click("FacebookLogin");
+                    Player.Run(2f);
                     Click("fight");
                     Player.Run(1f);
                     Click("levels[1]");
                     Player.Run(1f);
                     Constants.lastscore = 300;
                     Constants.won = true;
-                    Player.Run(0.5f);
-                    Click("NLeaderBoardTopPanel/FacebookLogin");
                     for (int i = 0; i < 100 && NLeaderBoardTopPanel.Instance.levelScoreList.Count < 2; i++)
                     {
                         System.Threading.Thread.Sleep(20);
@@ -131,6 +131,8 @@ namespace Game.Tests
                     Assert.Equal(new[] { "Rival", "Ace Pilot" }, rows.ConvertAll(r => r.txtName.text));
                     Assert.Equal("300", rows[1].txtScore.text);
                     Assert.NotEqual(rows[0].outline.color, rows[1].outline.color);
+                    Assert.Contains("\"facebookID\":\"1000123456\",\"name\":\"Ace Pilot\"",
+                        new System.Net.Http.HttpClient().GetStringAsync("http://127.0.0.1:" + server.Port + "/ndatabase/top?level=2").Result);
                 }
                 finally { Environment.SetEnvironmentVariable("HOSTS", null); }
             }
@@ -172,22 +174,24 @@ namespace Game.Tests
         public void ASavedDataConflictKeepsTheChoice()
         {
             var remote = PlayerData.FromSave();
-            remote.gold = 4000;
-            Save("{ \"TotalCoin\": 10, \"ALLATRO.Sdk.Services.PlayerData.local_data\": \"{\\\"gold\\\":10}\" }");
+            remote.gold = 500;
+            Save("{ \"TotalCoin\": 12345, \"ALLATRO.Sdk.Services.PlayerData.local_data\": \"{\\\"gold\\\":9000}\" }");
             SavedGame("ALLATRO.Sdk.PlayerData", remote);
             Player.Start();
             Player.Run(0.5f);
             Assert.Contains(" popUpConflict ", Open());
 
             Click("ResolveConflictDataLocal");
-            Assert.Equal(10, Constants.GetGold());
+            Assert.Equal(12345, Constants.GetGold());
+            string cloud = File.ReadAllText(Path.Combine(Application.persistentDataPath, "SavedGames", "ALLATRO.Sdk.PlayerData.sav"));
+            Assert.Equal(12345, JsonConvert.DeserializeObject<PlayerData>(cloud).gold);
             Restart();
             Assert.DoesNotContain(" popUpConflict ", Open());
 
             SavedGame("ALLATRO.Sdk.PlayerData", remote);
             Restart();
             Click("ResolveConflictDataRemote");
-            Assert.Equal(4000, Constants.GetGold());
+            Assert.Equal(500, Constants.GetGold());
         }
     }
 }

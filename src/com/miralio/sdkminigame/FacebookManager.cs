@@ -275,6 +275,7 @@ public class FacebookManager : MonoBehaviour {
                 {
                     ParaSocial.name_player = dict["name"] == null ? string.Empty : dict["name"].ToString();
                 }
+                NProfileManager.SetFacebookUser(ParaSocial.id_fb, ParaSocial.name_player);
                 if (isSendInfo && PlayerDataManager.Instance.mPlayer.userid.Length == 0)
                 {
                     PlayerPrefs.SetString("fb_id", ParaSocial.id_fb);
@@ -356,6 +357,8 @@ public class FacebookManager : MonoBehaviour {
         }
         else
         {
+            // The signed-in player's id before the action, which may rank the player on the board.
+            idUserAccessToken = AccessToken.CurrentAccessToken.UserId;
             _actionCb();
             GetUserInfor();
         }

@@ -12,8 +12,8 @@ namespace ALLATRO.Sdk.Services.PlayerData
     /// <summary>
     /// Owns the local account (mPlayer) and the player's data in the cloud. The cloud copy is a
     /// Google Play saved game; the local copy is the data this device last saved or took from the
-    /// cloud, kept in PlayerPrefs. The data itself is the game's JSON: this class only moves and
-    /// compares it. Listeners get a status (0 = ok) and the JSON text.
+    /// cloud, kept in PlayerPrefs. The data itself is the game's JSON: this class moves and compares
+    /// it, and takes the device's save (PlayerData) when the player keeps it. Listeners get a status (0 = ok) and the JSON text.
     /// </summary>
     public class PlayerDataManager
     {
@@ -133,23 +133,15 @@ namespace ALLATRO.Sdk.Services.PlayerData
         }
 
         /// <summary>
-        /// LOCAL keeps this device's data and writes it over the cloud copy (onSave). REMOTE takes
-        /// the cloud copy as the local one and hands it to onLoad, as a load does.
+        /// LOCAL keeps the device's save as it stands now and writes it over the cloud copy, as Save
+        /// does (onSave). REMOTE takes the cloud copy as the local one and hands it to onLoad, as a
+        /// load does.
         /// </summary>
         public void ResolveConflict(DataId dataId)
         {
             if (dataId == DataId.LOCAL)
             {
-                string local = LocalData;
-                if (string.IsNullOrEmpty(local))
-                {
-                    if (onSave != null) onSave(STATUS_NOT_FOUND);
-                    return;
-                }
-                WriteRemote(local, status =>
-                {
-                    if (onSave != null) onSave(status);
-                });
+                Save(global::PlayerData.FromSave());
             }
             else
             {
