@@ -191,7 +191,7 @@ namespace Host
                 new Root(typeof(NLeaderBoardTopPanel))
                 {
                     Open = new[] { "contentScroll", "facebookLogin" }, Prefabs = new[] { "prefabItem" }, With = { ["prefabItem"] = new[] { typeof(NFriendPanelTop) } },
-                    Under = { ["facebookLogin"] = "mainPanel", ["panelHighScore"] = "mainPanel", ["contentScroll"] = "mainPanel", ["FacebookLogin"] = "mainPanel/facebookLogin", ["topHide"] = "mainPanel" },
+                    Under = { ["facebookLogin"] = "mainPanel", ["panelHighScore"] = "mainPanel", ["contentScroll"] = "mainPanel/panelHighScore", ["FacebookLogin"] = "mainPanel/facebookLogin", ["topHide"] = "mainPanel" },
                     Buttons = Calls("FacebookLogin", "topHide=Hide"),
                 },
                 new Root(typeof(WaveManager)),
