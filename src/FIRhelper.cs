@@ -55,13 +55,7 @@ public class FIRhelper : MonoBehaviour
     /// </summary>
     void Awake()
     {
-        if (Instance != null && Instance != this)
-        {
-            DestroyImmediate(gameObject);
-            return;
-        }
-        Instance = this;
-        DontDestroyOnLoad(gameObject);
+        Singleton<FIRhelper>.Keep(ref Instance, this);
     }
 
     void Start()

@@ -1838,7 +1838,7 @@ public class MenuEventListener : MonoBehaviour
  		}
  	}
 
- 	public bool checkPackageAppIsPresent (string package)
+ 	public static bool checkPackageAppIsPresent (string package)
  	{
  		AndroidJavaClass unityPlayer = new AndroidJavaClass ("com.unity3d.player.UnityPlayer");
  		AndroidJavaObject currentActivity = unityPlayer.GetStatic<AndroidJavaObject> ("currentActivity");

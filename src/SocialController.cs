@@ -259,12 +259,6 @@ public class SocialController : MonoBehaviour
         }
     }
 
-    /// <summary>The random invite list could not be had.</summary>
-    public void InviteRandomSay(string message)
-    {
-        Say(message);
-    }
-
     /// <summary>Checks whether the player likes the game's page; if not, the page opens.</summary>
     public void LikePage()
     {

@@ -40,7 +40,6 @@ namespace UnityEngine
 
         public static string EscapeURL(string s) { return Uri.EscapeDataString(s ?? ""); }
 
-        /// <summary>The address a host name stands for on this machine, from the setting HOSTS; null when it is not mapped.</summary>
         /// <summary>The address a URI goes to on this machine ("name=IP" or "name=IP:PORT" in HOSTS), or null.</summary>
         internal static Uri Mapped(Uri uri)
         {

@@ -135,21 +135,11 @@ namespace Game.Tests
                     Player.Run(0.5f);
                     Assert.DoesNotContain(" panelAd ", Open());
                     Assert.DoesNotContain(" quitPanel ", Open());
+                    Watch("btnMoreGame");
+                    Assert.Contains(" panelAd ", Open());
                 }
                 finally { Environment.SetEnvironmentVariable("HOSTS", null); }
             }
-        }
-
-        [Fact]
-        public void WithoutTheServerTheMoreGamesPanelStaysClosed()
-        {
-            Player.Start();
-            Player.Run(1f);
-
-            Watch("btnMoreGame");
-
-            Assert.DoesNotContain(" panelAd ", Open());
-            Assert.Equal("Menu", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
         }
     }
 }

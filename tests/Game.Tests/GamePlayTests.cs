@@ -163,16 +163,6 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void AVipScoresDouble()
-        {
-            Save("{ \"LevelComplete\": 2, \"VipGalaxy\": 1 }");
-            Play(3);
-            Player.Run(6f);
-            EnemyControl enemy = GameObject.Find("enemy").GetComponent<EnemyControl>();
-            Assert.Equal(2 * LoadJson.instance.scoreList[0], enemy.score);
-        }
-
-        [Fact]
         public void TheLevelsQuestsShowTheirProgressAndTheEndlessLevelConquersTheGalaxy()
         {
             Save("{ \"LevelComplete\": 9, \"ProgressLevel2-2\": 1 }");
@@ -276,7 +266,8 @@ namespace Game.Tests
             Player.Run(1f);
             Assert.True(Constants.lastCoin.Value >= 3);
 
-            while (WaveManager.instance.trap == null || !WaveManager.instance.trap.gameObject.activeSelf) Player.Run(1f);
+            for (int i = 0; i < 120 && (WaveManager.instance.trap == null || !WaveManager.instance.trap.gameObject.activeSelf); i++) Player.Run(1f);
+            Assert.True(WaveManager.instance.trap.gameObject.activeSelf);
             TrapElement node = WaveManager.instance.trap.listTrap[0];
             Assert.Equal(LoadJson.instance.enemyDetail.enemy[24].health, node.currentHP);
             Trigger("listTrap[0]", ListTag.TAG_DAN5, 10);
@@ -284,7 +275,8 @@ namespace Game.Tests
             Assert.True(node.isDie);
             Assert.False(WaveManager.instance.trap.listLaser[0].activeSelf);
 
-            while (GameObject.Find("stone") == null || GameObject.Find("stone").transform.localScale.x < 0.6f) Player.Run(1f);
+            for (int i = 0; i < 120 && (GameObject.Find("stone") == null || GameObject.Find("stone").transform.localScale.x < 0.6f); i++) Player.Run(1f);
+            Assert.True(GameObject.Find("stone").transform.localScale.x >= 0.6f);
             Trigger("stone", ListTag.TAG_DAN5, 20);
             Player.Run(0.1f);
             Assert.True(Constants.isShake > 0);

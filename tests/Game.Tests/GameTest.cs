@@ -56,7 +56,7 @@ namespace Game.Tests
             Player.Start();
         }
 
-        public void Dispose()
+        public virtual void Dispose()
         {
             Engine.Quit();
             Directory.Delete(DataFolder, true);

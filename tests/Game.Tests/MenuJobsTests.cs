@@ -124,22 +124,40 @@ namespace Game.Tests
         [Fact]
         public void TheDailyCardsComeOnceInTheirWindow()
         {
-            Player.Start();
-            Player.Run(2.5f);
+            int Cards() { int cards = 0; for (int i = 0; i < 12; i++) cards += Constants.GetCardCollectPlane(i); return cards; }
+            try
+            {
+                LocalHour(13);
+                Player.Start();
+                Player.Run(2.5f);
+                Assert.Equal(0, Cards());
 
-            int hour = DateTime.Now.Hour;
-            int cards = 0;
-            for (int i = 0; i < 12; i++) cards += Constants.GetCardCollectPlane(i);
-            bool morning = hour >= 7 && hour < 11, evening = hour >= 17 && hour < 20;
-            Assert.Equal(morning ? 10 : evening ? 15 : 0, cards);
-            Assert.Equal(morning ? 1 : 0, Constants.GetReceiveCard1());
-            Assert.Equal(evening ? 1 : 0, Constants.GetReceiveCard2());
+                LocalHour(8);
+                Restart();
+                Player.Run(2.5f);
+                Assert.Equal(10, Cards());
+                Restart();
+                Player.Run(2.5f);
+                Assert.Equal(10, Cards());
 
-            Restart();
-            Player.Run(2.5f);
-            int again = 0;
-            for (int i = 0; i < 12; i++) again += Constants.GetCardCollectPlane(i);
-            Assert.Equal(cards, again);
+                LocalHour(18);
+                Restart();
+                Player.Run(2.5f);
+                Assert.Equal(25, Cards());
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("TZ", null);
+                TimeZoneInfo.ClearCachedData();
+            }
+        }
+
+        /// <summary>Sets the time zone so that the local time is at that hour.</summary>
+        static void LocalHour(int hour)
+        {
+            int offset = (hour - DateTime.UtcNow.Hour + 36) % 24 - 12;
+            Environment.SetEnvironmentVariable("TZ", "Etc/GMT" + (offset > 0 ? "-" : "+") + Math.Abs(offset));
+            TimeZoneInfo.ClearCachedData();
         }
 
         [Fact]

@@ -12,7 +12,7 @@ namespace Game.Tests
     {
         public SocialTests() { Environment.SetEnvironmentVariable("FB_USER", "1000123456:Ace Pilot"); }
 
-        public new void Dispose()
+        public override void Dispose()
         {
             Environment.SetEnvironmentVariable("FB_USER", null);
             base.Dispose();

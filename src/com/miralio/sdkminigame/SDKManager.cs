@@ -55,13 +55,7 @@ public class SDKManager : MonoBehaviour {
     /// </summary>
     void Awake()
     {
-        if (instance != null && instance != this)
-        {
-            DestroyImmediate(gameObject);
-            return;
-        }
-        instance = this;
-        DontDestroyOnLoad(gameObject);
+        Singleton<SDKManager>.Keep(ref instance, this);
     }
 
     public void LogScreenGoogleAnalytics(string screenName)

@@ -62,22 +62,17 @@ namespace ALLATRO.Sdk.Services.Ads
             Debug.Log("AdHelper: ad closed" + Describe(null, groupId));
         }
 
-        /// <summary>
-        /// Opens the game's store page (the one the server sent, else its Play Store page). An
-        /// installed game would be launched instead, but CheckInstall finds none here.
-        /// </summary>
+        /// <summary>Opens the game's store page (the one the server sent, else its Play Store page).</summary>
         public static void OpenGame(string bundleId, string storeUrl)
         {
             string url = string.IsNullOrEmpty(storeUrl) ? "https://play.google.com/store/apps/details?id=" + bundleId : storeUrl;
             Application.OpenURL(url);
         }
 
-        /// <summary>
-        /// On a device this asks the package manager; no other game is installed on this machine.
-        /// </summary>
+        /// <summary>Asks the device's package manager, as the menu does, whether the game is installed.</summary>
         public static bool CheckInstall(string bundleId)
         {
-            return false;
+            return MenuEventListener.checkPackageAppIsPresent(bundleId);
         }
 
         /// <summary>The reward label of a game button: "+1,000".</summary>

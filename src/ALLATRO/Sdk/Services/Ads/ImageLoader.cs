@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
@@ -6,10 +7,9 @@ using UnityEngine.UI;
 namespace ALLATRO.Sdk.Services.Ads
 {
     /// <summary>
-    /// Gets the promo images of the games, keyed by bundle id. Art is not rebuilt here, so an image
-    /// is a blank sprite of the kind's size, named after its url and kept for the next request of
-    /// that url. Listeners hear of each image through onImageLoaded, or onImageFailedToLoad when the
-    /// game has no url for it.
+    /// Gets the promo images of the games, keyed by bundle id: each url is loaded once with WWW and
+    /// its sprite kept for the next request of that url. Listeners hear of each image through
+    /// onImageLoaded, or onImageFailedToLoad when the game has no url for it or it can't be loaded.
     /// </summary>
     public class ImageLoader : MonoBehaviour
     {
@@ -30,12 +30,29 @@ namespace ALLATRO.Sdk.Services.Ads
                 return;
             }
 
+            StartCoroutine(Load(bundleId, url, type, target));
+        }
+
+        IEnumerator Load(string bundleId, string url, AdEnums.ImageType type, Image target)
+        {
             string key = type + "|" + url;
             Sprite sprite;
             if (!dictSprite.TryGetValue(key, out sprite))
             {
-                sprite = CreateBlankSprite(url, type);
-                dictSprite.Add(key, sprite);
+                WWW www = new WWW(url);
+                yield return www;
+                if (!string.IsNullOrEmpty(www.error))
+                {
+                    Debug.Log("ImageLoader: " + url + ": " + www.error);
+                    if (onImageFailedToLoad != null)
+                    {
+                        onImageFailedToLoad(bundleId);
+                    }
+                    yield break;
+                }
+                Texture2D texture = www.texture;
+                sprite = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0.5f, 0.5f));
+                dictSprite[key] = sprite;
             }
 
             if (target != null)
@@ -46,30 +63,6 @@ namespace ALLATRO.Sdk.Services.Ads
             {
                 onImageLoaded(bundleId, sprite);
             }
-        }
-
-        private Sprite CreateBlankSprite(string url, AdEnums.ImageType type)
-        {
-            int width;
-            int height;
-            switch (type)
-            {
-                case AdEnums.ImageType.POPUP:
-                    width = 720;
-                    height = 1280;
-                    break;
-                case AdEnums.ImageType.MORE_GAME_BACKGROUND:
-                    width = 600;
-                    height = 200;
-                    break;
-                default:
-                    width = 128;
-                    height = 128;
-                    break;
-            }
-            Texture2D texture = new Texture2D(width, height);
-            texture.name = url;
-            return Sprite.Create(texture, new Rect(0, 0, width, height), new Vector2(0.5f, 0.5f));
         }
     }
 }
