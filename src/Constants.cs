@@ -208,8 +208,8 @@ public static class Constants
 	{
 		long saved;
 		long.TryParse(PlayerPrefs.GetString("TimeSaveX2Coin", "0"), out saved);
-		currentTimeX2Coin = Mathf.Max(0f, (float)Profile.TimeX2Coin - (float)(DateTime.Now - new DateTime(saved)).TotalSeconds);
-		isX2Coin = currentTimeX2Coin > 0;
+		currentTimeX2Coin = (float)Profile.TimeX2Coin;
+		CountTimeX2Coin((float)(DateTime.Now - new DateTime(saved)).TotalSeconds);
 	}
 
 	/// <summary>Counts the x2-gold time down while the game runs; it ends at 0.</summary>
