@@ -28,7 +28,7 @@ namespace Host
         public Dictionary<string, Type[]> With = new Dictionary<string, Type[]>();
         /// <summary>A field's object whose children carry a component each.</summary>
         public Dictionary<string, Type[]> Child = new Dictionary<string, Type[]>();
-        /// <summary>Fields and buttons whose object sits in a group ("a" or "a/b", children of the owner named so, as a panel field of it), not right under the owner.</summary>
+        /// <summary>Fields (all items of an array or list) and buttons whose object sits in a group ("a" or "a/b", children of the owner named so, as a panel field of it), not right under the owner.</summary>
         public Dictionary<string, string> Under = new Dictionary<string, string>();
         /// <summary>GameObject fields that hold a prefab (an asset that is instantiated, not an object of the scene).</summary>
         public string[] Prefabs = new string[0];
@@ -38,7 +38,7 @@ namespace Host
         /// ("Method", "Type.Method", with ":ARG" for an int argument).
         /// </summary>
         public Dictionary<string, string> Buttons = new Dictionary<string, string>();
-        /// <summary>GameObject fields that are the object of another root of the scene (a panel with its script).</summary>
+        /// <summary>GameObject fields that are the object of another root of the scene (a panel with its script), or its group of the field's name.</summary>
         public Dictionary<string, Type> Objects = new Dictionary<string, Type>();
         /// <summary>Plain values the scene sets: a field of the root, or FIELD.MEMBER of a made object (FIELD[i].MEMBER in an array).</summary>
         public Dictionary<string, object> Values = new Dictionary<string, object>();
@@ -86,7 +86,7 @@ namespace Host
             ["Menu"] = new[]
             {
                 new Root(typeof(NConfigGame)) { Values = IapIds() }, new Root(typeof(com.miralio.sdkminigame.FacebookManager)),
-                new Root(typeof(ALLATRO.Sdk.Services.Ads.MoreGameManager)) { Lengths = { ["listAdItem"] = 4 } },
+                new Root(typeof(ALLATRO.Sdk.Services.Ads.MoreGameManager)) { Lengths = { ["listAdItem"] = 4 }, Under = { ["listAdItem"] = "panelAd" } },
                 new Root(typeof(ALLATRO.Sdk.Services.Ads.MoreGameItem)) { InField = true, Buttons = Calls("btPlay=OpenGame") },
                 // Before MenuEventListener, whose timers would otherwise stand for its own.
                 new Root(typeof(NSubscriptManager))
@@ -177,7 +177,7 @@ namespace Host
                         ["stepTutorialBox[0].Text.text"] = "Elite boxes are worth a lot.\nThey hold many more spacecraft cards.\nIf you need more firepower, elite boxes are the way to go.",
                     },
                 },
-                new Root(typeof(UIUpgradeControl)) { Inactive = true }, new Root(typeof(IndexPlane)), new Root(typeof(IndexPlaneUpdate)),
+                new Root(typeof(UIUpgradeControl)) { Under = new[] { "animMain", "txtTime", "txtCostSkip", "btnUpgrade", "btnSkip", "btnVideo" }.ToDictionary(f => f, f => "LastUpgradeCanvas") }, new Root(typeof(IndexPlane)), new Root(typeof(IndexPlaneUpdate)),
                 new Root(typeof(UpgradeRankController)), new Root(typeof(SpinWheel)) { Inactive = true, Buttons = Calls("spin=Spin") }, new Root(typeof(DailyMission)),
                 new Root(typeof(PopupManager)), new Root(typeof(UIShowControl)), new Root(typeof(DialogSocial)),
                 new Root(typeof(SlideController)) { With = { [""] = new[] { typeof(ScrollSnapRect) } }, Values = { ["ScrollSnapRect.pageCount"] = 12 } },
@@ -471,7 +471,7 @@ namespace Host
         /// <summary>Where the object of a field sits: under the owner, or in a group of it the row names.</summary>
         static Transform Group(Transform owner, string name, Root spec)
         {
-            if (!spec.Under.TryGetValue(name, out string path)) return owner;
+            if (!spec.Under.TryGetValue(name, out string path) && !spec.Under.TryGetValue(name.Split('[')[0], out path)) return owner;
             foreach (string group in path.Split('/'))
             {
                 Transform found = owner.Cast<Transform>().FirstOrDefault(t => t.name == group);
@@ -543,7 +543,11 @@ namespace Host
                 }
                 else if (type == typeof(GameObject) && spec.Objects.TryGetValue(f.Name, out Type script))
                 {
-                    GameObject panel = ((Component)Object.FindObjectsOfType(script, true).First()).gameObject;
+                    Transform other = ((Component)Object.FindObjectsOfType(script, true).First()).transform;
+                    Root otherSpec = Table.Values.SelectMany(r => r).First(r => r.Type == script);
+                    string grouped = otherSpec.Under.FirstOrDefault(u => u.Value == f.Name).Key;
+                    GameObject panel = grouped == null ? other.gameObject : Group(other, grouped, otherSpec).gameObject;
+                    if (grouped != null) panel.SetActive(false);
                     if (!Panels.Contains(panel)) Panels.Add(panel);
                     f.SetValue(owner, panel);
                 }

@@ -133,6 +133,8 @@ public class InAppPurchaseController : MonoBehaviour, IStoreListener
             ProfileManager.settingProfile.vipGalaxy.Set(1);
             PlayerPrefs.SetString("TimeVip", System.DateTime.Now.AddDays(30).Ticks.ToString());
             PlayerPrefsX.SetBool("isSubscription", true);
+            if (NSubscriptManager.Instance != null)
+                NSubscriptManager.Instance.SetButton();
             if (UIItemControl.instance != null)
                 UIItemControl.instance.CheckBuyVip();
         }

@@ -127,12 +127,16 @@ public class SocialController : MonoBehaviour
     {
         Fb.leaderboard_done = list =>
         {
-            // The player's slot on the board: a rise from the slot kept last time is animated, else the slot is kept.
+            // The player's slot on the board (-1 when not among the rows): a rise from a slot shown last time is
+            // animated from the list as it stood, the player's row still at its old slot; else the slot is kept.
             int rank = Fb.GetCurrentRank(SDKManager.instance.newScore) - 1;
-            if (rank < ParaSocial.rankCurrPlayer)
+            if (rank >= 0 && rank < ParaSocial.rankCurrPlayer && ParaSocial.rankCurrPlayer < Mathf.Min(list.Count, ParaSocial.MAXI_ITEM))
             {
                 ParaSocial.rankTmp = rank;
                 ParaSocial.checkLeaderBoardSpecial = true;
+                UserLeaderBoard player = list[rank];
+                list.RemoveAt(rank);
+                list.Insert(ParaSocial.rankCurrPlayer, player);
             }
             else
                 ParaSocial.rankCurrPlayer = rank;

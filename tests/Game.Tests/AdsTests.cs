@@ -32,9 +32,9 @@ namespace Game.Tests
 
             Player.Do("key Escape", TextWriter.Null);
             Watch("upgrade");
-            Watch("UIUpgradeControl/btnUpgrade");
-            Watch("UIUpgradeControl/btnUpgrade");
-            Watch("UIUpgradeControl/btnVideo");
+            Watch("LastUpgradeCanvas/btnUpgrade");
+            Watch("LastUpgradeCanvas/btnUpgrade");
+            Watch("LastUpgradeCanvas/btnVideo");
             Assert.Equal(3, Constants.GetLevelPlane(0));
         }
 

@@ -42,6 +42,7 @@ namespace Game.Tests
             Click("unlockgems_f");
             Assert.Equal(1, Constants.GetLockPlane(1));
             Assert.Equal(10, Constants.GetCrystal());
+            Assert.Contains("txtCrystal: 10", Player.Screen());
 
             Click("nextButton");
             Click("unlockgems_f");
@@ -82,16 +83,16 @@ namespace Game.Tests
         [Fact]
         public void AnUpgradeRaisesThePlanesLevelAndKeepsOtherPlanesWaiting()
         {
-            Save("{ \"lockPlane2\": 1, \"TotalCrystal\": 10 }");
+            // An upgrade whose time ran out while the game was closed is applied at start, its canvas closed.
+            long passed = DateTime.Now.AddMinutes(-5).Ticks;
+            Save("{ \"lockPlane2\": 1, \"TotalCrystal\": 10, \"NamePlaneUpgrade\": \"Sky Hawk Lv.1\", \"TimeUpgrade\": \"" + passed + "\" }");
             Player.Start();
+            Assert.Contains("NamePlane: Sky Hawk Lv.2", Player.Screen());
+            Assert.DoesNotContain(" LastUpgradeCanvas ", Open());
 
             Click("upgrade");
-            Assert.Contains(" UIUpgradeControl ", Open());
-            Click("UIUpgradeControl/btnUpgrade");
-            Player.Run(0.1f);
-            Assert.Equal(2, Constants.GetLevelPlane(0));
-
-            Click("UIUpgradeControl/btnUpgrade");
+            Assert.Contains(" LastUpgradeCanvas ", Open());
+            Click("LastUpgradeCanvas/btnUpgrade");
             Player.Do("key Escape", TextWriter.Null);
             Click("nextButton");
             Click("upgrade");

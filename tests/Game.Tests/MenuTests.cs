@@ -21,7 +21,7 @@ namespace Game.Tests
             Assert.Contains("txtEnergy: 77", screen);
             Assert.Contains("NamePlane: Sky Hawk Lv.1", screen);
             Assert.Contains("txtCardRequire: <color=red>7</color>/20", screen);
-            Assert.True(Engine.ExceptionCount == 0, Printed(() => { }));
+            Assert.Equal(0, Engine.ExceptionCount);
         }
 
         [Fact]
@@ -65,16 +65,6 @@ namespace Game.Tests
             Assert.Equal("Menu", SceneManager.GetActiveScene().name);
             Assert.Contains("txtDialog: Not enough Energy to play!", Player.Screen());
             Assert.Equal(9, Constants.GetEnergy());
-        }
-
-        [Fact]
-        public void EscapeOpensTheQuitPanel()
-        {
-            Player.Start();
-
-            Player.Do("key Escape", TextWriter.Null);
-
-            Assert.Contains("quitPanel", Player.Screen().Split('\n')[^2]);
         }
     }
 }

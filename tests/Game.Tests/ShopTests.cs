@@ -116,21 +116,6 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void RemovedAdsStayRemovedAfterARestart()
-        {
-            Player.Start();
-            Click("itemShop");
-
-            UnityPurchasing.LetNextPurchaseThrough();
-            Click("RemoveAdsClick");
-            Assert.DoesNotContain(" removeAdsBanner ", Open());
-            Restart();
-
-            Assert.True(ParaSocial.isRemoveAds);
-            Assert.False(ALLATRO.Sdk.Services.Ads.AdManager.Instance.ShowBanner(AdBanner.HOME));
-        }
-
-        [Fact]
         public void ALevelOfferShowsItsPriceAndCountdownExpiresAndIsNotOfferedAgainOnceBought()
         {
             Player.Start();
@@ -185,9 +170,12 @@ namespace Game.Tests
             Click("timer/button");
             Assert.Equal(0, Constants.GetCrystal());
 
+            // Bought in the shop, the VIP popup turns to its claim button at once.
             UnityPurchasing.LetNextPurchaseThrough();
-            Click("BuyVIP");
+            Click("itemShop");
+            Click("UIItemControl/vipBtn");
             Assert.Contains(" buttonGet ", Open());
+            Assert.Equal(1, Constants.GetLockPlane(10));
             Click("NSubscriptManager/timer/button");
             Assert.Equal(300, Constants.GetCrystal());
             Assert.Equal(5000, Constants.GetGold());

@@ -1,8 +1,12 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using Facebook.Unity;
 using Host;
 using Newtonsoft.Json;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 namespace Game.Tests
@@ -46,20 +50,38 @@ namespace Game.Tests
             Assert.Contains("levelPlayer: Level 1", Player.Screen());
         }
 
+        /// <summary>A score posted to the Facebook stand-in by the user "id:name".</summary>
+        static void Posted(string user, long score)
+        {
+            Environment.SetEnvironmentVariable("FB_USER", user);
+            FB.LogInWithPublishPermissions(new[] { "publish_actions" }, null);
+            FB.API("/me/scores", HttpMethod.POST, null, new Dictionary<string, string> { { "score", score.ToString() } });
+        }
+
         [Fact]
         public void TheFriendsLeaderboardPostsTheBestScoreAndListsItByRank()
         {
-            Save("{ \"highScore\": 1230502 }");
+            Posted("2:Red Baron", 9000502);
+            Posted("3:Blue Max", 8000502);
+            Posted("4:Snoopy", 7000502);
+            Posted("1000123456:Ace Pilot", 6000502);
+            // Signed in at an earlier launch and last shown fourth, the player now beats everyone: the row rises to the gold medal.
+            Save("{ \"useridaccesstoken\": \"1000123456\", \"highScore\": 9500502, \"rankCurrPlayer\": 3 }");
             Player.Start();
 
             Click("RankingButton");
-            Player.Run(2f);
+            Player.Run(4f);
 
             Assert.Contains(" panelLeaderBoard ", Open());
             string screen = Player.Screen();
             Assert.Contains("txtName: Ace Pilot", screen);
-            Assert.Contains("txtScore: 123", screen);
+            Assert.Contains("txtScore: 950", screen);
             Assert.Contains("txtLevel: 05", screen);
+            ItemLeaderboardFb[] rows = UnityEngine.Object.FindObjectsOfType<ItemLeaderboardFb>();
+            Image Medal(string name) => rows.First(r => r.txtName.text == name).imgRank;
+            Assert.Same(DataSocial.instance.imgRank[0], Medal("Ace Pilot").sprite);
+            Assert.Same(DataSocial.instance.imgRank[1], Medal("Red Baron").sprite);
+            Assert.False(Medal("Snoopy").gameObject.activeSelf);
         }
 
         [Fact]

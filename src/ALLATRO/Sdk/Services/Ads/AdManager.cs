@@ -627,8 +627,7 @@ namespace ALLATRO.Sdk.Services.Ads
                     if (Constants.TypeTabTop == RewardedAdsType.SPIN)
                     {
                         Debug.Log("admanager: cbGetReward51");
-                        // -1 stands for the first free turn: with the video's, that makes two.
-                        Constants.countSpin = (Constants.countSpin == -1 ? 1 : Constants.countSpin) + 1;
+                        Constants.countSpin += 1;
                         Constants.SetCountSpin(Constants.countSpin);
                         SpinWheel.instance.UpdateText();
                     }
