@@ -490,7 +490,13 @@ namespace Host
         {
             Type type = made.GetType();
             if (type.Assembly != game && !type.IsSubclassOf(typeof(MonoBehaviour))) return;
-            FillAndWire(made, Table.Values.SelectMany(r => r).FirstOrDefault(r => r.Type == type) ?? new Root(type));
+            FillAndWire(made, RowOf(type));
+        }
+
+        /// <summary>The row of a type in any scene, or an empty one.</summary>
+        static Root RowOf(Type type)
+        {
+            return Table.Values.SelectMany(r => r).FirstOrDefault(r => r.Type == type) ?? new Root(type);
         }
 
         static void FillAndWire(Component component, Root spec)
@@ -544,7 +550,7 @@ namespace Host
                 else if (type == typeof(GameObject) && spec.Objects.TryGetValue(f.Name, out Type script))
                 {
                     Transform other = ((Component)Object.FindObjectsOfType(script, true).First()).transform;
-                    Root otherSpec = Table.Values.SelectMany(r => r).First(r => r.Type == script);
+                    Root otherSpec = RowOf(script);
                     string grouped = otherSpec.Under.FirstOrDefault(u => u.Value == f.Name).Key;
                     GameObject panel = grouped == null ? other.gameObject : Group(other, grouped, otherSpec).gameObject;
                     if (grouped != null) panel.SetActive(false);

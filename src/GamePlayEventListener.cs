@@ -127,20 +127,23 @@ public class GamePlayEventListener : MonoBehaviour
         if (won)
         {
             int stars = SaveQuests();
-            if (Constants.isEnless.Value == 0 && stars > (int)ProfileManager.settingProfile.starLevelEncryption[index])
-            {
-                Constants.SetLevelStar(index, stars);
-            }
             int highScore = (int)ProfileManager.settingProfile.highScoreEncryption[index];
-            if (Constants.isEnless.Value == 0 && Constants.lastscore > highScore)
+            if (Constants.isEnless.Value == 0)
             {
-                Constants.SetHighScore(index, Constants.lastscore);
-                Constants.SetTotalHighScore(Constants.GetTotalHighScore() + Constants.lastscore - highScore);
-                highScore = Constants.lastscore;
-            }
-            if (Constants.isEnless.Value == 0 && Constants.currentLevel > Constants.GetLevelCompleted())
-            {
-                Constants.SetLevelCompleted(Constants.currentLevel);
+                if (stars > (int)ProfileManager.settingProfile.starLevelEncryption[index])
+                {
+                    Constants.SetLevelStar(index, stars);
+                }
+                if (Constants.lastscore > highScore)
+                {
+                    Constants.SetHighScore(index, Constants.lastscore);
+                    Constants.SetTotalHighScore(Constants.GetTotalHighScore() + Constants.lastscore - highScore);
+                    highScore = Constants.lastscore;
+                }
+                if (Constants.currentLevel > Constants.GetLevelCompleted())
+                {
+                    Constants.SetLevelCompleted(Constants.currentLevel);
+                }
             }
             for (int i = 0; i < starWin.Length; i++)
             {
