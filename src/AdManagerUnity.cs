@@ -11,6 +11,8 @@ public class AdManagerUnity : MonoBehaviour
     private bool isRemoveAds;
     System.Action callBack;
     string idAds = string.Empty;
+    int adWaits;
+    float timeScaleBeforeAd;
     private static GameObject parentObject;
 
     private static AdManagerUnity _Singleton;
@@ -70,7 +72,7 @@ public class AdManagerUnity : MonoBehaviour
         }
         UnityEngine.Advertisements.ShowOptions options = new UnityEngine.Advertisements.ShowOptions();
         options.resultCallback = AdCallbackReward;
-        if (UnityEngine.Advertisements.Advertisement.IsReady())
+        if (UnityEngine.Advertisements.Advertisement.IsReady("rewardedVideo"))
         {
             // The callback is stored only when an ad actually shows, so a reward cannot fire for
             // an ad that was never shown.
@@ -160,7 +162,10 @@ public class AdManagerUnity : MonoBehaviour
 
     IEnumerator WaitForAd()
     {
-        float currentTimeScale = Time.timeScale;
+        // Only the first of waits that overlap saves the time scale and only the last restores it,
+        // so a second show does not save the 0 set by the first.
+        if (adWaits++ == 0)
+            timeScaleBeforeAd = Time.timeScale;
         // Time.timeScale is set to 0 to freeze gameplay. One frame is waited so isShowing can
         // become true before it is checked.
         Time.timeScale = 0f;
@@ -170,6 +175,7 @@ public class AdManagerUnity : MonoBehaviour
         while (UnityEngine.Advertisements.Advertisement.isShowing)
             yield return null;
 
-        Time.timeScale = currentTimeScale;
+        if (--adWaits == 0)
+            Time.timeScale = timeScaleBeforeAd;
     }
 }

@@ -169,7 +169,8 @@ public class RecommendControl : MonoBehaviour
 
     /// <summary>
     /// The watch count is raised only when the ad call reports that it was shown. The count is
-    /// re-read from storage, incremented, then saved, which feeds the limit of 5 in CheckShowVideo.
+    /// re-read from storage, incremented, then saved, and the button is checked again against the
+    /// limit of 5 in CheckShowVideo.
     /// </summary>
     void OpenVideo()
     {
@@ -203,6 +204,7 @@ public class RecommendControl : MonoBehaviour
             Constants.numberWatchCrystal++;
             Constants.SetWatchCrystal(Constants.numberWatchCrystal);
         }
+        CheckShowVideo();
     }
 
     /// <summary>

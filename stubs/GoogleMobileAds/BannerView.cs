@@ -58,6 +58,12 @@ namespace GoogleMobileAds.Api
             }
             return heightDp * density;
         }
+
+        /// <summary>The banner's width on this screen: a smart banner spans it.</summary>
+        public float GetWidthInPixels()
+        {
+            return adSize == AdSize.SmartBanner ? Screen.width : adSize.width * Screen.width / 360f;
+        }
     }
 
     public class NativeExpressAdView

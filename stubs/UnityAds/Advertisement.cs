@@ -22,6 +22,8 @@ namespace UnityEngine.Advertisements
 
         public static bool IsReady() { return true; }
 
+        public static bool IsReady(string placementId) { return true; }
+
         public static void Show(string placementId, ShowOptions showOptions)
         {
             Debug.Log("Unity Ads: showing ad '" + placementId + "'");

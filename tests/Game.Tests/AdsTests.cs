@@ -54,6 +54,16 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TwoUnityVideosAtOnceLeaveTheGameRunning()
+        {
+            Player.Start();
+            AdManagerUnity.Instance.ShowAdReward();
+            AdManagerUnity.Instance.ShowAdReward();
+            Player.Run(0.1f);
+            Assert.Equal(1f, Time.timeScale);
+        }
+
+        [Fact]
         public void TheDailyCapsStopTheVideos()
         {
             Save("{ \"WatchEnergy\": 5 }");
@@ -103,6 +113,7 @@ namespace Game.Tests
             Save("{ \"LevelComplete\": 2 }");
             Player.Start();
             Assert.True(AdManager.Instance.GetBannerHeight() > 0);
+            Assert.Equal(Screen.width, AdManager.Instance.GetBannerWidth());
             Watch("itemShop");
             Assert.Equal(0, AdManager.Instance.GetBannerHeight());
         }
@@ -113,9 +124,12 @@ namespace Game.Tests
             using (var server = new GameServer.Server(0))
             {
                 Environment.SetEnvironmentVariable("HOSTS", "sdk-server.example=127.0.0.1:" + server.Port);
+                // The SDK is not set up when the menu asks for the list first, so that request is not made.
+                ALLATRO.Sdk.Services.Manager.SdkManager.Instance.BaseUrl = null;
                 try
                 {
                     Player.Start();
+                    ALLATRO.Sdk.Services.Manager.SdkManager.Instance.BaseUrl = ALLATRO.Sdk.Services.Manager.SdkManager.DEFAULT_BASE_URL;
                     for (int wait = 0; wait < 100 && ALLATRO.Sdk.Services.Manager.SdkManager.Instance.MoreGamesManager.ShowMoreGames() == false; wait++)
                     {
                         System.Threading.Thread.Sleep(20);
@@ -138,7 +152,11 @@ namespace Game.Tests
                     Watch("btnMoreGame");
                     Assert.Contains(" panelAd ", Open());
                 }
-                finally { Environment.SetEnvironmentVariable("HOSTS", null); }
+                finally
+                {
+                    Environment.SetEnvironmentVariable("HOSTS", null);
+                    ALLATRO.Sdk.Services.Manager.SdkManager.Instance.BaseUrl = ALLATRO.Sdk.Services.Manager.SdkManager.DEFAULT_BASE_URL;
+                }
             }
         }
     }

@@ -139,7 +139,7 @@ namespace ALLATRO.Sdk.Services.Ads
         public bool isLoadedReward()
         {
             int[] listrw = { 5, 6, 8, 10 };
-            for (int i = 0; i < 3; i++)
+            for (int i = 0; i < listrw.Length; i++)
             {
                 if (IsInterstitialLoaded(listrw[i])) return true;
             }
@@ -572,7 +572,7 @@ namespace ALLATRO.Sdk.Services.Ads
         }
         public int GetBannerWidth()
         {
-            return admob.GetBannerAdsHeight();
+            return admob.GetBannerAdsWidth();
         }
 
         public void cbLoaded()

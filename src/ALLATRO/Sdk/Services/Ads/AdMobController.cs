@@ -284,5 +284,15 @@ namespace ALLATRO.Sdk.Services.Ads
             }
             return (int)bannerView.GetHeightInPixels();
         }
+
+        /// <summary>The banner's width in pixels while it shows, else 0.</summary>
+        public int GetBannerAdsWidth()
+        {
+            if (bannerView == null || !isBannerShowing)
+            {
+                return 0;
+            }
+            return (int)bannerView.GetWidthInPixels();
+        }
     }
 }

@@ -425,6 +425,7 @@ namespace ALLATRO.Sdk.Services.Ads
         {
             if (moreGameResponse == null || moreGameResponse.ListAdData == null || moreGameResponse.ListAdData.Count == 0)
             {
+                onFailedToLoad?.Invoke(204, "No more games");
                 return;
             }
 
