@@ -6,7 +6,7 @@ public class Dan1Controller : MonoBehaviour
 
 	private void Start() {
 		offset = PlayerPrefs.GetInt("level", 1) - 1;
-		Vector3 newScale = new Vector3(1.4f, 1.5f, 1);  
+		Vector3 newScale = new Vector3(1.4f + offset*.2f, 1.5f + .2f*offset, 1);  
 		LeanTween.scale(gameObject, newScale, 0.12f);
 	}
 

@@ -328,12 +328,13 @@ public class PauseControll : MonoBehaviour
     }
 
     /// <summary>
-    /// The toggle is based on the live AudioListener.pause state, not on the stored preference.
+    /// The toggle is based on the stored preference, not on the live AudioListener.pause state,
+    /// which the quit panel also pauses.
     /// </summary>
     public void soundClick()
     {
 
-        if (AudioListener.pause)
+        if (PlayerPrefs.GetInt("sound", 1) == 0)
         {
             AudioListener.pause = false;
             imgSound.sprite = soundOn;

@@ -23,8 +23,9 @@ public class StoneController : CacheBehaviour {
     bool onStayDmg;
     int typeStone;
 
-    void Start() {
-        // Waits are cached once so that repeated hits do not allocate new ones.
+    void Awake() {
+        // Waits are cached once so that repeated hits do not allocate new ones. The colours are
+        // set before OnEnable, which restores colorCurrent.
         waitReturnColor = new WaitForSeconds(0.15f);
         waitStayDmg = new WaitForSeconds(0.3f);
         colorTakeDmg = new Color(255, 0, 0, 0.8f);
@@ -37,6 +38,10 @@ public class StoneController : CacheBehaviour {
             WaveManager.instance.countEnemy++;
         }
         hpBar.SetActive(false);
+        // Disabling stopped the coroutines that clear the gate and the hit tint, so a reused rock
+        // clears both here.
+        onStayDmg = false;
+        spriteRenderer.color = colorCurrent;
         // Integer Random.Range excludes the upper bound, so 3 to 7 coins drop.
         randCoin = Random.Range(3, 8);
 

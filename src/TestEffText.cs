@@ -49,7 +49,9 @@ public class TestEffText : MonoBehaviour
 
     void OnEnable()
     {
-        // Scale and colour are reset first, so a reused effect starts fresh.
+        // The last use's tweens are cancelled and scale and colour reset first, so a reused effect
+        // starts fresh.
+        LeanTween.cancel(base.gameObject);
         base.transform.localScale = Vector3.one / 10;
         this.spriteRender.color = this.originalColor;
         LeanTween.scale(base.gameObject, Vector3.one, 0.5f);

@@ -54,7 +54,7 @@ public class TrapController : MonoBehaviour
     }
     /// <summary>
     /// Types 1 to 7 read enemy entries 24 to 30 (entry = type + 23, so type 3 reads entry 26). Any
-    /// other type keeps the current stats. Every node gets the same stats.
+    /// other type keeps the current stats. Every node gets the same stats and is alive again.
     /// </summary>
     public void SetInfoElement()
     {
@@ -104,6 +104,13 @@ public class TrapController : MonoBehaviour
             listTrap[i].health = hp;
             listTrap[i].score = score;
             listTrap[i].attack = attack;
+            // A node that died on the trap's last use comes back, with every laser.
+            listTrap[i].isDie = false;
+            listTrap[i].gameObject.SetActive(true);
+        }
+        for (int i = 0; i < listLaser.Count; i++)
+        {
+            listLaser[i].SetActive(true);
         }
         // Activation comes last because each node's OnEnable copies health into currentHP.
         gameObject.SetActive(true);

@@ -37,8 +37,11 @@ public class TrapElement : MonoBehaviour
     private void OnEnable()
     {
         // Refills from health on every activation, so health must be set before the node is
-        // enabled.
+        // enabled. Disabling stopped the coroutines that clear the gate and the hit tint, so a
+        // reused node clears both here.
         currentHP = health;
+        onStayDmg = false;
+        spriteObj.color = colorCurrent;
         SetHPBar();
     }
 

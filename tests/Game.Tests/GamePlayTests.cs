@@ -26,6 +26,14 @@ namespace Game.Tests
             for (int i = 0; i < times; i++) Player.Do("trigger " + name + " " + tag, TextWriter.Null);
         }
 
+        /// <summary>One frame of a lasting overlap with a collider tagged TAG, as physics sends it.</summary>
+        static void Stay(Component target, string tag)
+        {
+            var other = new GameObject("collider") { tag = tag };
+            target.gameObject.SendMessage("OnTriggerStay2D", other.AddComponent<Collider2D>());
+            Object.Destroy(other);
+        }
+
         [Fact]
         public void FightThenAnOpenLevelLoadsGamePlayForItsEnergyAndALockedOneOrNoEnergyDoesNot()
         {
@@ -274,6 +282,15 @@ namespace Game.Tests
             Player.Run(0.1f);
             Assert.True(node.isDie);
             Assert.False(WaveManager.instance.trap.listLaser[0].activeSelf);
+            // Gone while node 1's stay-damage wait runs, then set again: the dead node and its laser
+            // come back, and a lasting overlap hurts node 1 again.
+            TrapController trap = WaveManager.instance.trap;
+            Stay(trap.listTrap[1], ListTag.TAG_DAN3);
+            trap.gameObject.SetActive(false);
+            trap.SetInfoElement();
+            Assert.True(node.gameObject.activeSelf && !node.isDie && trap.listLaser[0].activeSelf);
+            Stay(trap.listTrap[1], ListTag.TAG_DAN3);
+            Assert.Equal(node.health - 120, trap.listTrap[1].currentHP);
 
             for (int i = 0; i < 120 && (GameObject.Find("stone") == null || GameObject.Find("stone").transform.localScale.x < 0.6f); i++) Player.Run(1f);
             Assert.True(GameObject.Find("stone").transform.localScale.x >= 0.6f);
