@@ -107,7 +107,7 @@ public class SaveMePanelControl : MonoBehaviour
     public void WatchAds()
     {
         Constants.TypeTabTop = RewardedAdsType.SAVEME;
-        if (Advertisement.IsReady())
+        if (Advertisement.IsReady("rewardedVideo"))
         {
             NAdManager.Instance.ShowAdRewardUnity(() =>
             {
