@@ -96,7 +96,7 @@ namespace Host
                 new Root(typeof(NPopup)) { InField = true, Under = { ["closeVip"] = "mainPanel" }, Buttons = Calls("closeVip=Hide") },
                 new Root(typeof(MenuEventListener))
                 {
-                    Lengths = { ["timer"] = 31, ["mainObject"] = 12, ["mainSpaceShip"] = 12, ["spSpaceShip1"] = 12, ["spSpaceShip2"] = 12, ["listRank"] = 5, ["listSpriteCard"] = 12 },
+                    Lengths = { ["timer"] = 30, ["mainObject"] = 12, ["mainSpaceShip"] = 12, ["spSpaceShip1"] = 12, ["spSpaceShip2"] = 12, ["listRank"] = 5, ["listSpriteCard"] = 12 },
                     With =
                     {
                         [""] = new[] { typeof(AudioSource) }, ["listGold"] = new[] { typeof(Animator) }, ["listCrystal"] = new[] { typeof(Animator) },
@@ -120,7 +120,7 @@ namespace Host
                     Buttons = Calls("YesBuy", "NoBuy", "YesGoShop", "NoGoShop", "BuyEnergy", "ClickUpRank", "rateApp", "ClickBox", "CloseNotiLock", "planeDetail=PlaneDetailControl.clickDetail", "btnMoreGame=ClickMoreGame",
                         "RankingButton=SocialController.ShowLeaderBoard", "ShareButton=SocialController.ShowChoseShare", "CaptureScreen=SocialController.ShowShareImage",
                         "InviteFriends=SocialController.InviteFriends", "FacebookLogin=SocialController.Login", "LikePage=SocialController.LikePage", "opendFanpage", "ShowSaveGame", "ResolveConflictDataLocal", "ResolveConflictDataRemote", "watchSpin=SpinWheel.WatchVideo"),
-                    Values = Enumerable.Range(0, 31).ToDictionary(i => "timer[" + i + "].keyTimmer", i => (object)("TimerGift" + i)),
+                    Values = Enumerable.Range(0, 30).ToDictionary(i => "timer[" + i + "].keyTimmer", i => (object)("TimerGift" + i)),
                 },
                 new Root(typeof(UIListItem))
                 {

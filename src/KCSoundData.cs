@@ -42,7 +42,7 @@ public class KCSoundData : MonoBehaviour
 
     public AudioSource PlaySound(string soundName, Vector2 position, bool randomPitch = false, float volume = 1f)
     {
-        var audioClip = new AudioClip();
+        AudioClip audioClip = null;
         foreach (var item in GameClips)
         {
             if (item.name == soundName)

@@ -154,6 +154,10 @@ public class KCTrack
             Volume = volumeTarget;
             KJTime.Remove(RunVolumeChange);
             KJTime.Remove(EndVolumeChange);
+            if (onChangeComplete != null)
+            {
+                onChangeComplete();
+            }
         }
         else
         {

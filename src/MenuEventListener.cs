@@ -293,7 +293,7 @@ public class MenuEventListener : MonoBehaviour
                 }
 				
 
-                int index = listPlaneDrop [UnityEngine.Random.Range (0, listPlaneDrop.Count-1)];
+                int index = listPlaneDrop [UnityEngine.Random.Range (0, listPlaneDrop.Count)];
                 int amountCard = Constants.GetCardCollectPlane (index) + 10;
                 Constants.SetCardCollectPlane (index, amountCard);
  				DialogSocial.instance.ShowDialog ("[7h-10h] Receiced 10 " + LoadJsonUpgrade.instance.namePlane [index] + " cards successful!");
@@ -318,7 +318,7 @@ public class MenuEventListener : MonoBehaviour
                     }
                 }
 				
-                int index = listPlaneDrop [UnityEngine.Random.Range (0, listPlaneDrop.Count-1)];
+                int index = listPlaneDrop [UnityEngine.Random.Range (0, listPlaneDrop.Count)];
                 int amountCard = Constants.GetCardCollectPlane (index) + 15;
                 Constants.SetCardCollectPlane (index, amountCard);
  				DialogSocial.instance.ShowDialog ("[17h-20h] Receiced 15 " + LoadJsonUpgrade.instance.namePlane [index] + " cards successful!");
@@ -514,7 +514,7 @@ public class MenuEventListener : MonoBehaviour
  		{
  			var time =DateTime.Today.AddDays (i)-DateTime.Now ;
  			NNofi.ScheduleCustom ("Hi Commander!", "Get Your Daily FREE Items Now!", (int)time.TotalMinutes);
- 			timer[i].StartTimer((int)time.TotalMinutes);
+ 			timer[i - 1].StartTimer((int)time.TotalMinutes);
 
  		}
  	}

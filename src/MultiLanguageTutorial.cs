@@ -151,13 +151,13 @@ public class MultiLanguageTutorial : MonoBehaviour
                 case 1:
                     text = "エリートボックスはさらに価値があります。\n彼らははるかに多くの宇宙船カードを含んでいます。\nあなたが余分な火力を必要としているなら、エリートボックスが道のりです"; break;
                 case 2:
-                    text = "こんにちは軍隊！\\ Nあなたの指を宇宙船を制御するために移動してください"; break;
+                    text = "こんにちは軍隊！\nあなたの指を宇宙船を制御するために移動してください"; break;
                 case 3:
                     text = "危険！ 正面には、クアンが将軍たちを破壊するのを助けるために乗組員を使用する多くの流星がある！"; break;
                 case 4:
                     text = "一般的なクアンは助けの乗組員を使用することができます！ 乗組員を見るにはここをクリックしてください。"; break;
                 case 5:
-                    text = "非常に良い！\\ Nあなたは宇宙船からロケットを使用して！\\ Nここに使用する。"; break;
+                    text = "非常に良い！\nあなたは宇宙船からロケットを使用して！\nここに使用する。"; break;
                 case 6:
                     text = "危険！ 小さなボスが様々な武器で攻撃しています。 すべての武器を使って戦う！"; break;
                 case 7:
@@ -217,7 +217,7 @@ public class MultiLanguageTutorial : MonoBehaviour
                 case 4:
                     text = "Jenderal Quan bisa menggunakan kru bantuan! Klik disini untuk melihat kru."; break;
                 case 5:
-                    text = "Sangat bagus!\nDo Anda menggunakan roket dari pesawat ruang angkasa! \\ NClick di sini untuk digunakan."; break;
+                    text = "Sangat bagus!\nDo Anda menggunakan roket dari pesawat ruang angkasa!\nClick di sini untuk digunakan."; break;
                 case 6:
                     text = "BERBAHAYA! Seorang bos kecil menyerang dengan berbagai senjata. Gunakan semua senjata untuk melawan!"; break;
                 case 7:
@@ -267,13 +267,13 @@ public class MultiLanguageTutorial : MonoBehaviour
                 case 1:
                     text = "Les boîtes Elite sont encore plus utiles.\nIls contiennent beaucoup plus de cartes spatiales.\nSi vous avez besoin d'une puissance de feu supplémentaire, les boîtes d'élite sont la voie à suivre"; break;
                 case 2:
-                    text = "Bonjour Armée! \\ NPlease déplacez votre doigt pour contrôler le vaisseau spatial"; break;
+                    text = "Bonjour Armée!\nPlease déplacez votre doigt pour contrôler le vaisseau spatial"; break;
                 case 3:
                     text = "DANGER! Il y a beaucoup de météores à l'avant qui utilisent l'équipe pour aider le Général Quan à les détruire !!!"; break;
                 case 4:
                     text = "Général Quan peut utiliser l'équipe d'aide! Cliquez ici pour voir l'équipage."; break;
                 case 5:
-                    text = "Très bien! \\ NVous utilisez un missile du dirigeable \\ nCliquez ici pour l'utiliser."; break;
+                    text = "Très bien!\nVous utilisez un missile du dirigeable\nCliquez ici pour l'utiliser."; break;
                 case 6:
                     text = "DANGER! Un petit boss attaque avec une variété d'armes. Utilisez toutes les armes pour se battre!"; break;
                 case 7:

@@ -41,7 +41,7 @@ public class NFile : MonoBehaviour
     }
 
     /// <summary>
-    /// The first loop swaps only positions above countEasy. The second shuffles the first countEasy
+    /// The first loop swaps only positions from countEasy up. The second shuffles the first countEasy
     /// items among themselves, so easy words stay at the front. countEasy must not exceed
     /// list.Count.
     /// </summary>
@@ -52,7 +52,7 @@ public class NFile : MonoBehaviour
         {
             n--;
             int k = rng.Next(n + 1);
-            if (k > countEasy)
+            if (k >= countEasy)
             {
                 T value = list[k];
                 list[k] = list[n];

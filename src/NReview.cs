@@ -57,12 +57,11 @@ public class NReview : MonoBehaviour
         if (!PlayerPrefsX.GetBool("isReview", false))
         {
             // Shows the prompt in test mode, after counterShow calls, or once the stored time has
-            // passed. A stored time of 0 is always past, so after one showing every later call
-            // shows the prompt again.
+            // passed. A showing sets the time timerShow minutes ahead again, as Awake does.
             if (isTest || PlayerPrefs.GetInt("counterShow", 0) >= counterShow || PlayerPrefsX.GetLong("timerShow", 0L) < DateTime.UtcNow.Ticks)
             {
                 PlayerPrefs.SetInt("counterShow", 0);
-                PlayerPrefsX.SetLong("timerShow", 0);
+                PlayerPrefsX.SetLong("timerShow", DateTime.UtcNow.AddMinutes(timerShow).Ticks);
                 mainPanel.SetActive(true);
             }
             // The counter is incremented on every call, including the one that just reset it to 0.

@@ -90,11 +90,11 @@ public class NTimer : MonoBehaviour
         // Pausing freezes only the shown countdown. The stored end time does not move, so a
         // restart counts the paused time.
         if (isTimeStop) return;
-        // Once this reaches zero it stays true, so TimeOut and its callback run every frame until
-        // a new timer starts.
+        // Once this reaches zero it stays true. TimeOut hides the timer text and each start shows
+        // it, so TimeOut and its callback run once per countdown.
         if (f_timeLeft <= 0) //นับถอยหลังถ้าถึง 0 คือหมดเวลา
         {
-            TimeOut();
+            if (timerText.gameObject.activeSelf) TimeOut();
         }
         else
         {
@@ -108,7 +108,8 @@ public class NTimer : MonoBehaviour
 
     /// <summary>
     /// Update does not run while paused, so the time spent away is subtracted on resume. Away 90 s
-    /// with 300 s left gives 210 s.
+    /// with 300 s left gives 210 s. timeNow moves on to now, so the focus message of the same return
+    /// does not subtract it again.
     /// </summary>
     void OnApplicationPause(bool isGamePause)
     {
@@ -119,12 +120,13 @@ public class NTimer : MonoBehaviour
         else
         {
             f_timeLeft -= (DateTime.Now - timeNow).TotalSeconds;
+            timeNow = DateTime.Now;
         }
     }
 
     /// <summary>
     /// The argument is true when focus is gained, so gaining focus subtracts the time since focus
-    /// was lost.
+    /// was lost, less what the pause message of the same return already subtracted.
     /// </summary>
     void OnApplicationFocus(bool isGamePause)
     {
@@ -135,6 +137,7 @@ public class NTimer : MonoBehaviour
         else
         {
             f_timeLeft -= (DateTime.Now - timeNow).TotalSeconds;
+            timeNow = DateTime.Now;
         }
     }
 

@@ -33,6 +33,7 @@ public class NWWWData : MonoBehaviour
         // Suspends the coroutine until the response or an error arrives.
         yield return www;
         Debug.Log(www.text);
+        www.Dispose();
     }
     // Update is called once per frame
     void Update()

@@ -136,6 +136,7 @@ public class PopupOfferController : MonoBehaviour
     /// </summary>
     public void CheckShowOffer(int level)
     {    
+        int countOld = listIndex.Count;
         if (level == 4 && Constants.GetOneTimePurchase() == 0)
         {
             if (GetOfferActived(0) == 0)
@@ -294,8 +295,8 @@ public class PopupOfferController : MonoBehaviour
         {
             listIndex.Add(11);
         }
-        // Also starts the timer and saves the start time for the offer just added.
-        ShowContent();
+        // Also starts the timer and saves the start time for the offer just added, if one was.
+        if (listIndex.Count > countOld) ShowContent();
     }
 
     void ShowContent()
@@ -534,13 +535,14 @@ public class PopupOfferController : MonoBehaviour
 
     void ShowTimeLevelOffer()
     {
-        // When time runs out, the selected offer is expired. With a panel open, the panel closes;
-        // otherwise the list is rebuilt and the next shortest time is taken.
+        // When time runs out with a panel open, the selected offer, whose time it counts, is
+        // expired and the panel closes; otherwise it counts the shortest time, and the list is
+        // rebuilt, which expires the offers whose stored time is up, and the next shortest is taken.
         if (restTime <= 0)
         {
-            SetOfferActived(listIndex[indexSelected], 2);
             if (SocialController.instance.uiLevelOffer.panelLeveOfferFull.activeInHierarchy || SocialController.instance.uiLevelOffer.panelLeveOffer.activeInHierarchy)
             {
+                SetOfferActived(listIndex[indexSelected], 2);
                 SocialController.instance.uiLevelOffer.CloseOffer();
                 restTime = -1;
             }

@@ -236,9 +236,9 @@ public class UIListItem : MonoBehaviour
                 Constants.SaveCrystal ();
                 MenuEventListener.instance.UpdateText ();
 
-                CheckEnableButton ();
                 Constants.isReduce10Percent = false;
                 SetCost ();
+                CheckEnableButton ();
                 DialogSocial.instance.ShowDialog("3 GALACTIC CREWS SUCCESSFULLY RECEIVED !");
             } else {
                 popupNotEnough.SetActive(true);
@@ -254,10 +254,10 @@ public class UIListItem : MonoBehaviour
 
                 Constants.SaveCrystal ();
                 MenuEventListener.instance.UpdateText ();
-                CheckEnableButton ();
 
                 Constants.isReduce10Percent = false;
                 SetCost ();
+                CheckEnableButton ();
 
                 DialogSocial.instance.ShowDialog("3 SHIELDS SUCCESSFULLY RECEIVED !");
             } else {
@@ -275,10 +275,10 @@ public class UIListItem : MonoBehaviour
                 Constants.SetTimeX2Coin(Constants.currentTimeX2Coin);
                 MenuEventListener.instance.UpdateText();
 
-                CheckEnableButton();
                 Constants.isReduce10Percent = false;
 
                 SetCost();
+                CheckEnableButton();
 
                 DialogSocial.instance.ShowDialog("X2 GOLDS IN 12H SUCCESSFULLY RECEIVED !");
             } else {
@@ -370,9 +370,9 @@ public class UIListItem : MonoBehaviour
 
                 MenuEventListener.instance.UpdateText ();
 
-                CheckEnableButton ();
                 Constants.isReduce10Percent = false;
                 SetCost ();
+                CheckEnableButton ();
 
                 DialogSocial.instance.ShowDialog("5000 GOLD SUCCESSFULLY RECEIVED !");
             } else {
@@ -390,9 +390,9 @@ public class UIListItem : MonoBehaviour
 
                 MenuEventListener.instance.UpdateText ();
 
-                CheckEnableButton ();
                 Constants.isReduce10Percent = false;
                 SetCost ();
+                CheckEnableButton ();
 
                 DialogSocial.instance.ShowDialog("10000 GOLD SUCCESSFULLY RECEIVED !");
             } else {
@@ -410,9 +410,9 @@ public class UIListItem : MonoBehaviour
 
                 MenuEventListener.instance.UpdateText ();
 
-                CheckEnableButton ();
                 Constants.isReduce10Percent = false;
                 SetCost ();
+                CheckEnableButton ();
 
                 DialogSocial.instance.ShowDialog("15000 GOLD SUCCESSFULLY RECEIVED !");
             } else {

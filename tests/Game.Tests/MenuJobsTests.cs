@@ -1,6 +1,9 @@
 using System;
 using System.Globalization;
+using System.Diagnostics;
 using System.IO;
+using System.Reflection;
+using System.Threading;
 using Assets.SimpleAndroidNotifications;
 using Host;
 using UnityEngine;
@@ -217,6 +220,19 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ASoundNotAmongTheGamesClipsPlaysNothing()
+        {
+            Player.Start();
+            new GameObject("camera").AddComponent<Camera>();
+            var sounds = new GameObject("sounds").AddComponent<KCSoundData>();
+            sounds.clips = new KCSoundData.KCSoundEffectClip[0];
+            sounds.GameClips = new[] { new AudioClip { name = "shot" } };
+            sounds.Initialize();
+            Assert.True(sounds.PlaySound("shot", Vector2.zero).isPlaying);
+            Assert.False(sounds.PlaySound("missing", Vector2.zero).isPlaying);
+        }
+
+        [Fact]
         public void SoundTurnedOffInThePauseMenuStaysOffInTheMenu()
         {
             Save("{ \"LevelComplete\": 1 }");
@@ -243,7 +259,7 @@ namespace Game.Tests
             string printed = Printed(() => Click("spinWheel"));
             Assert.Contains(" SpinWheel ", Open());
             Assert.Equal(30, printed.Split("Get Your Daily FREE Items Now!").Length - 1);
-            Assert.True(MenuEventListener.instance.timer[30].CheckTimerRun());
+            Assert.All(MenuEventListener.instance.timer, timer => Assert.True(timer.CheckTimerRun()));
             Assert.Contains("txtIndexSpin: 1", Player.Screen());
             Assert.Contains("txtTurn: 1", Player.Screen());
 
@@ -263,6 +279,29 @@ namespace Game.Tests
 
             Player.Do("key Escape", TextWriter.Null);
             Assert.DoesNotContain(" SpinWheel ", Open());
+        }
+
+        [Fact]
+        public void ATimerCountsTimeAwayOnceAndTimesOutOnce()
+        {
+            Player.Start();
+            NTimer timer = MenuEventListener.instance.timer[0];
+            int timeOuts = 0;
+            timer.StartTimerSeconds(100, () => timeOuts++);
+
+            // Leaving and coming back on a phone sends both the focus and the pause messages.
+            var away = Stopwatch.StartNew();
+            timer.gameObject.SendMessage("OnApplicationFocus", false);
+            timer.gameObject.SendMessage("OnApplicationPause", true);
+            Thread.Sleep(500);
+            timer.gameObject.SendMessage("OnApplicationPause", false);
+            timer.gameObject.SendMessage("OnApplicationFocus", true);
+            double left = (double)typeof(NTimer).GetField("f_timeLeft", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(timer);
+            Assert.True(left > 100 - 1.5 * away.Elapsed.TotalSeconds, "left " + left);
+
+            timer.StartTimerSeconds(1, () => timeOuts++);
+            Player.Run(3f);
+            Assert.Equal(1, timeOuts);
         }
 
         [Fact]

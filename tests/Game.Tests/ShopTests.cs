@@ -130,6 +130,13 @@ namespace Game.Tests
             Assert.Contains("txtPriceSmal: $0.99", Player.Screen());
             Assert.Contains("txtTimeSmall: 02:59:5", Player.Screen());
 
+            // A level that adds no offer leaves the running one as it was, an hour in.
+            int started = offers.GetOfferTimeNow(0) - 3600;
+            offers.SetOfferTimeNow(0, started);
+            Constants.currentLevel.Value = 5;
+            offers.ShowOffer();
+            Assert.Equal(started, offers.GetOfferTimeNow(0));
+
             Constants.currentLevel.Value = 18;
             offers.ShowOffer();
             UnityPurchasing.LetNextPurchaseThrough();
@@ -143,6 +150,27 @@ namespace Game.Tests
             offers.SetOfferTimeNow(0, offers.GetOfferTimeNow(0) - 3 * 3600);
             Click("btnLevelOffer");
             Assert.Equal(2, offers.GetOfferActived(0));
+        }
+
+        [Fact]
+        public void TheShopsOfferCountdownExpiresTheOfferWhoseTimeRanOut()
+        {
+            Player.Start();
+            PopupOfferController offers = PopupOfferController.instance;
+            int now = (int)DateTime.Now.TimeOfDay.TotalSeconds;
+            foreach (int offer in new[] { 0, 6 })
+            {
+                offers.SetOfferActived(offer, 1);
+                offers.SetOfferTimeNow(offer, now);
+                offers.SetOfferTimeActived(offer, offer == 0 ? 3 * 3600 : 2);
+                offers.SetOfferDayActived(offer, DateTime.Now.Day);
+            }
+
+            Click("itemShop");
+            offers.SetOfferTimeNow(6, now - 10);
+            Player.Run(3f);
+            Assert.Equal(2, offers.GetOfferActived(6));
+            Assert.Equal(1, offers.GetOfferActived(0));
         }
 
         [Fact]

@@ -43,8 +43,7 @@ namespace Newtonsoft.Json.Utilities
             {
                 if (_store == null)
                 {
-                    _store = new Dictionary<TKey, TValue>();
-                    _store[key] = created;
+                    _store = new Dictionary<TKey, TValue> { [key] = created };
                 }
                 else
                 {
