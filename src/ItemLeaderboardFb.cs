@@ -24,6 +24,9 @@ public class ItemLeaderboardFb : MonoBehaviour {
 
 	List<string> aboutScore = new List<string>();
 
+	/// <summary>The avatar this row made at its last load, freed when the next load replaces it.</summary>
+	Sprite loadedAvatar;
+
 	public void SetInfo(UserLeaderBoard scoresFb){
 		gameObject.SetActive (true);
 		txtName.text = scoresFb.userName;
@@ -59,7 +62,12 @@ public class ItemLeaderboardFb : MonoBehaviour {
 		Texture2D texture = new Texture2D (80, 80);
 
 		loading.LoadImageIntoTexture (texture);
-		imgAvatar.sprite = Sprite.Create (texture, new Rect (0, 0, texture.width, texture.height), Vector2.zero);
+		loading.Dispose ();
+		if (loadedAvatar != null) {
+			Destroy (loadedAvatar.texture);
+			Destroy (loadedAvatar);
+		}
+		loadedAvatar = imgAvatar.sprite = Sprite.Create (texture, new Rect (0, 0, texture.width, texture.height), Vector2.zero);
 
 	}
 

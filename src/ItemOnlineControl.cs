@@ -58,5 +58,6 @@ public class ItemOnlineControl : MonoBehaviour
         yield return www;
         data.spavata = Sprite.Create(www.texture, new Rect(0f, 0f, www.texture.width, www.texture.height), new Vector2(0f, 0f));
         img.sprite = data.spavata;
+        www.Dispose();
     }
 }

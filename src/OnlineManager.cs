@@ -332,7 +332,7 @@ public class OnlineManager
             {
                 return -1;
             }
-            return 1;
+            return x.score < y.score ? 1 : 0;
         }));
     }
 

@@ -67,10 +67,11 @@ public class RankItemControl : MonoBehaviour
 
         if(data.typeUser == 0)
         {
-            // Avatars load only for typeUser 0, keyed by username; the callback may run after the
-            // row has been rebound to another player.
+            // Avatars load only for typeUser 0, keyed by username; a picture that arrives after the
+            // row has been rebound to another player is dropped.
+            RankModel player = data;
             FacebookManager.instance.LoadAvatar(data.username, delegate (Facebook.Unity.IGraphResult pictrue) {
-                if (pictrue.Texture != null)
+                if (pictrue.Texture != null && data == player)
                 {
                     avatar.sprite  =  Sprite.Create(pictrue.Texture, new Rect(0, 0, pictrue.Texture.width, pictrue.Texture.height), new Vector2());
                 }

@@ -85,6 +85,16 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheBoardOpensWhenNoScoreIsPostedYet()
+        {
+            Player.Start();
+
+            Click("RankingButton");
+            Player.Run(2f);
+            Assert.Contains(" panelLeaderBoard ", Open());
+        }
+
+        [Fact]
         public void SharesPayTheirRewardOnceAndTheLabelsSaySo()
         {
             Player.Start();
@@ -114,6 +124,9 @@ namespace Game.Tests
             Assert.Contains("txtDialog: Invite sent!", Player.Screen());
             SDKManagerInvites();
             Assert.Contains("OpenURL: https://www.facebook.com/examplegamepage", Printed(() => Click("LikePage")));
+            // A listener left unassigned is skipped.
+            com.miralio.sdkminigame.FacebookManager.instance.like_not_done = null;
+            com.miralio.sdkminigame.FacebookManager.instance.LikeFanPage();
         }
 
         static void SDKManagerInvites()

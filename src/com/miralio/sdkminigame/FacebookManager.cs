@@ -511,7 +511,8 @@ public class FacebookManager : MonoBehaviour {
     /// <summary>
     /// Requests one avatar per score entry and builds the leaderboard inside those callbacks, so
     /// the list fills in the order the pictures arrive, not in score order. It is finished, sorted,
-    /// saved and reported when its size reaches the number of entries returned or limitLeaderBoard.
+    /// saved and reported when its size reaches the number of entries with a user returned or
+    /// limitLeaderBoard; with no such entry it is saved and reported empty at once.
     /// </summary>
     void SetInfoLeaderboard(IGraphResult result)
     {
@@ -528,7 +529,13 @@ public class FacebookManager : MonoBehaviour {
 
 
         listUserInLeaderBoard.Clear();
-        List<System.Object> scoresList = (List<System.Object>)result.ResultDictionary["data"];
+        List<System.Object> scoresList = ((List<System.Object>)result.ResultDictionary["data"]).FindAll(s => ((Dictionary<string, object>)s).ContainsKey("user"));
+        if (scoresList.Count == 0)
+        {
+            SaveLeaderBoard();
+            if (leaderboard_done != null) leaderboard_done(listUserInLeaderBoard);
+            return;
+        }
         bool isHaveThisUserId = false;
         foreach (System.Object score in scoresList)
         {
@@ -867,6 +874,7 @@ public class FacebookManager : MonoBehaviour {
 
             listUserInviteRandom.Add(new UserLeaderBoard(id, name, ava));
         }
+        www.Dispose();
 
         // Reports the list when it holds as many friends as the response returned, or exactly
         // limitFriendInviteRandom of them.
@@ -1070,7 +1078,7 @@ public class FacebookManager : MonoBehaviour {
             memberInfor.DeviceId = Constants.GetAndroidID();
             memberInfor.Provide = "facebook";
 
-            if (dict["age_range"] != null)
+            if (dict.ContainsKey("age_range") && dict["age_range"] != null)
             {
                 var ageRange = dict["age_range"] as Dictionary<string, object>;
                 string minAge = "";
@@ -1374,23 +1382,23 @@ public class FacebookManager : MonoBehaviour {
     {
         if (result == null)
         {
-            like_error();
+            if (like_error != null) like_error();
             return;
         }
         else if (!String.IsNullOrEmpty(result.Error))
         {
-            like_error();
+            if (like_error != null) like_error();
             return;
         }
 
         List<System.Object> scoresList = (List<System.Object>)result.ResultDictionary["data"];
         if (scoresList != null && scoresList.Count == 1)
         {
-            like_done();
+            if (like_done != null) like_done();
         }
         else
         {
-            like_not_done();
+            if (like_not_done != null) like_not_done();
         }
     }
 
