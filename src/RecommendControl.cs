@@ -175,10 +175,10 @@ public class RecommendControl : MonoBehaviour
     void OpenVideo()
     {
 #pragma warning disable CS0618 // Type or member is obsolete
-        bool a = ALLATRO.Sdk.Services.Ads.AdManager.Instance.showCircleReward(null);
+        bool shown = ALLATRO.Sdk.Services.Ads.AdManager.Instance.showCircleReward(null);
 #pragma warning restore CS0618 // Type or member is obsolete
 
-        if (!a)
+        if (!shown)
         {
             return;
         }
