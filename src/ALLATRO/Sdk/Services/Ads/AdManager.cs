@@ -128,7 +128,7 @@ namespace ALLATRO.Sdk.Services.Ads
             // own show type.
             if (isGetNew || !dictAdLoaded.ContainsKey(id))
             {
-                adddicloaded(id, id);
+                AddToDictAdLoaded(id, id);
             }
         }
          
@@ -440,7 +440,7 @@ namespace ALLATRO.Sdk.Services.Ads
         /// for that id and starts a load on the matching network if it is not ready yet.
         /// Registering the same id again overwrites both values.
         /// </summary>
-        private void adddicloaded(int id, int type)
+        private void AddToDictAdLoaded(int id, int type)
         {
             if (dictAdLoaded.ContainsKey(id))
             {
