@@ -148,7 +148,6 @@ namespace ALLATRO.Sdk.Services.Ads
 
         public void ClickAds(string bundleId)
         {
-            var popupData = dictPopupData[idAdShowing];
             var ad = dictPopupData[idAdShowing].GetPopupDataByBundleId(bundleId);
 
 
@@ -203,8 +202,7 @@ namespace ALLATRO.Sdk.Services.Ads
         {
             foreach (var popupData in dictPopupData)
             {
-                var temp = popupData.Value.GetPopupDataByBundleId(bundleId);
-                if (temp != null)
+                if (popupData.Value.GetPopupDataByBundleId(bundleId) != null)
                 {
                     if (popupData.Value.DictSprite.ContainsKey(bundleId))
                     {

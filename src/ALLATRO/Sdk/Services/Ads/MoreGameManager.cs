@@ -181,8 +181,7 @@ namespace ALLATRO.Sdk.Services.Ads
             }
             if (!isGetNew)
             {
-                var check = GetDataFromCache();
-                if (check)
+                if (GetDataFromCache())
                 {
                     return;
                 }
