@@ -103,7 +103,7 @@ public class FIRhelper : MonoBehaviour
     /// </summary>
     public static long systemCurrentMiliseconds()
     {
-        return (long)((double)Time.realtimeSinceStartup * 1000.0);
+        return (long)(Time.realtimeSinceStartup * 1000.0);
     }
 
     /// <summary>
