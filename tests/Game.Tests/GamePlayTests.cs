@@ -8,7 +8,7 @@ using Object = UnityEngine.Object;
 
 namespace Game.Tests
 {
-    /// <summary>The level select and GamePlay's jobs, played from the Menu with clicks, waits and triggers.</summary>
+    /// <summary>The level select and GamePlay, played from the Menu with clicks, waits and triggers.</summary>
     public class GamePlayTests : GameTest
     {
         /// <summary>From the Menu: fight, then the level's button in SelectLevel, then a second in GamePlay.</summary>

@@ -12,8 +12,8 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>The menu's jobs, played through the Menu scene's buttons on a save written for each.</summary>
-    public class MenuJobsTests : GameTest
+    /// <summary>What the menu does, played through the Menu scene's buttons on a save written for each.</summary>
+    public class MenuFeatureTests : GameTest
     {
         [Fact]
         public void ALockedPlanesCardShowsItsLockCardsAndPricesAndItsDetailShowsTheMaximum()
