@@ -10,7 +10,7 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>The online lobby and finding players, with the game server stand-in on a free port.</summary>
-    public class OnlineTests : GameTest, IDisposable
+    public class OnlineTests : GameTest
     {
         readonly Server server = new Server(0);
 
@@ -20,11 +20,11 @@ namespace Game.Tests
             Save("{ \"TotalCoin\": 12000, \"TotalCrystal\": 100, \"mem_user_id\": \"1000123456\", \"mem_user_disname\": \"Ace Pilot\", \"mem_user_islogin\": 1, \"mem_user_typeuser\": 1 }");
         }
 
-        void IDisposable.Dispose()
+        public override void Dispose()
         {
             Environment.SetEnvironmentVariable("HOSTS", null);
             server.Dispose();
-            Dispose();
+            base.Dispose();
         }
 
         /// <summary>Starts at Online; a new process would read the gold and crystals at its first use of Constants.</summary>
