@@ -103,7 +103,7 @@ namespace Game.Tests
         [Fact]
         public void TheMatchReplaysTheOpponentsAndItsEndPaysThePotForTheOwnScore()
         {
-            PlayerPrefsSet("mem_t_play_pvp", 20f);
+            SaveTheAccountWith("mem_t_play_pvp", 20f);
             StartOnline();
             Click("bet5000");
             Click("players2");
@@ -132,7 +132,7 @@ namespace Game.Tests
         [Fact]
         public void ALostPlaneShowsTheDarkPanelAndTheMatchGoesOnToItsEnd()
         {
-            PlayerPrefsSet("mem_t_play_pvp", 20f);
+            SaveTheAccountWith("mem_t_play_pvp", 20f);
             StartOnline();
             Click("bet5000");
             Click("players4");
@@ -152,7 +152,7 @@ namespace Game.Tests
             Assert.Equal(1, PlayerPrefs.GetInt("mem_user_lose"));
         }
 
-        static void PlayerPrefsSet(string key, float value)
+        static void SaveTheAccountWith(string key, float value)
         {
             Save("{ \"TotalCoin\": 12000, \"mem_user_id\": \"1000123456\", \"mem_user_disname\": \"Ace Pilot\", \"mem_user_islogin\": 1, \"mem_user_typeuser\": 1, \"" + key + "\": " + value + ".0 }");
         }
