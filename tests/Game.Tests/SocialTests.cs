@@ -144,7 +144,7 @@ namespace Game.Tests
                 try
                 {
                     new System.Net.Http.HttpClient().PostAsync("http://127.0.0.1:" + server.Port + "/ndatabase/score",
-                        new System.Net.Http.FormUrlEncodedContent(new System.Collections.Generic.Dictionary<string, string> { ["id"] = "42", ["name"] = "Rival", ["level"] = "2", ["score"] = "500" })).Wait();
+                        new System.Net.Http.FormUrlEncodedContent(new Dictionary<string, string> { ["id"] = "42", ["name"] = "Rival", ["level"] = "2", ["score"] = "500" })).Wait();
                     Save("{ \"LevelComplete\": 1 }");
                     Player.Start();
                     Click("FacebookLogin");
