@@ -392,7 +392,7 @@ namespace Host
 
         static readonly Assembly game = typeof(Constants).Assembly;
         /// <summary>Counts the prefabs made, so that each scene load has its own.</summary>
-        static int prefabs;
+        static int prefabsMade;
 
         /// <summary>Creates the scene's roots inactive, fills their fields, then activates them.</summary>
         public static void Build(string scene)
@@ -441,8 +441,8 @@ namespace Host
             var onClick = button.onClick;
             if (parts.Length > 1)
             {
-                var call1 = (Action<int>)Delegate.CreateDelegate(typeof(Action<int>), target, method);
-                onClick.AddListener(() => call1(int.Parse(parts[1])));
+                var callWithNumber = (Action<int>)Delegate.CreateDelegate(typeof(Action<int>), target, method);
+                onClick.AddListener(() => callWithNumber(int.Parse(parts[1])));
             }
             else onClick.AddListener((UnityEngine.Events.UnityAction)Delegate.CreateDelegate(typeof(UnityEngine.Events.UnityAction), target, method));
         }
@@ -543,7 +543,7 @@ namespace Host
                 }
                 else if (spec.Prefabs.Contains(f.Name))
                 {
-                    var prefab = (GameObject)Resources.Load("Prefabs/" + owner.GetType().Name + "/" + f.Name + "/" + ++prefabs);
+                    var prefab = (GameObject)Resources.Load("Prefabs/" + owner.GetType().Name + "/" + f.Name + "/" + ++prefabsMade);
                     Carry(prefab, f.Name, spec);
                     f.SetValue(owner, type == typeof(GameObject) ? prefab : (object)prefab.GetComponent(type));
                 }
