@@ -102,14 +102,14 @@ public class EnemyControl : CacheBehaviour
         if (other.gameObject.CompareTag(ListTag.TAG_DANTA2))
         {
             SoundController.instance.PlaySoundEff();
-            TakeDamage((int)Constants.dmgSupport);
+            TakeDamage(Constants.dmgSupport);
         }
         if (other.gameObject.CompareTag(ListTag.TAG_DAN5))
         {
             SoundController.instance.PlaySoundEff();
             ExplosionControl explosion = GameManager.Instance.explosionFix2Pool.New();
             explosion.SetInfo(transformH.position);
-            TakeDamage((int)Constants.dmgRocket);
+            TakeDamage(Constants.dmgRocket);
             other.gameObject.SetActive(false);
         }
     }

@@ -154,7 +154,7 @@ public class GamePlayEventListener : MonoBehaviour
             winPopup.SetActive(true);
             // The friends' board ranks the best total with the level and the plane in its last
             // four digits; the level's board shows this game's score.
-            DataSocial.instance.SetScoreSocial(Constants.GetTotalHighScore() * 10000 + Constants.GetLevelCompleted() * 100 + (int)Constants.currentPlane - 1);
+            DataSocial.instance.SetScoreSocial(Constants.GetTotalHighScore() * 10000 + Constants.GetLevelCompleted() * 100 + Constants.currentPlane - 1);
             NProfileManager.currentLevel = Constants.currentLevel;
             NProfileManager.currentScoreLevel = Constants.lastscore;
             NLeaderBoardTopPanel.Instance.Show(Constants.currentLevel);

@@ -311,7 +311,7 @@ public class PauseControll : MonoBehaviour
             {
                 // Stores the shortfall for the not-enough popup. For example, quest energy 5 with
                 // 3 left gives 2.
-                SocialController.instance.energyEnough = LoadJsonQuest.instance.quest.energy - (int)Constants.energyToPlay;
+                SocialController.instance.energyEnough = LoadJsonQuest.instance.quest.energy - Constants.energyToPlay;
                 GamePlayEventListener.instance.popupNotEnough.SetActive(true);
             }
         }

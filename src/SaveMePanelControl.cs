@@ -65,7 +65,7 @@ public class SaveMePanelControl : MonoBehaviour
         }
         else
         {
-            costSaveMe = BASE_COST * (int)Constants.totalSaveMe;
+            costSaveMe = BASE_COST * Constants.totalSaveMe;
         }
         costTxt.text = costSaveMe.ToString();
     }

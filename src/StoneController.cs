@@ -63,8 +63,8 @@ public class StoneController : CacheBehaviour {
         }
         if (other.gameObject.CompareTag(ListTag.TAG_DANTA2))
         { SoundController.instance.PlaySoundEff();
-            // The cast applies before the division, so a dmgSupport of 10 gives 10 / 3 = 3 damage.
-            currentHP = currentHP - (int)Constants.dmgSupport/3;
+            // Whole-number division, so a dmgSupport of 10 gives 10 / 3 = 3 damage.
+            currentHP = currentHP - Constants.dmgSupport/3;
             SetHPBar();
             spriteRenderer.color = colorTakeDmg;
             SoundController.instance.PlaySoundEff();
@@ -75,7 +75,7 @@ public class StoneController : CacheBehaviour {
         if (other.gameObject.CompareTag(ListTag.TAG_DAN5)) {
             SoundController.instance.PlaySoundEff();
             SoundController.instance.PlaySoundEff();
-            currentHP -= (int)Constants.dmgRocket;
+            currentHP -= Constants.dmgRocket;
             ExplosionControl explosionRock = GameManager.Instance.explosionFix2Pool.New();
             explosionRock.SetInfo(transformH.position);
             SetHPBar();

@@ -88,7 +88,7 @@ public class TrapElement : MonoBehaviour
         if (other.gameObject.CompareTag(ListTag.TAG_DANTA2))
         {
             SoundController.instance.PlaySoundEff();
-            currentHP -= (int)Constants.dmgSupport;
+            currentHP -= Constants.dmgSupport;
             SetHPBar();
             spriteObj.color = colorTakeDmg;
             StartCoroutine(TurnOffAnim());
@@ -96,7 +96,7 @@ public class TrapElement : MonoBehaviour
         if (other.gameObject.CompareTag(ListTag.TAG_DAN5))
         {
             SoundController.instance.PlaySoundEff();
-            currentHP -= (int)Constants.dmgRocket * 3;
+            currentHP -= Constants.dmgRocket * 3;
             ExplosionControl exp = GameManager.Instance.explosionFix2Pool.New();
             exp.SetInfo(transform.position);
             SetHPBar();
