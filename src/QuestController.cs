@@ -183,7 +183,7 @@ public class QuestController : MonoBehaviour
         if (detail == "with enemy")
         {
             // Hit share of the level's enemies, e.g. 45 of 50 gives 0.9, checked against index.
-            var currentEnemy = (float)Constants.totalHit / (float)Constants.currentTotalEnemy;
+            var currentEnemy = (float)Constants.totalHit / Constants.currentTotalEnemy;
             if (currentEnemy >= quest.listQuest[id - 1].index)
             {
                 Save(id);

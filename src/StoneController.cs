@@ -170,7 +170,7 @@ public class StoneController : CacheBehaviour {
             hpBar.SetActive(true);
         }
         // The bar's x scale is the remaining fraction: 30 / 120 gives 0.25.
-        hpScale.Set((float)currentHP / (float)health, hpTrans.localScale.y, 0f);
+        hpScale.Set((float)currentHP / health, hpTrans.localScale.y, 0f);
         hpTrans.localScale = hpScale;
     }
 

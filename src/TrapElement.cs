@@ -68,7 +68,7 @@ public class TrapElement : MonoBehaviour
         }
         // Bar width is the remaining fraction, e.g. 30 of 120 HP gives 0.25. The bar stays hidden
         // until the node first drops below full health.
-        hpScale.Set((float)currentHP / (float)health, 1f, 1f);
+        hpScale.Set((float)currentHP / health, 1f, 1f);
         hpBar.transform.localScale = hpScale;
     }
     private void OnTriggerEnter2D(Collider2D other)
