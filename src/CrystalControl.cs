@@ -73,7 +73,7 @@ public class CrystalControl : MonoBehaviour
                     TopControl.Instance.mainonline.updateCrystal();
 
                 };
-                bool bShow = ALLATRO.Sdk.Services.Ads.AdManager.Instance.showCircleReward(callbackReward);
+                ALLATRO.Sdk.Services.Ads.AdManager.Instance.showCircleReward(callbackReward);
             }
             else
             {

@@ -135,7 +135,7 @@ public class GoldControl : MonoBehaviour
                     }
 
                 };
-                bool bShow = ALLATRO.Sdk.Services.Ads.AdManager.Instance.showCircleReward(callbackReward);
+                ALLATRO.Sdk.Services.Ads.AdManager.Instance.showCircleReward(callbackReward);
                 
             }
             else

@@ -403,7 +403,7 @@ public class PauseControll : MonoBehaviour
             {
                 FIRhelper.Instance.postData(OnlineManager.getInstance().dataplay);
             }
-            bool a = AdManager.Instance.showCircleInterstitial(Constants.isplayonline == IS_PLAY_ONLINE.OFF ? true : false);
+            AdManager.Instance.showCircleInterstitial(Constants.isplayonline == IS_PLAY_ONLINE.OFF ? true : false);
         }
     }
 
