@@ -68,7 +68,7 @@ public class TrapElement : MonoBehaviour
         }
         // Bar width is the remaining fraction, e.g. 30 of 120 HP gives 0.25. The bar stays hidden
         // until the node first drops below full health.
-        hpScale.Set((float)currentHP / (float)health, 1f, 1f);
+        hpScale.Set((float)currentHP / health, 1f, 1f);
         hpBar.transform.localScale = hpScale;
     }
     private void OnTriggerEnter2D(Collider2D other)
@@ -88,7 +88,7 @@ public class TrapElement : MonoBehaviour
         if (other.gameObject.CompareTag(ListTag.TAG_DANTA2))
         {
             SoundController.instance.PlaySoundEff();
-            currentHP -= (int)Constants.dmgSupport;
+            currentHP -= Constants.dmgSupport;
             SetHPBar();
             spriteObj.color = colorTakeDmg;
             StartCoroutine(TurnOffAnim());
@@ -96,7 +96,7 @@ public class TrapElement : MonoBehaviour
         if (other.gameObject.CompareTag(ListTag.TAG_DAN5))
         {
             SoundController.instance.PlaySoundEff();
-            currentHP -= (int)Constants.dmgRocket * 3;
+            currentHP -= Constants.dmgRocket * 3;
             ExplosionControl exp = GameManager.Instance.explosionFix2Pool.New();
             exp.SetInfo(transform.position);
             SetHPBar();
