@@ -52,7 +52,7 @@ public class NLeaderBoard : MonoBehaviour
             string id = player["facebookID"].ToString();
             if (only != null && !only.Contains(id))
                 continue;
-            GameObject go = Instantiate(prefabItem, contentScroll.transform) as GameObject;
+            GameObject go = Instantiate(prefabItem, contentScroll.transform);
             rows.Add(go);
             NFriendPanelTop row = go.GetComponent<NFriendPanelTop>();
             row.SetData(player["name"].ToString(), int.Parse(player["score"].ToString()), player["avatar"].ToString());

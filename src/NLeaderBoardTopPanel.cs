@@ -155,7 +155,7 @@ public class NLeaderBoardTopPanel : MonoBehaviour
         for (int i = 0; i < escoreData.Count; i++)
         {
             var scoreData = escoreData[i] as Dictionary<string, object>;
-            GameObject go = Instantiate(prefabItem, contentScroll.transform) as GameObject;
+            GameObject go = Instantiate(prefabItem, contentScroll.transform);
             levelScoreList.Add(go);
             go.transform.localScale = Vector3.one;
 

@@ -53,7 +53,7 @@ public class ResultOnlineControl : MonoBehaviour
         }
         else
         {
-            item = (RectTransform)Instantiate(prefabItem, new Vector3(0, 0, 0), Quaternion.identity);
+            item = Instantiate(prefabItem, new Vector3(0, 0, 0), Quaternion.identity);
             item.parent = container.transform;
             item.transform.localScale = new Vector3(1, 1, 1);
         }
