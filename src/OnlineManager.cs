@@ -121,7 +121,7 @@ public class OnlineManager
         System.Random random = new System.Random();
          mapId = random.Next(1, 6);
         maptype = random.Next(0, 2);
-        int leveluser = Constants.GetLevelPlane((int)Constants.currentPlane - 1);
+        int leveluser = Constants.GetLevelPlane(Constants.currentPlane - 1);
         int attPlane = LoadJsonUpgrade.instance.GetAttackPlaneByLevel(leveluser);
         if (attPlane < 200)
         {

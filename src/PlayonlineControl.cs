@@ -252,7 +252,7 @@ public class PlayonlineControl : MonoBehaviour
                 {
                     if(idAddScore)
                     {
-                        OnlineManager.getInstance().dataplay.listScore.Add((int)Constants.lastscore);
+                        OnlineManager.getInstance().dataplay.listScore.Add(Constants.lastscore);
                     }
                     for (int i = 0; i < OnlineManager.getInstance().listplayers.Count; i++)
                     {
@@ -295,7 +295,7 @@ public class PlayonlineControl : MonoBehaviour
 
                 // Counts down by the real elapsed time instead of a fixed 0.2, so slow frames do
                 // not stretch the match.
-                float numOneMili = (float)timeChenhlech1 / (float)1000;
+                float numOneMili = (float)timeChenhlech1 / 1000;
                 OnlineManager.getInstance().timePlay -= numOneMili;
                 if (OnlineManager.getInstance().timePlay < 0)
                 {

@@ -16,7 +16,7 @@ public class UpgradeRankController : MonoBehaviour
 
     public void SetInfo()
     {
-        int plane = (int)Constants.currentPlane - 1;
+        int plane = Constants.currentPlane - 1;
         int rank = Constants.GetLevelRankPlane(plane);
         int need = LoadJsonUpgrade.instance.GetCardRequireByPlane(Mathf.Min(rank + 1, 4));
         txtRank.text = "RANK " + (rank + 1);

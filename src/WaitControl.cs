@@ -124,8 +124,8 @@ public class WaitControl : MonoBehaviour {
 		OnlineManager.getInstance ().listplayers[0].gold = Constants.GetGold();
 		// currentPlane is one-based; planeidx is zero-based.
 		OnlineManager.getInstance ().listplayers[0].planeidx = Constants.currentPlane.Value-1;
-		OnlineManager.getInstance ().listplayers[0].planeLevel = Constants.GetLevelPlane((int)Constants.currentPlane - 1);
-		OnlineManager.getInstance ().listplayers[0].planeRank = Constants.GetLevelRankPlane((int)Constants.currentPlane - 1);
+		OnlineManager.getInstance ().listplayers[0].planeLevel = Constants.GetLevelPlane(Constants.currentPlane - 1);
+		OnlineManager.getInstance ().listplayers[0].planeRank = Constants.GetLevelRankPlane(Constants.currentPlane - 1);
 		OnlineManager.getInstance ().me = OnlineManager.getInstance ().listplayers[0];
 		OnlineManager.getInstance ().MapdatavsUser ();
 
@@ -178,7 +178,7 @@ public class WaitControl : MonoBehaviour {
 			Constants.AddCoin (-OnlineManager.getInstance ().beted);
 			Constants.SaveCoin ();
 			StartCoroutine (OnlineManager.getInstance().updatePlayer ());
-			int level = Constants.GetLevelPlane ((int)Constants.currentPlane - 1);
+			int level = Constants.GetLevelPlane (Constants.currentPlane - 1);
 			Constants.attackPlane.Value = LoadJsonUpgrade.instance.GetAttackPlaneByLevel (level);
 			Constants.defendPlane.Value = LoadJsonUpgrade.instance.GetDefendPlaneByLevel (level);
 			Constants.energyPlane.Value = LoadJsonUpgrade.instance.GetEnergyPlaneByLevel (level);
