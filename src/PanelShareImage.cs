@@ -24,7 +24,7 @@ public class PanelShareImage : MonoBehaviour
     void OnEnable()
     {
 #pragma warning disable CS0618 // Type or member is obsolete
-        AdManager.Instance.HideBanner(1);
+        AdManager.Instance.HideBanner(ConstantG2.TypeBanner.BOTTOM);
 #pragma warning restore CS0618 // Type or member is obsolete
         if (MenuEventListener.instance != null)
         {

@@ -170,7 +170,7 @@ public class WaitControl : MonoBehaviour {
 			randomPlayerfill ();
 		} else {
 			yield return new WaitForSeconds(2f);
-			AdManager.Instance.HideBanner(1); 
+			AdManager.Instance.HideBanner(ConstantG2.TypeBanner.BOTTOM); 
 			Constants.isEnless.Value = 0;
 			Constants.isplayonline.Value = 1;
 			com.miralio.sdkminigame.SDKManager.instance.LogScreenGoogleAnalytics ("Online_play");
