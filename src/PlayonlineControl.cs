@@ -115,7 +115,7 @@ public class PlayonlineControl : MonoBehaviour
             Destroy(container.GetChild(i).gameObject);
         }
     }
-    void addItem(PlayerModel game, int idx)
+    void addItem(PlayerModel player, int idx)
     {
         RectTransform item;
         if (idx < container.childCount)
@@ -129,8 +129,8 @@ public class PlayonlineControl : MonoBehaviour
             item.transform.localScale = new Vector3(1, 1, 1);
         }
 
-        game.uiItem = item;
-        item.GetComponent<ItemOnlineControl>().data = game;
+        player.uiItem = item;
+        item.GetComponent<ItemOnlineControl>().data = player;
         listuiitem.Add(item);
 
         // The viewport width is measured only once; the -1 sentinel marks it as not yet read.
@@ -158,10 +158,10 @@ public class PlayonlineControl : MonoBehaviour
     /// Assumes idx is below listuiitem.Count, which holds while listOther keeps the length it had
     /// at initWithData.
     /// </summary>
-    void updateItem(PlayerModel game, int idx)
+    void updateItem(PlayerModel player, int idx)
     {
         RectTransform item = listuiitem[idx];
-        item.GetComponent<ItemOnlineControl>().data = game;
+        item.GetComponent<ItemOnlineControl>().data = player;
         item.GetComponent<ItemOnlineControl>().initData(idx);
     }
     public void updateList()

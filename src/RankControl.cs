@@ -108,9 +108,9 @@ public class RankControl : MonoBehaviour
     /// <summary>
     /// Depends on uiItem having been set by addItem earlier.
     /// </summary>
-    void updateItem(RankModel game, int idx)
+    void updateItem(RankModel rank, int idx)
     {
-        RectTransform item = game.uiItem;
+        RectTransform item = rank.uiItem;
         item.GetComponent<RankItemControl>().initData(idx);
     }
 

@@ -44,7 +44,7 @@ public class ResultOnlineControl : MonoBehaviour
         }
     }
 
-    void addItem(PlayerModel rank, int idx)
+    void addItem(PlayerModel player, int idx)
     {
         RectTransform item;
         if (idx - 1< container.childCount)
@@ -57,8 +57,8 @@ public class ResultOnlineControl : MonoBehaviour
             item.parent = container.transform;
             item.transform.localScale = new Vector3(1, 1, 1);
         }
-        rank.uiItem = item;
-        item.GetComponent<ResultItemControl>().data = rank;
+        player.uiItem = item;
+        item.GetComponent<ResultItemControl>().data = player;
         if (hWindow == -1)
         {
             Canvas.ForceUpdateCanvases();
@@ -80,9 +80,9 @@ public class ResultOnlineControl : MonoBehaviour
     /// <summary>
     /// Callers pass the 0-based index here, matching what addItem gives initData.
     /// </summary>
-    void updateItem(PlayerModel game, int idx)
+    void updateItem(PlayerModel player, int idx)
     {
-        RectTransform item = game.uiItem;
+        RectTransform item = player.uiItem;
         item.GetComponent<ResultItemControl>().initData(idx);
     }
 

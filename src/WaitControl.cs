@@ -85,12 +85,12 @@ public class WaitControl : MonoBehaviour {
 		}
 		itemObj.GetComponent<PlayerItemControl> ().initData ();
 	}
-	void updateItem(PlayerModel game, int idx)
+	void updateItem(PlayerModel player, int idx)
 	{
-		RectTransform itemObj = game.uiItem;
+		RectTransform itemObj = player.uiItem;
 		// A player without a row yet gets one created at its index.
 		if (itemObj == null) {
-			addItem (game, idx);
+			addItem (player, idx);
 			return;
 		}
 		itemObj.GetComponent<PlayerItemControl> ().initData ();
