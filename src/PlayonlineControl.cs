@@ -41,7 +41,7 @@ public class PlayonlineControl : MonoBehaviour
 
     int countPlayerDie;
 
-    private bool idAddScore;
+    private bool isAddScore;
     void Awake()
     {
         Instance = this;
@@ -217,14 +217,14 @@ public class PlayonlineControl : MonoBehaviour
         OnlineManager.getInstance().tautoplay = OnlineManager.getInstance().t4Counttime;
 
         // timePlay is in seconds; 125 shows as "2:05".
-        int a1 = (int)OnlineManager.getInstance().timePlay / 60;
-        int b1 = (int)OnlineManager.getInstance().timePlay % 60;
+        int minutes = (int)OnlineManager.getInstance().timePlay / 60;
+        int seconds = (int)OnlineManager.getInstance().timePlay % 60;
 
-        tTime.text = string.Format("{0}:{1:00}", a1, b1);
+        tTime.text = string.Format("{0}:{1:00}", minutes, seconds);
         isStart = true;
         countPlayerDie = 0;
 
-        idAddScore = true;
+        isAddScore = true;
 
         ispostdata = false;
         OnlineManager.getInstance().dataplay.init();
@@ -250,7 +250,7 @@ public class PlayonlineControl : MonoBehaviour
                 // consumes one recorded score, so replays keep pace even after a stall.
                 for (int i3 = 0; i3 < numsecnon; i3++)
                 {
-                    if(idAddScore)
+                    if(isAddScore)
                     {
                         OnlineManager.getInstance().dataplay.listScore.Add(Constants.lastscore);
                     }
@@ -281,7 +281,7 @@ public class PlayonlineControl : MonoBehaviour
                 // loop, so the second of death is still recorded.
                 if(OnlineManager.getInstance().me.isDie)
                 {
-                    idAddScore = false;
+                    isAddScore = false;
                 }
                 // The sort must come before updateList because items are rebound by index.
                 OnlineManager.getInstance().sortlistPlayer();
@@ -295,17 +295,17 @@ public class PlayonlineControl : MonoBehaviour
 
                 // Counts down by the real elapsed time instead of a fixed 0.2, so slow frames do
                 // not stretch the match.
-                float numOneMili = (float)timeChenhlech1 / 1000;
-                OnlineManager.getInstance().timePlay -= numOneMili;
+                float elapsedSeconds = (float)timeChenhlech1 / 1000;
+                OnlineManager.getInstance().timePlay -= elapsedSeconds;
                 if (OnlineManager.getInstance().timePlay < 0)
                 {
                     OnlineManager.getInstance().timePlay = 0;
                 }
 
-                int a1 = (int)OnlineManager.getInstance().timePlay / 60;
-                int b1 = (int)OnlineManager.getInstance().timePlay % 60;
+                int minutes = (int)OnlineManager.getInstance().timePlay / 60;
+                int seconds = (int)OnlineManager.getInstance().timePlay % 60;
 
-                tTime.text = string.Format("{0}:{1:00}", a1, b1);
+                tTime.text = string.Format("{0}:{1:00}", minutes, seconds);
             }
 
             // Ends the match when every player is out, or when all but one are out and the leader
