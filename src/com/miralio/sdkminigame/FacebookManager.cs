@@ -24,7 +24,7 @@ public class FacebookManager : MonoBehaviour {
     /// Permission asked for in the second login step. Its presence on the current token decides
     /// whether a call skips the login flow.
     /// </summary>
-    private static string[] pattern = { "publish_actions" };
+    private static string[] publishPermissions = { "publish_actions" };
 
     CBlogin _onlogin;
     Action _actionCb;
@@ -323,7 +323,7 @@ public class FacebookManager : MonoBehaviour {
     {
         if (FB.IsInitialized)
         {
-            FB.LogInWithPublishPermissions(pattern, HandleLoginPublish);
+            FB.LogInWithPublishPermissions(publishPermissions, HandleLoginPublish);
         }
         else
         {
@@ -685,11 +685,11 @@ public class FacebookManager : MonoBehaviour {
         wwwForm.AddBinaryData("image", SDKManager.instance.binaryImageNearest, "barcrawling.png");
         wwwForm.AddField("name", SDKManager.instance.shareFBCaption);
 
-        FB.API("me/photos", HttpMethod.POST, CallBack, wwwForm);
+        FB.API("me/photos", HttpMethod.POST, HandleShareScreenshot, wwwForm);
 
     }
 
-    void CallBack(IGraphResult result)
+    void HandleShareScreenshot(IGraphResult result)
     {
 
         if (result == null)
@@ -820,15 +820,15 @@ public class FacebookManager : MonoBehaviour {
         Dictionary<string, object> dict = JsonMapper.ToObject<Dictionary<string, object>>(reader);
 
         listUserInviteRandom.Clear();
-        List<System.Object> scoresList = (List<System.Object>)result.ResultDictionary["data"];
+        List<System.Object> friendsList = (List<System.Object>)result.ResultDictionary["data"];
         int intRan = 0;
-        if (scoresList.Count > SDKManager.instance.limitFriendInviteRandom)
+        if (friendsList.Count > SDKManager.instance.limitFriendInviteRandom)
         {
-            intRan = UnityEngine.Random.Range(0, scoresList.Count - SDKManager.instance.limitFriendInviteRandom);
+            intRan = UnityEngine.Random.Range(0, friendsList.Count - SDKManager.instance.limitFriendInviteRandom);
         }
-        for (int i = intRan; i < scoresList.Count; i++)
+        for (int i = intRan; i < friendsList.Count; i++)
         {
-            var entry = (Dictionary<string, object>)scoresList[i];
+            var entry = (Dictionary<string, object>)friendsList[i];
             if (entry.ContainsKey("name"))
             {
                 string id = entry["id"].ToString();
@@ -843,7 +843,7 @@ public class FacebookManager : MonoBehaviour {
                         urlAvatar = data["url"].ToString();
                     }
                 }
-                StartCoroutine(GetAvatar(id, name, urlAvatar, scoresList.Count));
+                StartCoroutine(GetAvatar(id, name, urlAvatar, friendsList.Count));
             }
         }
     }
@@ -1391,8 +1391,8 @@ public class FacebookManager : MonoBehaviour {
             return;
         }
 
-        List<System.Object> scoresList = (List<System.Object>)result.ResultDictionary["data"];
-        if (scoresList != null && scoresList.Count == 1)
+        List<System.Object> likesList = (List<System.Object>)result.ResultDictionary["data"];
+        if (likesList != null && likesList.Count == 1)
         {
             if (like_done != null) like_done();
         }
