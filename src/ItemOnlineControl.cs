@@ -31,9 +31,9 @@ public class ItemOnlineControl : MonoBehaviour
         {
             if (data.spavata == null)
             {
-                string backgroundUrl = "https://graph.facebook.com/";
+                string graphUrl = "https://graph.facebook.com/";
                 string params_avatar = "/picture?type=small";
-                DownloadImage(avatar, backgroundUrl + data.userid + params_avatar);
+                DownloadImage(avatar, graphUrl + data.userid + params_avatar);
             }
             else
             {
