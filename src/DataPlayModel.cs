@@ -64,8 +64,7 @@ public class DataPlayModel
         string[] arr = socres.Split(delimiterChars, System.StringSplitOptions.RemoveEmptyEntries);
         for (int i = 0; i < arr.Length; i++)
         {
-            int a = int.Parse(arr[i]);
-            listScore.Add(a);
+            listScore.Add(int.Parse(arr[i]));
         }
     }
 

@@ -13,8 +13,7 @@ public class DataMap
     public string getPathMap()
     {
         // Each map id has its own file, so mapid 12 gives ".../map_12.txt".
-        string PathMap = Application.persistentDataPath + "/map_" + mapid + ".txt";
-        return PathMap;
+        return Application.persistentDataPath + "/map_" + mapid + ".txt";
     }
 }
 
