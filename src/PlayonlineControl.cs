@@ -41,7 +41,7 @@ public class PlayonlineControl : MonoBehaviour
 
     int countPlayerDie;
 
-    private bool idAddScore;
+    private bool isAddScore;
     void Awake()
     {
         Instance = this;
@@ -115,7 +115,7 @@ public class PlayonlineControl : MonoBehaviour
             Destroy(container.GetChild(i).gameObject);
         }
     }
-    void addItem(PlayerModel game, int idx)
+    void addItem(PlayerModel player, int idx)
     {
         RectTransform item;
         if (idx < container.childCount)
@@ -124,13 +124,13 @@ public class PlayonlineControl : MonoBehaviour
         }
         else
         {
-            item = (RectTransform)Instantiate(prefabItem, new Vector3(0, 0, 0), Quaternion.identity);
+            item = Instantiate(prefabItem, new Vector3(0, 0, 0), Quaternion.identity);
             item.parent = container.transform;
             item.transform.localScale = new Vector3(1, 1, 1);
         }
 
-        game.uiItem = item;
-        item.GetComponent<ItemOnlineControl>().data = game;
+        player.uiItem = item;
+        item.GetComponent<ItemOnlineControl>().data = player;
         listuiitem.Add(item);
 
         // The viewport width is measured only once; the -1 sentinel marks it as not yet read.
@@ -158,10 +158,10 @@ public class PlayonlineControl : MonoBehaviour
     /// Assumes idx is below listuiitem.Count, which holds while listOther keeps the length it had
     /// at initWithData.
     /// </summary>
-    void updateItem(PlayerModel game, int idx)
+    void updateItem(PlayerModel player, int idx)
     {
         RectTransform item = listuiitem[idx];
-        item.GetComponent<ItemOnlineControl>().data = game;
+        item.GetComponent<ItemOnlineControl>().data = player;
         item.GetComponent<ItemOnlineControl>().initData(idx);
     }
     public void updateList()
@@ -217,14 +217,14 @@ public class PlayonlineControl : MonoBehaviour
         OnlineManager.getInstance().tautoplay = OnlineManager.getInstance().t4Counttime;
 
         // timePlay is in seconds; 125 shows as "2:05".
-        int a1 = (int)OnlineManager.getInstance().timePlay / 60;
-        int b1 = (int)OnlineManager.getInstance().timePlay % 60;
+        int minutes = (int)OnlineManager.getInstance().timePlay / 60;
+        int seconds = (int)OnlineManager.getInstance().timePlay % 60;
 
-        tTime.text = string.Format("{0}:{1:00}", a1, b1);
+        tTime.text = string.Format("{0}:{1:00}", minutes, seconds);
         isStart = true;
         countPlayerDie = 0;
 
-        idAddScore = true;
+        isAddScore = true;
 
         ispostdata = false;
         OnlineManager.getInstance().dataplay.init();
@@ -250,9 +250,9 @@ public class PlayonlineControl : MonoBehaviour
                 // consumes one recorded score, so replays keep pace even after a stall.
                 for (int i3 = 0; i3 < numsecnon; i3++)
                 {
-                    if(idAddScore)
+                    if(isAddScore)
                     {
-                        OnlineManager.getInstance().dataplay.listScore.Add((int)Constants.lastscore);
+                        OnlineManager.getInstance().dataplay.listScore.Add(Constants.lastscore);
                     }
                     for (int i = 0; i < OnlineManager.getInstance().listplayers.Count; i++)
                     {
@@ -281,7 +281,7 @@ public class PlayonlineControl : MonoBehaviour
                 // loop, so the second of death is still recorded.
                 if(OnlineManager.getInstance().me.isDie)
                 {
-                    idAddScore = false;
+                    isAddScore = false;
                 }
                 // The sort must come before updateList because items are rebound by index.
                 OnlineManager.getInstance().sortlistPlayer();
@@ -295,17 +295,17 @@ public class PlayonlineControl : MonoBehaviour
 
                 // Counts down by the real elapsed time instead of a fixed 0.2, so slow frames do
                 // not stretch the match.
-                float numOneMili = (float)timeChenhlech1 / (float)1000;
-                OnlineManager.getInstance().timePlay -= numOneMili;
+                float elapsedSeconds = (float)timeChenhlech1 / 1000;
+                OnlineManager.getInstance().timePlay -= elapsedSeconds;
                 if (OnlineManager.getInstance().timePlay < 0)
                 {
                     OnlineManager.getInstance().timePlay = 0;
                 }
 
-                int a1 = (int)OnlineManager.getInstance().timePlay / 60;
-                int b1 = (int)OnlineManager.getInstance().timePlay % 60;
+                int minutes = (int)OnlineManager.getInstance().timePlay / 60;
+                int seconds = (int)OnlineManager.getInstance().timePlay % 60;
 
-                tTime.text = string.Format("{0}:{1:00}", a1, b1);
+                tTime.text = string.Format("{0}:{1:00}", minutes, seconds);
             }
 
             // Ends the match when every player is out, or when all but one are out and the leader

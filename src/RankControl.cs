@@ -78,7 +78,7 @@ public class RankControl : MonoBehaviour
         }
         else
         {
-            item = (RectTransform)Instantiate(prefabItem, new Vector3(0, 0, 0), Quaternion.identity);
+            item = Instantiate(prefabItem, new Vector3(0, 0, 0), Quaternion.identity);
             item.parent = container.transform;
             item.transform.localScale = new Vector3(1, 1, 1);
         }
@@ -108,9 +108,9 @@ public class RankControl : MonoBehaviour
     /// <summary>
     /// Depends on uiItem having been set by addItem earlier.
     /// </summary>
-    void updateItem(RankModel game, int idx)
+    void updateItem(RankModel rank, int idx)
     {
-        RectTransform item = game.uiItem;
+        RectTransform item = rank.uiItem;
         item.GetComponent<RankItemControl>().initData(idx);
     }
 

@@ -85,12 +85,12 @@ public class WaitControl : MonoBehaviour {
 		}
 		itemObj.GetComponent<PlayerItemControl> ().initData ();
 	}
-	void updateItem(PlayerModel game, int idx)
+	void updateItem(PlayerModel player, int idx)
 	{
-		RectTransform itemObj = game.uiItem;
+		RectTransform itemObj = player.uiItem;
 		// A player without a row yet gets one created at its index.
 		if (itemObj == null) {
-			addItem (game, idx);
+			addItem (player, idx);
 			return;
 		}
 		itemObj.GetComponent<PlayerItemControl> ().initData ();
@@ -124,8 +124,8 @@ public class WaitControl : MonoBehaviour {
 		OnlineManager.getInstance ().listplayers[0].gold = Constants.GetGold();
 		// currentPlane is one-based; planeidx is zero-based.
 		OnlineManager.getInstance ().listplayers[0].planeidx = Constants.currentPlane.Value-1;
-		OnlineManager.getInstance ().listplayers[0].planeLevel = Constants.GetLevelPlane((int)Constants.currentPlane - 1);
-		OnlineManager.getInstance ().listplayers[0].planeRank = Constants.GetLevelRankPlane((int)Constants.currentPlane - 1);
+		OnlineManager.getInstance ().listplayers[0].planeLevel = Constants.GetLevelPlane(Constants.currentPlane - 1);
+		OnlineManager.getInstance ().listplayers[0].planeRank = Constants.GetLevelRankPlane(Constants.currentPlane - 1);
 		OnlineManager.getInstance ().me = OnlineManager.getInstance ().listplayers[0];
 		OnlineManager.getInstance ().MapdatavsUser ();
 
@@ -170,7 +170,7 @@ public class WaitControl : MonoBehaviour {
 			randomPlayerfill ();
 		} else {
 			yield return new WaitForSeconds(2f);
-			AdManager.Instance.HideBanner(1); 
+			AdManager.Instance.HideBanner(ConstantG2.TypeBanner.BOTTOM); 
 			Constants.isEnless.Value = 0;
 			Constants.isplayonline.Value = 1;
 			com.miralio.sdkminigame.SDKManager.instance.LogScreenGoogleAnalytics ("Online_play");
@@ -178,7 +178,7 @@ public class WaitControl : MonoBehaviour {
 			Constants.AddCoin (-OnlineManager.getInstance ().beted);
 			Constants.SaveCoin ();
 			StartCoroutine (OnlineManager.getInstance().updatePlayer ());
-			int level = Constants.GetLevelPlane ((int)Constants.currentPlane - 1);
+			int level = Constants.GetLevelPlane (Constants.currentPlane - 1);
 			Constants.attackPlane.Value = LoadJsonUpgrade.instance.GetAttackPlaneByLevel (level);
 			Constants.defendPlane.Value = LoadJsonUpgrade.instance.GetDefendPlaneByLevel (level);
 			Constants.energyPlane.Value = LoadJsonUpgrade.instance.GetEnergyPlaneByLevel (level);
