@@ -54,7 +54,7 @@ public class PanelInfo : MonoBehaviour
         if (type == 1)
         {
             typeUpgrade = TypeUpgradeItem.typeMissile;
-            if ((int)Constants.levelMissile < 5)
+            if (Constants.levelMissile < 5)
             {
                 panelUpgrade.SetActive(true);
             }
@@ -66,7 +66,7 @@ public class PanelInfo : MonoBehaviour
         if (type == 2)
         {
             typeUpgrade = TypeUpgradeItem.typeSupport;
-            if ((int)Constants.levelSupport < 5)
+            if (Constants.levelSupport < 5)
             {
                 panelUpgrade.SetActive(true);
             }
@@ -78,7 +78,7 @@ public class PanelInfo : MonoBehaviour
         if (type == 3)
         {
             typeUpgrade = TypeUpgradeItem.typeShield;
-            if ((int)Constants.levelShield < 5)
+            if (Constants.levelShield < 5)
             {
                 panelUpgrade.SetActive(true);
             }
@@ -195,34 +195,34 @@ public class PanelInfo : MonoBehaviour
     /// </summary>
     public void CheckIndex()
     {
-        int indexMissle = (int)Constants.levelMissile < 6 ? (int)Constants.levelMissile : 5;
-        int indexSuport = (int)Constants.levelSupport < 6 ? (int)Constants.levelSupport : 5;
+        int indexMissle = Constants.levelMissile < 6 ? Constants.levelMissile : 5;
+        int indexSuport = Constants.levelSupport < 6 ? Constants.levelSupport : 5;
         txtLevelMissile.text = LoadJsonUpgradeItem.instance.upgradeMissile.upgrade[indexMissle - 1].upgrade;
         txtLevelSupport.text = LoadJsonUpgradeItem.instance.upgradeSupport.upgrade[indexSuport - 1].upgrade;
-        txtLevelShield.text = LoadJsonUpgradeItem.instance.upgradeShield.upgrade[(int)Constants.levelShield - 1].upgrade;
+        txtLevelShield.text = LoadJsonUpgradeItem.instance.upgradeShield.upgrade[Constants.levelShield - 1].upgrade;
         txtMissileIndex1.text = LoadJsonUpgradeItem.instance.upgradeMissile.upgrade[indexMissle - 1].attack.ToString();
         txtMissileIndex2.text = LoadJsonUpgradeItem.instance.upgradeMissile.upgrade[indexMissle - 1].number.ToString();
         txtMissileIndex3.text = LoadJsonUpgradeItem.instance.upgradeMissile.upgrade[indexMissle - 1].speed.ToString();
         txtSupportIndex1.text = LoadJsonUpgradeItem.instance.upgradeSupport.upgrade[indexSuport - 1].attack.ToString();
         txtSupportIndex2.text = LoadJsonUpgradeItem.instance.upgradeSupport.upgrade[indexSuport - 1].speed.ToString();
         txtSupportIndex3.text = LoadJsonUpgradeItem.instance.upgradeSupport.upgrade[indexSuport - 1].duration.ToString();
-        txtShieldIndex1.text = LoadJsonUpgradeItem.instance.upgradeShield.upgrade[(int)Constants.levelShield - 1].defend.ToString();
-        txtShieldIndex2.text = LoadJsonUpgradeItem.instance.upgradeShield.upgrade[(int)Constants.levelShield - 1].duration.ToString();
+        txtShieldIndex1.text = LoadJsonUpgradeItem.instance.upgradeShield.upgrade[Constants.levelShield - 1].defend.ToString();
+        txtShieldIndex2.text = LoadJsonUpgradeItem.instance.upgradeShield.upgrade[Constants.levelShield - 1].duration.ToString();
 
         // The max markers are only switched on here, never off, so the panel relies on levels not
         // going down.
-        if ((int)Constants.levelMissile >= 5)
+        if (Constants.levelMissile >= 5)
         {
             maxMissile.SetActive(true);
             iconUpgradeMissile.SetActive(false);
         }
 
-        if ((int)Constants.levelShield >= 5)
+        if (Constants.levelShield >= 5)
         {
             maxShield.SetActive(true);
             iconUpgradeShield.SetActive(false);
         }
-        if ((int)Constants.levelSupport >= 5)
+        if (Constants.levelSupport >= 5)
         {
             maxSupport.SetActive(true);
             iconUpgradeSupport.SetActive(false);
