@@ -131,7 +131,7 @@ public class PanelInfo : MonoBehaviour
                     Debug.Log("online showinfo3");
                     // LoadImage replaces the 70x70 size with the decoded image size.
                     Texture2D texture = new Texture2D(70, 70);
-                    texture.LoadImage(FileHandler.readBytes(Application.persistentDataPath + ParaSocial.URL_SAVE_IMG + ".dat") as byte[]);
+                    texture.LoadImage(FileHandler.readBytes(Application.persistentDataPath + ParaSocial.URL_SAVE_IMG + ".dat"));
                     imgAvatar.sprite = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), Vector2.zero);
                 }
                 else
