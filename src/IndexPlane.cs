@@ -17,7 +17,7 @@ public class IndexPlane : MonoBehaviour
 
     public void SetInfoIndex()
     {
-        int level = Constants.GetLevelPlane((int)Constants.currentPlane - 1);
+        int level = Constants.GetLevelPlane(Constants.currentPlane - 1);
         txtAttack.text = LoadJsonUpgrade.instance.GetAttackPlaneByLevel(level).ToString();
         txtDefend.text = LoadJsonUpgrade.instance.GetDefendPlaneByLevel(level).ToString();
         txtEnergy.text = LoadJsonUpgrade.instance.GetEnergyPlaneByLevel(level).ToString();

@@ -19,8 +19,8 @@ public class IndexPlaneUpdate : MonoBehaviour
     public void SetInfoIndex()
     {
         LoadJsonUpgrade table = LoadJsonUpgrade.instance;
-        int level = Constants.GetLevelPlane((int)Constants.currentPlane - 1);
-        int next = Mathf.Min(level + 1, table.NumberUpgradePlane((int)Constants.currentPlane));
+        int level = Constants.GetLevelPlane(Constants.currentPlane - 1);
+        int next = Mathf.Min(level + 1, table.NumberUpgradePlane(Constants.currentPlane));
         txtLevel.text = string.Format("Lv.{0}", level);
         txtAttack.text = table.GetAttackPlaneByLevel(level).ToString();
         txtDefend.text = table.GetDefendPlaneByLevel(level).ToString();

@@ -32,7 +32,7 @@ public class LoadJsonUpgrade : MonoBehaviour
     /// <summary>The current plane's row for a level (1-based).</summary>
     PlaneInfo.Level GetLevel(int level)
     {
-        return GetPlane((int)Constants.currentPlane).upgrade[level - 1];
+        return GetPlane(Constants.currentPlane).upgrade[level - 1];
     }
 
     public int GetAttackPlaneByLevel(int level) { return GetLevel(level).attack; }

@@ -579,7 +579,7 @@ public class MenuEventListener : MonoBehaviour
  		IndexPlane.instance.SetInfoIndex ();
  		NamePlane.SetActive (false);
 
- 		CheckSpaceShip ((int)Constants.currentPlane);
+ 		CheckSpaceShip (Constants.currentPlane);
 
  		CheckItemContent ();
  		
@@ -707,7 +707,7 @@ public class MenuEventListener : MonoBehaviour
  				TutorialController.instance.CheckTutorialLevel3 ();
  				TutorialController.instance.CheckTutorialLevel4 ();
  			}
- 			int planeLevel = Constants.GetLevelPlane ((int)Constants.currentPlane - 1);
+ 			int planeLevel = Constants.GetLevelPlane (Constants.currentPlane - 1);
  			Constants.attackPlane.Value = LoadJsonUpgrade.instance.GetAttackPlaneByLevel (planeLevel);
  			Constants.defendPlane.Value = LoadJsonUpgrade.instance.GetDefendPlaneByLevel (planeLevel);
  			Constants.energyPlane.Value = LoadJsonUpgrade.instance.GetEnergyPlaneByLevel (planeLevel);
@@ -1092,26 +1092,26 @@ public class MenuEventListener : MonoBehaviour
  		Constants.isShowAnim = true;
 
 
- 		txtNamePlane.text = string.Format ("{0} Lv.{1}", LoadJsonUpgrade.instance.namePlane [Constants.currentPlane.Value - 1], Constants.GetLevelPlane ((int)Constants.currentPlane - 1));
+ 		txtNamePlane.text = string.Format ("{0} Lv.{1}", LoadJsonUpgrade.instance.namePlane [Constants.currentPlane.Value - 1], Constants.GetLevelPlane (Constants.currentPlane - 1));
  		DisableListRank ();
  		if (Constants.GetLockPlane ((int)Constants.currentPlane - 1) == 0) {
 
  			txtTier.text = "LOCKED";
- 			if (Constants.GetCardCollectPlane ((int)Constants.currentPlane - 1) >= LoadJsonUpgrade.instance.GetCardRequireByPlane (Constants.GetLevelRankPlane ((int)Constants.currentPlane - 1))) {
- 				txtCardRequire.text = string.Format ("{0}/{1}", Constants.GetCardCollectPlane ((int)Constants.currentPlane - 1), LoadJsonUpgrade.instance.GetCardRequireByPlane (Constants.GetLevelRankPlane ((int)Constants.currentPlane - 1)));
+ 			if (Constants.GetCardCollectPlane (Constants.currentPlane - 1) >= LoadJsonUpgrade.instance.GetCardRequireByPlane (Constants.GetLevelRankPlane (Constants.currentPlane - 1))) {
+ 				txtCardRequire.text = string.Format ("{0}/{1}", Constants.GetCardCollectPlane (Constants.currentPlane - 1), LoadJsonUpgrade.instance.GetCardRequireByPlane (Constants.GetLevelRankPlane (Constants.currentPlane - 1)));
  			} else {
- 				txtCardRequire.text = string.Format ("<color=red>{0}</color>/{1}", Constants.GetCardCollectPlane ((int)Constants.currentPlane - 1), LoadJsonUpgrade.instance.GetCardRequireByPlane (Constants.GetLevelRankPlane ((int)Constants.currentPlane - 1)));
+ 				txtCardRequire.text = string.Format ("<color=red>{0}</color>/{1}", Constants.GetCardCollectPlane (Constants.currentPlane - 1), LoadJsonUpgrade.instance.GetCardRequireByPlane (Constants.GetLevelRankPlane (Constants.currentPlane - 1)));
  			}
             
 
  		} else {
- 			listRank [Constants.GetLevelRankPlane ((int)Constants.currentPlane - 1)].SetActive (true);
- 			if (Constants.GetLevelRankPlane ((int)Constants.currentPlane - 1) < 4) {
+ 			listRank [Constants.GetLevelRankPlane (Constants.currentPlane - 1)].SetActive (true);
+ 			if (Constants.GetLevelRankPlane (Constants.currentPlane - 1) < 4) {
  				txtTier.text = "NEXT RANK";
- 				if (Constants.GetCardCollectPlane ((int)Constants.currentPlane - 1) >= LoadJsonUpgrade.instance.GetCardRequireByPlane (Constants.GetLevelRankPlane ((int)Constants.currentPlane - 1) + 1)) {
- 					txtCardRequire.text = string.Format ("{0}/{1}", Constants.GetCardCollectPlane ((int)Constants.currentPlane - 1), LoadJsonUpgrade.instance.GetCardRequireByPlane (Constants.GetLevelRankPlane ((int)Constants.currentPlane - 1) + 1));
+ 				if (Constants.GetCardCollectPlane (Constants.currentPlane - 1) >= LoadJsonUpgrade.instance.GetCardRequireByPlane (Constants.GetLevelRankPlane (Constants.currentPlane - 1) + 1)) {
+ 					txtCardRequire.text = string.Format ("{0}/{1}", Constants.GetCardCollectPlane (Constants.currentPlane - 1), LoadJsonUpgrade.instance.GetCardRequireByPlane (Constants.GetLevelRankPlane (Constants.currentPlane - 1) + 1));
  				} else {
- 					txtCardRequire.text = string.Format ("<color=red>{0}</color>/{1}", Constants.GetCardCollectPlane ((int)Constants.currentPlane - 1), LoadJsonUpgrade.instance.GetCardRequireByPlane (Constants.GetLevelRankPlane ((int)Constants.currentPlane - 1) + 1));
+ 					txtCardRequire.text = string.Format ("<color=red>{0}</color>/{1}", Constants.GetCardCollectPlane (Constants.currentPlane - 1), LoadJsonUpgrade.instance.GetCardRequireByPlane (Constants.GetLevelRankPlane (Constants.currentPlane - 1) + 1));
  				}
  			} else {
  				cardRequire.SetActive (false);
@@ -1119,7 +1119,7 @@ public class MenuEventListener : MonoBehaviour
 
 
  		}
- 		imgCard.sprite = listSpriteCard [(int)Constants.currentPlane - 1];
+ 		imgCard.sprite = listSpriteCard [Constants.currentPlane - 1];
  	}
 
  	void DisableListRank ()

@@ -24,7 +24,7 @@ public class PlaneDetailControl : MonoBehaviour {
 	{
 		// Stored in a field because SetDisplayEnegy reads it, so it must be set before the switch
 		// below.
-		level = Constants.GetLevelPlane ((int)Constants.currentPlane - 1);
+		level = Constants.GetLevelPlane (Constants.currentPlane - 1);
 		for (int i = 0; i < planes.Length; i++) {
 			// currentPlane is one-based, so planes[i] shows plane i+1.
 			if (Constants.currentPlane.Value == i+1) {
@@ -33,7 +33,7 @@ public class PlaneDetailControl : MonoBehaviour {
 				planes [i].SetActive (false);
 			}
 		}
-		nametitle.text = string.Format ("{0} Lv.{1}",LoadJsonUpgrade.instance.namePlane[Constants.currentPlane.Value-1],Constants.GetLevelPlane ((int)Constants.currentPlane - 1));
+		nametitle.text = string.Format ("{0} Lv.{1}",LoadJsonUpgrade.instance.namePlane[Constants.currentPlane.Value-1],Constants.GetLevelPlane (Constants.currentPlane - 1));
 		// Values outside 1 to 12 leave the stat texts unchanged.
 		switch(Constants.currentPlane.Value)
 		{
@@ -76,7 +76,7 @@ public class PlaneDetailControl : MonoBehaviour {
 		}
 	}
 	void SetDisplayEnegy(PlaneInfo plan){
-		int levelupgrade = LoadJsonUpgrade.instance.NumberUpgradePlane((int)Constants.currentPlane);
+		int levelupgrade = LoadJsonUpgrade.instance.NumberUpgradePlane(Constants.currentPlane);
 		// Entries are indexed level-1, so level must be at least 1.
 		indexText[0].text = string.Format("{0}(Max: <color=#69EFF1FF>{1}</color>)", plan.upgrade[level-1].attack, plan.upgrade[levelupgrade-1].attack);
 		indexText[1].text = string.Format("{0}(Max: <color=#69EFF1FF>{1}</color>)", plan.upgrade[level-1].defend, plan.upgrade[levelupgrade-1].defend);

@@ -25,7 +25,7 @@ public class ShowPlane4Anim : ShowPlaneAnim {
     void Update()
     {
         timer += Time.deltaTime;
-        if (id == (int)Constants.currentPlane && currentUpgrade < upgradeMaxTime && timer > changeAnimTime)
+        if (id == Constants.currentPlane && currentUpgrade < upgradeMaxTime && timer > changeAnimTime)
         {
             skeleton.SetTrigger("upgrade");
             skeleton1.SetTrigger("upgrade");

@@ -23,7 +23,7 @@ public class ShowPlaneAnim : MonoBehaviour
     {
         // The request flag is cleared either way, so it is handled once. skeleton's isUpgrade
         // stands in for all three.
-        if (id == (int)Constants.currentPlane && Constants.isShowAnim)
+        if (id == Constants.currentPlane && Constants.isShowAnim)
         {
             if (!skeleton.GetBool("isUpgrade"))
             {

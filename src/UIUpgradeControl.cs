@@ -28,17 +28,17 @@ public class UIUpgradeControl : MonoBehaviour
 
     int PlaneUpgrading()
     {
-        return Constants.GetNamePlaneUpgrade() != string.Empty ? PlayerPrefs.GetInt("IndexPlaneUpgrade") : (int)Constants.currentPlane - 1;
+        return Constants.GetNamePlaneUpgrade() != string.Empty ? PlayerPrefs.GetInt("IndexPlaneUpgrade") : Constants.currentPlane - 1;
     }
 
     public void SetAnimationMain()
     {
-        animMain.Play("Main" + (int)Constants.currentPlane);
+        animMain.Play("Main" + Constants.currentPlane);
     }
 
     void UpgradeClick()
     {
-        int plane = (int)Constants.currentPlane - 1;
+        int plane = Constants.currentPlane - 1;
         int level = Constants.GetLevelPlane(plane);
         if (Constants.GetNamePlaneUpgrade() != string.Empty)
             return;
