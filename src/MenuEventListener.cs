@@ -269,7 +269,7 @@ public class MenuEventListener : MonoBehaviour
  	{
  		if (SocialController.instance != null)
  			SocialController.instance.checkActiveSceneGift = false;
- 		ALLATRO.Sdk.Services.Ads.AdManager.Instance.HideBanner (1);
+ 		ALLATRO.Sdk.Services.Ads.AdManager.Instance.HideBanner (AdBanner.HOME);
  	}
  	IEnumerator WaitReceiveEnergy ()
  	{

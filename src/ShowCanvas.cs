@@ -25,17 +25,17 @@ public class ShowCanvas : MonoBehaviour
         // Both branches set the banner explicitly, so a banner left by another canvas is hidden.
         if (!disableBanner && FIRhelper.Instance.listOtherGame.Count <=0 && Constants.GetLevelCompleted() >= 2)
         {
-            AdManager.Instance.ShowBanner(1);
+            AdManager.Instance.ShowBanner(AdBanner.HOME);
         }
         else
         {
-            AdManager.Instance.HideBanner(1);
+            AdManager.Instance.HideBanner(AdBanner.HOME);
         }   
     }
 
     private void OnDisable()
     {
         // Always hides, whatever disableBanner says.
-        AdManager.Instance.HideBanner(1);
+        AdManager.Instance.HideBanner(AdBanner.HOME);
     }
 }
