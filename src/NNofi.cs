@@ -12,8 +12,8 @@ public class NNofi : MonoBehaviour
 
     void Start()
     {
-        var cc = DateTime.FromBinary(Convert.ToInt64(PlayerPrefs.GetString("Nnofi", "0")));
-        if (cc.Ticks < DateTime.Now.Ticks)
+        var nextTime = DateTime.FromBinary(Convert.ToInt64(PlayerPrefs.GetString("Nnofi", "0")));
+        if (nextTime.Ticks < DateTime.Now.Ticks)
         {
             print("Set Nofi");
             ScheduleCustom(title, msg, nextMin);
