@@ -15,8 +15,8 @@ public class NFile : MonoBehaviour
         List<string> data = new List<string>();
         // Lines are split on '\n' only, so a '\r' stays on each line and a trailing newline adds a
         // final empty entry.
-        string[] charAll = ta.text.Split('\n');
-        foreach (string s in charAll)
+        string[] lines = ta.text.Split('\n');
+        foreach (string s in lines)
         {
             data.Add(s);
         }
