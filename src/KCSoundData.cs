@@ -109,8 +109,7 @@ public class KCSoundData : MonoBehaviour
         KCSoundData.KCSoundEffectClip[] effectClips = this.clips;
         for (int i = 0; i < effectClips.Length; i++)
         {
-            KCSoundData.KCSoundEffectClip effectClip = effectClips[i];
-            effectClip.hasBeenPlayed = false;
+            effectClips[i].hasBeenPlayed = false;
         }
     }
 

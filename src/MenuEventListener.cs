@@ -435,10 +435,7 @@ public class MenuEventListener : MonoBehaviour
 
  	bool TryToshowAds (int firstChoice, int secondChoice, int thirdChoice)
  	{
- 		bool isDisplayAds = true;
-
-
- 		return isDisplayAds;
+ 		return true;
  	}
 
 
