@@ -423,7 +423,7 @@ public class UIListItem : MonoBehaviour
         if (id == 4) {
             com.miralio.sdkminigame.SDKManager.instance.LogScreenGoogleAnalytics ("ads_show_get_gold");
             if (FIRhelper.Instance.checkCountShowGiftRcvCrystal () > 0) {
-                bool isAds = AdManager.Instance.showCircleReward ((int value) => {
+                AdManager.Instance.showCircleReward ((int value) => {
                     FIRhelper.Instance.subCountShowGiftRcvCrystal ();
                     Constants.AddCoin (400);
                     Constants.SaveCoin ();
