@@ -171,9 +171,11 @@ namespace UnityEngine
         }
 
         /// <summary>Runs one frame of FrameStep seconds: Unity's FixedUpdate, Start, Update, Invoke,
-        /// coroutines, LateUpdate and end-of-frame work, then destroys and scene loading.</summary>
+        /// coroutines, LateUpdate and end-of-frame work, then destroys and scene loading.
+        /// Destroys made between frames, by a click, key or trigger of the host, are applied first.</summary>
         public static void Frame()
         {
+            DestroyDue();
             Time.Advance(FrameStep);
             if (Time.timeScale > 0) SendAll("FixedUpdate");
             foreach (MonoBehaviour m in Running())
@@ -193,13 +195,19 @@ namespace UnityEngine
             RunCoroutines(false);
             SendAll("LateUpdate", m => m.started);
             RunCoroutines(true);
+            DestroyDue();
+            SceneManagement.SceneManager.LoadPending();
+            Input.EndFrame();
+        }
+
+        /// <summary>Applies the destroys that are due; a click's Destroy is done before the next coroutine resumes.</summary>
+        static void DestroyDue()
+        {
             foreach (var d in destroys.Where(d => d.Value <= Time.time).ToList())
             {
                 destroys.Remove(d);
                 DestroyNow(d.Key);
             }
-            SceneManagement.SceneManager.LoadPending();
-            Input.EndFrame();
         }
 
         static void RunCoroutines(bool endOfFrame)

@@ -65,6 +65,11 @@ namespace Game.Tests
             Click("topRich");
             Until(() => Player.Screen().Contains("value: 90000"));
             Assert.Contains("name: 42", Player.Screen());
+            // The next tab clears its rows on the click; a quick answer then fills them again.
+            Click("topLevel");
+            System.Threading.Thread.Sleep(300);
+            Until(() => Player.Screen().Contains("name: 42"));
+            Assert.Contains("name: 42", Player.Screen());
             Click("back");
             Click("back");
             Player.Run(0.1f);
